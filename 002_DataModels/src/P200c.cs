@@ -1,0 +1,37 @@
+using System;
+
+namespace Data.Models;
+
+public partial class P200c
+{
+    public long Id { get; set; }
+
+    public string? Version { get; set; }
+
+    public string? Un { get; set; }
+
+    public string? Trida { get; set; }
+
+    public string? KlasKod { get; set; }
+
+    /// <summary>
+    /// Stored as text; comparisons are by characters, so "10" sorts before "9".
+    /// </summary>
+    public string? Lc50 { get; set; }
+
+    public string? Lahve { get; set; }
+
+    public string? TrubNad { get; set; }
+
+    public string? TlakSudy { get; set; }
+
+    public string? SvazLahvi { get; set; }
+
+    public string? Perioda { get; set; }
+
+    public string? ZkusTlak { get; set; }
+
+    public string? StupenPl { get; set; }
+
+    public string? Zupb { get; set; }
+}

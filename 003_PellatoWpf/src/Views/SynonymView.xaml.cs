@@ -1,0 +1,29 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using Pellato.Wpf.Windows;
+using Logic.ViewModels;
+
+namespace Pellato.Wpf.Views;
+
+/// <summary>
+/// Interaction logic for SynonymView.xaml
+/// </summary>
+public sealed partial class SynonymView : ZenrenexWindowBase
+{
+    public SynonymView(SynonymViewModel model)
+    {
+        InitializeComponent();
+        // fk is set before DataContext so bindings resolve against the model.
+        fk = model;
+        DataContext = fk;
+    }
+
+    protected override async void OnContentRendered(EventArgs e)
+    {
+        base.OnContentRendered(e);
+
+        // Loaded after the first render, so the window shows before the data.
+        await fk.InitializeAsync();
+    }
+}
