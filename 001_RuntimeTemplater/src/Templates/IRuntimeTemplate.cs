@@ -1,0 +1,7 @@
+namespace RuntimeTemplater.Templates
+{
+    public interface IRuntimeTemplate
+    {
+        string Transform();
+    }
+}
