@@ -16,4 +16,6 @@ public partial class P3b
     /// Rows with null Poradi sort first in SQLite and last in PostgreSQL.
     /// </summary>
     public int? Poradi { get; set; }
+
+    public virtual ICollection<P3bTexty> P3bTexty { get; set; } = new List<P3bTexty>();
 }

@@ -14,4 +14,6 @@ public partial class P4
     public string? Trida { get; set; }
 
     public string? Kod { get; set; }
+
+    public virtual ICollection<P4Texty> P4Texty { get; set; } = new List<P4Texty>();
 }

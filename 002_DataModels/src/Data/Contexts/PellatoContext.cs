@@ -135,7 +135,7 @@ public class PellatoContext : DbContext
                     optionsBuilder.UseNpgsql(cs.Construct());
                     break;
 
-                case DbProviderNum.SqLite:
+                case DbProviderNum.Sqlite:
                     optionsBuilder.UseSqlite(cs.Construct());
                     break;
 

@@ -1,0 +1,11 @@
+namespace Data;
+
+public interface IConnectionString
+{
+    DbProviderNum GetProvider();
+
+    /// <summary>
+    /// The text handed to the provider (UseNpgsql, UseSqlite).
+    /// </summary>
+    string Construct();
+}
