@@ -1,0 +1,7 @@
+// Stand-in for MaterialDesignThemes.Wpf.PackIconKind: only the kinds this project names.
+namespace MaterialDesignThemes.Wpf;
+
+public enum PackIconKind
+{
+    LinkOff,
+}
