@@ -10,7 +10,7 @@ public partial class ChlItems
 
     public int? LatkaId { get; set; }
 
-    public string? Item { get; set; }
+    public int? Item { get; set; }
 
     public string? Nazev { get; set; }
 

@@ -15,7 +15,7 @@ public class CommunicatorMessage
     public ZenrenexVersion Version { get; set; }
     public bool Important { get; set; }
 
-    public CommunicatorMessage(BrowserLinkType type, ZenrenexVersion version, LanguageCode lang, string text, bool important)
+    public CommunicatorMessage(BrowserLinkType type, ZenrenexVersion version, LanguageCode lang, string text, bool important = false)
     {
         Type = type;
         Version = version;

@@ -11,5 +11,7 @@ namespace Logic.HelperModels
         SecondLine,
         BetweenUnAndName,
         EmptyPackaging,
+        UnType,
+        Always,
     }
 }

@@ -11,5 +11,6 @@ namespace Logic.HelperModels
         SK,
         FR,
         PL,
+        SystemDefault,
     }
 }

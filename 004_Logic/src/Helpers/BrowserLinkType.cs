@@ -14,6 +14,11 @@ namespace Logic.Helpers
         Md,
         Erg,
         LatkaByLatkaId,
+        ToZenrenexText,
+        ToZenrenexText2,
+        ToExternalLink,
+        Jr,
+        Url,
     }
 
 }

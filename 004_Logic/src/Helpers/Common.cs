@@ -18,7 +18,7 @@ public static class Common
     /// The checks run in a fixed order and the first match wins. A url matching several patterns is
     /// classified as a chapter before a UN number, and as a UN number before a case.
     /// </summary>
-    public static BrowserLinkType GetBrowserLinkType(string url)
+    public static BrowserLinkType GetBrowserLinkType(this string url)
     {
         if (string.IsNullOrEmpty(url))
         {
@@ -297,7 +297,7 @@ public static class Common
     /// <summary>
     /// Unparsable or null input yields default(T), the zero value of the enum.
     /// </summary>
-    public static T TypeParseEnum<T>(string? value) where T : struct
+    public static T TypeParseEnum<T>(this string? value) where T : struct
     {
         Enum.TryParse<T>(value, out var res);
         return res;

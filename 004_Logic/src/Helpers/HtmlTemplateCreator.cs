@@ -455,7 +455,7 @@ namespace Logic.Helpers;
 
                     // For Czech the marking images use no prefix. Other languages use their
                     // lowercased code as a prefix, for example "<code>3.4.7.1.png".
-                    string prefString = (preferredLanguage == LanguageCode.cs ? "" : preferredLanguage.ToString().ToLower());
+                    string prefString = (preferredLanguage == LanguageCode.CZ ? "" : preferredLanguage.ToString().ToLower());
 
                     model.Marking2011ImagePath = Path.Combine(imagesPath, prefString + "3.4.7.1.png");
                     model.Marking2011Title = DbHelper.GetWord(db, "SMarking2011", "limit-quantity", preferredLanguage.ToString());
@@ -1097,7 +1097,7 @@ namespace Logic.Helpers;
             foreach (var item in p12Items)
             {
                 // This lookup is not tied to the preferred version, only to the language.
-                resultList.Add(new StringPairDto { Description = item, Value = TankCodes.GetTankCodeTip(db, item, lang) });
+                resultList.Add(new StringPairDto { Description = item, Value = TankCodes.GetTankCodeTip(db, item, lang, "<br>") });
             }
 
             return resultList;

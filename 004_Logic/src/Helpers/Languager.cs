@@ -60,7 +60,7 @@ public partial class Languager : ObservableObject
 		
 		// Fails instead of falling back when the requested code isn't active. No listener can be
 		// attached yet, so this first assignment notifies nobody.
-		languager.CurrentLanguage = theLanguage ?? throw new ZenrenexException($"Language with code {currentLanguage} wasn't found in the active languages collection", nameof(ErrorCode.err_invalidLanguageCode));
+		languager.CurrentLanguage = theLanguage ?? throw new ZenrenexException($"Language with code {currentLanguage} wasn't found in the active languages collection", nameof(Localization.Gen.err_invalidLanguageCode));
 
 		return languager;
 	}

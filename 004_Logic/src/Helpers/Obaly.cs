@@ -69,6 +69,6 @@ public static class Obaly
             }
         }
 
-        return Logic.Html.ReplaceImageDirPlaceholder(ret);
+        return Logic.Helpers.Html.ReplaceImageDirPlaceholder(ret);
     }
 }

@@ -78,7 +78,7 @@ public static class OznaceniVozidlaCreator
 
         // Road and rail use separate definition lists with different category numbering. Road has
         // categories 0 to 9 and rail has 0 to 7, matching the switches below.
-        List<OznaceniVozidlaDefinition> definitions = ruleType.Type == UsedRuleType.Road
+        List<OznaceniVozidlaDefinition> definitions = ruleType.Type == RuleNum.ZENRENEX
             ? Constants.CarOznVozDefinitions
             : Constants.VagOznVozDefinitions;
 
@@ -86,7 +86,7 @@ public static class OznaceniVozidlaCreator
         {
             OznaceniVozidlaDto a = new OznaceniVozidlaDto(def.VehicleDefinitions);
 
-            if (ruleType.Type == UsedRuleType.Road)
+            if (ruleType.Type == RuleNum.ZENRENEX)
             {
                 // The word key is 1-based. Category 0 looks up "SSignCar1", or "SSignCarRID1" for
                 // rail.

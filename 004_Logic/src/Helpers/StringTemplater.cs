@@ -14,7 +14,7 @@ public static class StringTemplater
     /// A null template returns null. A default argument such as null, 0 or false removes {0}
     /// instead of printing it.
     /// </summary>
-    public static string? Fill<T>(string? template, T arg1)
+    public static string? Fill<T>(this string? template, T arg1)
     {
         if (template is null)
         {

@@ -6,7 +6,7 @@ namespace Logic.Localization;
 
 public static class EnumLocalizer
 {
-    public static string Localize(OnlineLicenseResponseCode onlineLicenseResponseCode, CultureInfo? culture = null) {
+    public static string Localize(this OnlineLicenseResponseCode onlineLicenseResponseCode, CultureInfo? culture = null) {
         return GetTranslation(OnlineLicenseResponseCodeLoc.ResourceManager, onlineLicenseResponseCode, culture);
     }
 

@@ -1,4 +1,3 @@
-using Data.POS;
 using Logic.Helpers;
 using Logic.HelperModels;
 

@@ -67,7 +67,7 @@ public class GeneralZenrenex {
     /// <summary>
     /// Only the first "viz &lt;chapter&gt;" match is used, so "viz 7.5.2" gives (true, "7.5.2").
     /// </summary>
-    public static (bool, string?) IsTextReferingToChapter(string? value) {
+    public static (bool matches, string? chapter) IsTextReferingToChapter(string? value) {
         if (string.IsNullOrEmpty(value)) {
             return (false, null);
         }

@@ -10,7 +10,6 @@ using Logic.Helpers;
 using Logic.Services;
 using Logic.Services.Abstractions;
 using Logic.Config;
-using Logic.Services.Navigation;
 
 namespace Logic.Reports;
 
@@ -27,12 +26,12 @@ public static class ReportUtils
         _fileHandler = DI.Resolve<IFileHandler>();
     }
 
-    public static async Task PrintAsync(XtraReport report) => await report.PrintAsync();
+    public static async Task PrintAsync(this XtraReport report) => await report.PrintAsync();
 
-    public static async Task PrintPreviewAsync(XtraReport report) => await DI.Resolve<Services.Abstractions.INavigationService>().PushReportViewAsync(report);
+    public static async Task PrintPreviewAsync(this XtraReport report) => await DI.Resolve<Services.Abstractions.INavigationService>().PushReportViewAsync(report);
 
     public static async Task GetPathAndExportToPdfAsync(
-        XtraReport report,
+        this XtraReport report,
         string fileNameWithoutExtension
     )
     {
@@ -47,7 +46,7 @@ public static class ReportUtils
     }
 
     public static async Task GetPathAndExportToDocxAsync(
-        XtraReport report,
+        this XtraReport report,
         string fileNameWithoutExtension
     )
     {
@@ -128,10 +127,10 @@ public static class ReportUtils
         }
     }
 
-    public static void ApplyDemoWatermarkIfApplicable(XtraReport report)
+    public static void ApplyDemoWatermarkIfApplicable(this XtraReport report)
     {
         // Only demo builds are marked. All other versions leave the report unchanged.
-        if (StaticConfig.Version != AppVersion.Demo) return;
+        if (StaticConfig.Version != PellaToVersion.Demo) return;
 
         report.Watermark.Text = "DEMO";
         // Transparency runs from 0, opaque, to 255, invisible, so 200 gives a faint mark.
@@ -148,7 +147,7 @@ public static class ReportUtils
         report.DrawWatermark = true;
     }
 
-    public static void SetupExportFileName(XtraReport report, string name)
+    public static void SetupExportFileName(this XtraReport report, string name)
     {
         // This sets only the name suggested when exporting from the print preview.
         report.ExportOptions.PrintPreview.DefaultFileName = name;

@@ -1,5 +1,4 @@
 using Data.Models;
-using Data.Models.Helpers;
 using Logic.HelperModels.Dto;
 using System.Collections.Generic;
 

@@ -2,7 +2,6 @@ using System;
 using DarkHelpers;
 using Data;
 using Data.Contexts;
-using Logic.AppSettings;
 using Logic.Features.Settings;
 using Logic.Helpers;
 using Logic.HelperModels;

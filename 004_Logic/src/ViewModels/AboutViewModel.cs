@@ -1,4 +1,3 @@
-using Pellato.Wpf.Reports;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Logic.Config;
 using Logic.Helpers;

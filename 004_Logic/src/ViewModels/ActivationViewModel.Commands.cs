@@ -134,9 +134,9 @@ public partial class ActivationViewModel : BaseViewModel
         var version = SelectedVersion.Code;
         // The offline request takes only the rule type's Type value, while the online request
         // takes the whole rule type.
-        var request = new OfflineLicenseRequest(currentYear: _currentYear,
+        var request = new OfflineLicenseRequest(year: _currentYear,
             version: version,
-            ruleType: _currentRuleType.Type,
+            rule: _currentRuleType.Type,
             offlineLicenseKey: OfflineLicenseKey);
 
         var response = _licenser.ValidateOffline(request);
@@ -186,11 +186,11 @@ public partial class ActivationViewModel : BaseViewModel
             return;
         }
 
-        var request = new OnlineLicenseRequest(currentYear: _currentYear,
+        var request = new OnlineLicenseRequest(year: _currentYear,
             version: version,
             ruleType: _currentRuleType,
             email: Email,
-            telephone: PhoneNumber,
+            phoneNumber: PhoneNumber,
             name: Name,
             licenseKey: onlineLicenseKey);
 

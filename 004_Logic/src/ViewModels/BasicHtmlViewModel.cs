@@ -3,7 +3,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Logic.HelperModels;
 using Logic.Helpers;
-using Logic.Helpers.Predpisy;
 using Logic.Localization;
 using Logic.Services.Abstractions;
 using RuntimeTemplater.Models;

@@ -4,7 +4,6 @@ using CommunityToolkit.Mvvm.Input;
 using Data;
 using Data.Contexts;
 using DarkHelpers;
-using DarkHelpers.Extensions;
 using Logic.Config;
 using Logic.Extensions;
 using Logic.HelperModels;

@@ -14,7 +14,6 @@ using Logic.Processors;
 using Logic.Reports;
 using Logic.Services.Abstractions;
 using Logic.SharedConverters;
-using Logic.ViewModels.Abstractions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using RuntimeTemplater.Dtos;
@@ -683,6 +682,27 @@ public partial class ChecklistViewModel : BaseViewModel
 	private async Task ReloadMdListAsync()
 	{
 		await Task.Run(ReloadMdList);
+	}
+
+	/// <summary>
+	/// Agreements (MD) of the current version covering the checklist's UN numbers, kept by the same
+	/// state rule as the main window: the language code must have a MdStaty row.
+	/// </summary>
+	private void ReloadMdList()
+	{
+		var version = CurrentZenrenexVersion.Code;
+		var lang = CurrentLanguage.ToString();
+		var uns = Items.ToList().Select(a => a.Un).Where(a => !string.IsNullOrEmpty(a)).Distinct().ToList();
+
+		using var db = DbHelper.GetContext();
+		var mds = (from mdLatky in db.MdLatky
+		           where uns.Contains(mdLatky.Un)
+		           from md in db.Md.Where(a => (long?)a.Id == mdLatky.MdId && a.Version == version)
+		           where db.MdStaty.Any(a => a.MdId == (long?)md.Id && a.Stat == lang)
+		           orderby mdLatky.Un, md.Id
+		           select new MdUnDto { MdId = md.Id, Cislo = md.Cislo, Un = mdLatky.Un, Platnost = md.Platnost, Ptv = md.Ptv })
+			.ToList();
+		Mds.ReplaceRange(mds);
 	}
 
 	private void UpdatePocetSum()

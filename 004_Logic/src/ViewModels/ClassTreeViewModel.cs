@@ -9,7 +9,6 @@ using Logic.Extensions;
 using Logic.Helpers;
 using Logic.HelperModels;
 using Logic.Services.Abstractions;
-using Logic.ViewModels.Abstractions;
 using Microsoft.EntityFrameworkCore;
 using RuntimeTemplater.Models;
 using RuntimeTemplater.Templates;

@@ -256,12 +256,12 @@ public partial class ErgViewModel : BaseViewModel
 		var items = await GetItemsFromDb(_version, lang);
 		Searcher.Clear();
 
-		if (StaticConfig.Version == CurrentAppVersion.Zenrenex)
+		if (StaticConfig.Version == PellaToVersion.Demo)
 		{
 			// change hidden
 			foreach (var item in items)
 			{
-				// In the Zenrenex app version only the guide numbered "112" stays visible; every other
+				// In the Demo edition only the guide numbered "112" stays visible; every other
 				// guide is hidden.
 				item.IsHidden = item.Number != "112";
 			}

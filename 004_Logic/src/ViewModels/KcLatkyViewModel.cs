@@ -225,7 +225,7 @@ public partial class KcLatkyViewModel : BaseViewModel
         var search = _matters.Where(a => !string.IsNullOrWhiteSpace(a.P14) && tankType.AllowedTankTypes.Contains(a.P14));
         // Under the old rule, only matters whose P14 is allowed for the chosen tank type are
         // checked. Under any other rule, every matter is checked. Both orders sort by Un, then Nr.
-        var searchOrdered = _ruleType.Type == Data.ViewModels.KonecnaVerzeRuleType.OldBehavior
+        var searchOrdered = _ruleType.Type == RuleNum.ZENRENEX
             ? search.OrderBy(a => a.Un).ThenBy(a => a.Nr)
             : _matters.OrderBy(a => a.Un).ThenBy(a => a.Nr);
 
@@ -269,7 +269,7 @@ public partial class KcLatkyViewModel : BaseViewModel
         }
 
         // Under the old rule, a matter with no P12 entries is never shown.
-        bool canProceed = p12exists || _ruleType.Type != Data.ViewModels.KonecnaVerzeRuleType.OldBehavior;
+        bool canProceed = p12exists || _ruleType.Type != RuleNum.ZENRENEX;
         // This is a substring match. For example, code "L4BN" matches the entry "L4BN(+)".
         bool tankCodesMatch = p12Split.Any(a => a.Contains(tankCode.Code));
 

@@ -8,7 +8,6 @@ using DarkHelpers;
 using Logic.Config;
 using Logic.Extensions;
 using Logic.Features.Settings;
-using Logic.Features.VersionCheck;
 using Logic.Helpers;
 using Logic.Helpers.CodeLoading;
 using Logic.Helpers.Search;
@@ -202,7 +201,7 @@ namespace Logic.ViewModels
         {
             // Create and configure history behavior
             History = new History<DecryptableZenrenex>(
-                onChangeNavigate: async delegate(DecryptableZenrenex matter)
+                itemLoader: async delegate(DecryptableZenrenex matter)
                 {
                     if (IsBusy)
                         return;
@@ -412,27 +411,6 @@ namespace Logic.ViewModels
             await TriggerMatterLoadAsync(newMatter, false);
             
             IsBusy = false;
-        }
-
-        private async Task<List<DecryptableZenrenex>> GetItemsFromDb(ZenrenexVersion version)
-        {
-            // Each row is mapped with the same empty synonym list. The order is by Un as the
-            // database sorts it.
-            return await Task.Run(() =>
-            {
-                // No synonyms needed - the full search data are loaded in GetSearcher().
-                // This is much faster (in minimized mode, the full search db is not even opened). 
-                List<string> noSynonyms = new();
-
-                using (var db = DbHelper.GetContext())
-                {
-                    return db.Zenrenex
-                        .Where(a => a.Version == version.Code)
-                        .OrderBy(a => a.Un)
-                        .Select(a => DecryptableZenrenex.FromZenrenex(a, noSynonyms))
-                        .ToList();
-                }
-            });
         }
 
         private async Task LoadUiImages(RuleType ruleType)

@@ -9,25 +9,19 @@ using System.Threading.Tasks;
 using ValueOf;
 using Data;
 using Data.Contexts;
-using Data.DtoModels;
 using Data.Models;
 using Logic.HelperModels;
 using RuntimeTemplater.Dtos;
 using RuntimeTemplater.Models;
 using RuntimeTemplater.Templates;
-using Data.Components;
 using CommunityToolkit.Mvvm.Input;
 using FluentResults;
-using Logic.Components;
 using Logic.Extensions;
-using Logic.Factories;
 using Logic.Helpers;
-using Logic.States;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using Logic.HelperModels.Dto;
 using Logic.Processors;
-using Logic.Services.XtraReportBuilders;
 
 namespace Logic.ViewModels
 {
@@ -520,8 +514,8 @@ namespace Logic.ViewModels
             var version = Versioner.CurrentVersion;
             if (IsInputInvalid(version)) return;
 
-            // Both list commands show the fixed subsection text with selection and zoom-to-fit
-            // enabled.
+            // Both list commands show the fixed subsection text without the show-changes
+            // toggle.
             var text = ZenrenexTexts.GetZenrenexText($"2.2.41", "22414", version, Lang, false);
             string title;
             using (var db = DbHelper.GetContext())
@@ -529,7 +523,7 @@ namespace Logic.ViewModels
                 title = db.GetWord($"STitle", "self-decompose", Lang.ToString());
             }
 
-            await _navigator.PushBasicHtmlViewAsync(text, title, isSelectable: true, zoomToFit: true);
+            await _navigator.PushBasicHtmlViewAsync(text, title, false);
         }
 
         [RelayCommand]
@@ -545,7 +539,7 @@ namespace Logic.ViewModels
                 title = db.GetWord($"STitle", "org-peroxid", Lang.ToString());
             }
 
-            await _navigator.PushBasicHtmlViewAsync(text, title, isSelectable: true, zoomToFit: true);
+            await _navigator.PushBasicHtmlViewAsync(text, title, false);
         }
 
         [RelayCommand]
@@ -609,7 +603,7 @@ namespace Logic.ViewModels
                 title = db.GetWord("SPPB", "main", Lang.ToString());
             }
             var text = ZenrenexTexts.GetZenrenexText("4.1.4", code, version, Lang, false);
-            await _navigator.PushBasicHtmlViewAsync(text, title, isSelectable: true, zoomToFit: true);
+            await _navigator.PushBasicHtmlViewAsync(text, title, false);
         }
 
         [RelayCommand]
@@ -644,7 +638,7 @@ namespace Logic.ViewModels
         [RelayCommand]
         private async Task MenuPrepNewDokl()
         {
-            await _navigator.PushNlDokladAsync();
+            await _navigator.PushNlDokladAsync(Actions.Empty);
         }
         [RelayCommand]
         private async Task MenuAccidentReports()
@@ -654,7 +648,7 @@ namespace Logic.ViewModels
         [RelayCommand]
         private async Task MenuAccidentReport()
         {
-            await _navigator.PushAccidentReportAsync();
+            await _navigator.PushAccidentReportAsync(Actions.Empty);
         }
         /// <summary>
         /// Not async. A missing template file is only logged and the command ends with a completed
@@ -684,7 +678,7 @@ namespace Logic.ViewModels
         [RelayCommand]
         private async Task MenuProtokol()
         {
-            await _navigator.PushProtokolAsync();
+            await _navigator.PushProtokolAsync(Actions.Empty);
         }
         [RelayCommand]
         private async Task MenuChecklist()

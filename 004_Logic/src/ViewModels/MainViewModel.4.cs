@@ -1,25 +1,14 @@
 using CommunityToolkit.Mvvm.Input;
 using Data;
-using Data.Wrappers;
 using Logic.Config;
-using Logic.Datasets;
-using Logic.Datasets.Zenrenex;
 using Logic.Extensions;
-using Logic.Features.FileHandlers;
 using Logic.Features.Settings;
-using Logic.Features.Updates.Manual;
-using Logic.Features.Versioners;
 using Logic.Helpers;
 using Logic.HelperModels;
 using Logic.HelperModels.Dto;
-using Logic.HelperModels.Json;
 using Logic.Localization;
-using Logic.Log;
-using Logic.Matter;
 using Logic.Processors;
 using Logic.Reports;
-using Logic.Serializers.Json;
-using Logic.Services.Navigator;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using RuntimeTemplater.Dtos;
@@ -120,7 +109,7 @@ namespace Logic.ViewModels
                 UnderlimitTitle = ZenrenexPodlMnozTitle,
                 Underlimit = ZenrenexPodlMnoz,
                 LimitQuantityTitle = ZenrenexOmezMnozTitle,
-                LimitQuantity = HtmlTemplateCreator.CreateOmezMnozTable(db, currentZenrenex.P7),
+                LimitQuantity = HtmlTemplateCreator.CreateOmezMnozTable(db, currentZenrenex.P7, true),
                 VynMnozTitle = ZenrenexVynMnozTitle,
                 VynMnoz = HtmlTemplateCreator.CreateVynMnoTable(db, currentZenrenex.P7b),
                 SpecialLawTitle = ZvlUstObecneTitle,

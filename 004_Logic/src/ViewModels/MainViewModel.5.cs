@@ -7,12 +7,10 @@ using Data;
 using Data.Contexts;
 using Data.Models;
 using Logic.Config;
-using Logic.Constants;
 using Logic.Extensions;
 using Logic.Helpers;
 using Logic.HelperModels;
 using Logic.Processors;
-using Logic.ResultTypes;
 using Logic.Services.Abstractions;
 using Microsoft.Extensions.Logging;
 using RuntimeTemplater.Dtos;
@@ -37,7 +35,7 @@ public partial class MainViewModel : BaseViewModel
         // Unlike the other commands, kod is passed on without an IsInputInvalid check.
         var template = new SingleStringTemplate(new SingleStringModel(HtmlTemplateCreator.CreatePokynProBaleni(kod)));
         var html = template.Transform();
-        await _navigator.PushBasicHtmlViewAsync(html, title);
+        await _navigator.PushBasicHtmlViewAsync(html, title, false);
     }
 
     [RelayCommand]
@@ -53,7 +51,7 @@ public partial class MainViewModel : BaseViewModel
         {
             title = DbHelper.GetWord(db, "STitleZUPK", "incode", Lang.ToString());
         }
-        await _navigator.PushBasicHtmlViewAsync(html, title);
+        await _navigator.PushBasicHtmlViewAsync(html, title, false);
    
     }
     
@@ -70,7 +68,7 @@ public partial class MainViewModel : BaseViewModel
             title = DbHelper.GetWord(db, "STitleZUSP", $"incode", Lang.ToString());
         }
 
-        await _navigator.PushBasicHtmlViewAsync(html, title);
+        await _navigator.PushBasicHtmlViewAsync(html, title, false);
     }
     
     [RelayCommand]
@@ -109,7 +107,7 @@ public partial class MainViewModel : BaseViewModel
         var html = string.Join("<br><br>", htmlZenrenexTexts.Select(a => a.Value));
         
         var title = DbHelper.GetWord(db, "STitleZUB", $"incode", Lang.ToString());
-        await _navigator.PushBasicHtmlViewAsync(html, title);
+        await _navigator.PushBasicHtmlViewAsync(html, title, false);
     }
 
     [RelayCommand]
@@ -136,7 +134,7 @@ public partial class MainViewModel : BaseViewModel
         {
             title = DbHelper.GetWord(db, "STitleZULVL", "incode", Lang.ToString());
         }
-        await _navigator.PushBasicHtmlViewAsync(html, title);
+        await _navigator.PushBasicHtmlViewAsync(html, title, false);
     }
     
     [RelayCommand]
@@ -258,7 +256,7 @@ public partial class MainViewModel : BaseViewModel
         {
             title = DbHelper.GetWord(db, "STitleZUC", "incode", Lang.ToString());
         }
-        await _navigator.PushBasicHtmlViewAsync(content, title);
+        await _navigator.PushBasicHtmlViewAsync(content, title, false);
     }
     
     [RelayCommand]
@@ -355,7 +353,7 @@ public partial class MainViewModel : BaseViewModel
         var htmlZenrenexTexts = HtmlTemplateCreator.CreateSpecialLawMovableTanks(p11!);
         var html = HtmlTemplateCreator.JoinParts(htmlZenrenexTexts);
         var title = CistZvlUstanOPremCistTitle!;
-        await _navigator.PushBasicHtmlViewAsync(html, title);
+        await _navigator.PushBasicHtmlViewAsync(html, title, false);
     }
     #endregion
 

@@ -7,7 +7,6 @@ using Logic.Helpers;
 using Logic.HelperModels;
 using Logic.HelperModels.Dto;
 using Logic.Helpers.CodeLoading;
-using Logic.Models;
 using Logic.Processors;
 using Logic.Services.Abstractions;
 using Microsoft.Extensions.Logging;

@@ -10,13 +10,10 @@ using Microsoft.Extensions.Logging;
 using CommunityToolkit.Mvvm.Messaging;
 using Data;
 using Logic.Config;
-using Logic.Helpers.HapCopyPaste;
 using RuntimeTemplater.Models;
 using RuntimeTemplater.Templates;
 using Logic.Features.Settings;
 using Logic.HelperModels;
-using Logic.HelperModels.Events;
-using Logic.HelperModels.Inputs;
 using Logic.Services.Abstractions;
 using RuntimeTemplater.Dtos;
 using StringPairDto = RuntimeTemplater.Dtos.StringPairDto;
@@ -27,7 +24,6 @@ using Logic.Extensions;
 using Data.Models;
 using System;
 using Environment = System.Environment;
-using Logic.Helpers.Generic;
 
 namespace Logic.ViewModels;
 
@@ -156,7 +152,7 @@ public partial class MainViewModel : BaseViewModel
 		// The ZENRENEX synonyms list the item's name in every language of Language.AllLanguages. They
 		// are joined with "<br>" because this string goes into HTML as markup, unlike the CLP and
 		// DSD strings, which use Environment.NewLine.
-		foreach (var lang1 in Language.AllLanguages)
+		foreach (var lang1 in Language.AllLanguages.Where(a => a.Code != LanguageCode.SystemDefault))
 		{
 			zenrenexSynonyms = zenrenexSynonyms + (string.IsNullOrEmpty(zenrenexSynonyms) ? string.Empty : "<br>") + item.GetFullNameByLang(Cryptor, lang1.Code) + $" (dle ZENRENEX {version.Code} {lang1.Code})";
 		}
@@ -436,7 +432,7 @@ public partial class MainViewModel : BaseViewModel
 		var dir = _settings.ImagesForHtmlPath.Value;
 		// Czech uses no suffix. Other languages use "_" plus the lowercase code, so PL gives
 		// "_pl".
-		string lg = lang == LanguageCode.CS ? "" : "_" + lang.ToString().ToLower();
+		string lg = lang == LanguageCode.CZ ? "" : "_" + lang.ToString().ToLower();
 
 		mainDistancesModel.Bv3ImageBase64 = GetDistancesBase64(db, distItem, lg, lang);
 		string htmVzd = Helpers.ZenrenexTexts.GetZenrenexText("ochr.vzd", "", version, lang);
@@ -445,6 +441,22 @@ public partial class MainViewModel : BaseViewModel
 		var unikDocHtml = new MainDistancesTemplate(mainDistancesModel).Transform();
 		UnikHtmlContent = unikDocHtml;
     }
+
+	/// <summary>
+	/// Renders the IMDG EmS codes (for example "F-E, S-D") into the IMDG page: the F- code heads the
+	/// fire table and the S- code the spillage table. The schedule texts stay empty, because no
+	/// member of the Ems tables is known.
+	/// </summary>
+	private void GetEms(PellatoContext db, string ems, LanguageCode lang)
+	{
+		var codes = (ems ?? "").Split(',', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries);
+		var model = new MainEmsModel
+		{
+			FireTitle2 = codes.FirstOrDefault(a => a.StartsWith('F')) ?? "",
+			LeakTitle2 = codes.FirstOrDefault(a => a.StartsWith('S')) ?? "",
+		};
+		ImdgHtmlContent = new MainEmsTemplate(model).Transform();
+	}
 
 	/// <summary>
 	/// Description and tooltip are computed even without B19 but are then cleared to null. The item

@@ -109,7 +109,7 @@ public partial class MdViewModel : BaseViewModel
             case BrowserLinkType.Latka:
             case BrowserLinkType.Jr:
             case BrowserLinkType.Url:
-                var msg = new CommunicatorMessage(type: type, version: _version, lang: CurrentLanguage, link: link);
+                var msg = new CommunicatorMessage(type: type, version: _version, lang: CurrentLanguage, text: link);
                 await _communicator.SendMessage(msg);
                 break;
             case BrowserLinkType.Invalid:
@@ -130,7 +130,7 @@ public partial class MdViewModel : BaseViewModel
 
         IsBusy = true;
         // Home is sent as a Latka message with the home flag set and no link.
-        var msg = new CommunicatorMessage(type: BrowserLinkType.Latka, version: _version, lang: CurrentLanguage, home: true);
+        var msg = new CommunicatorMessage(type: BrowserLinkType.Latka, version: _version, lang: CurrentLanguage, text: null, important: true);
         await _communicator.SendMessage(msg);
         IsBusy = false;
     }

@@ -82,7 +82,7 @@ public partial class NlDokladAddEntryViewModel : BaseViewModel
 
 	private Task LoadLanguages()
 	{
-		var res = Languager.Create(CurrentLanguage, []);
+		var res = Languager.Create(CurrentLanguage, [CurrentLanguage]);
 		Languages.AddRange(res.AllLanguages);
 		// Preselects the UI language; stays null if the language list has no entry with that code.
 		SelectedLang = Languages.FirstOrDefault(a => a.Code == CurrentLanguage);

@@ -20,7 +20,7 @@ using Microsoft.Extensions.Logging;
 
 namespace Logic.ViewModels;
 
-public class NlDokladViewModel : BaseViewModel
+public partial class NlDokladViewModel : BaseViewModel
 {
     private readonly ILogger<NlDokladViewModel> _logger;
 

@@ -58,6 +58,27 @@ public partial class NlDokladyViewModel : BaseViewModel
 		Doklady.AddRange(doklady);
 	}
 
+	/// <summary>
+	/// Highest Id first. Without viewArchived only rows with Archiv "0" or unset are listed (new
+	/// documents leave Archiv unset).
+	/// </summary>
+	private List<NaklDokladDto> GetDoklady( bool viewArchived )
+	{
+		using var db = Data.DbHelper.GetContext();
+		return db.Nl
+			.Where( a => viewArchived || a.Archiv == "0" || a.Archiv == null )
+			.OrderByDescending( a => a.Id )
+			.Select( a => new NaklDokladDto
+			{
+				Id = a.Id,
+				Cislo = a.Cislo,
+				Odesilatel = db.NlAdresy.Where( n => n.Id == a.OdesilatelId ).Select( n => n.Nazev ).FirstOrDefault(),
+				Prijemce = db.NlAdresy.Where( n => n.Id == a.PrijemceId ).Select( n => n.Nazev ).FirstOrDefault(),
+				Archiv = a.Archiv != null && a.Archiv != "0"
+			} )
+			.ToList();
+	}
+
 	[RelayCommand]
 	private async Task AddDoklad()
 	{

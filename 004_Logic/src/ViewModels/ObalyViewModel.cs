@@ -325,7 +325,7 @@ public partial class ObalyViewModel : BaseViewModel
             var allCases = GetAllCases(_lang);
 
             // Free version shows only the records named "0", all others are hidden
-            if (StaticConfig.Version == SupportedVersion.Free)
+            if (StaticConfig.Version == PellaToVersion.Demo)
             {
                 foreach (var item in allCases)
                 {

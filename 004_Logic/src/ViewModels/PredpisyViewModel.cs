@@ -421,7 +421,7 @@ public partial class PredpisyViewModel : BaseViewModel
                   && a.Type == StaticConfig.Rule.C
                   && a.Main == "1")
       .OrderBy(b => b.Poradi)
-      .Select(a => new PredpisDto(a.Id, a.Kapitola, a.Nazev, a.Level))
+      .Select(a => new PredpisDto(a.Id, a.Kapitola, a.Nazev, a.Level, null, false))
       .ToListAsync();
   }
 
@@ -446,8 +446,8 @@ public partial class PredpisyViewModel : BaseViewModel
       foreach (var predpis in items)
       {
         // Hiding is decided per item from its own Kapitola, not inherited from the parent, and
-        // only in the FragmentZenrenex211Eu build.
-        var isHidden = StaticConfig.Version == ZenrenexVersion.FragmentZenrenex211Eu && !predpis.Kapitola.StartsWith("1");
+        // only in the Demo edition.
+        var isHidden = StaticConfig.Version == PellaToVersion.Demo && !predpis.Kapitola.StartsWith("1");
         switch (predpis.Level)
         {
           // Top item

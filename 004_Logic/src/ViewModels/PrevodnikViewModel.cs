@@ -182,6 +182,35 @@ public partial class PrevodnikViewModel: BaseViewModel
         return imagePaths;
     }
 
+    /// <summary>
+    /// Matters linked to the waste in OdpadyVazby that exist in the current version, with the Czech
+    /// name. The note is the link's own note, else the matter's note from OdpadyPoznamky.
+    /// </summary>
+    private List<MatterOdpadDto> GetMattersForOdpad(long odpadId)
+    {
+        using var db = DbHelper.GetContext();
+        var matters = (from v in db.OdpadyVazby
+                where v.IdOdpadu == odpadId
+                from z in db.Zenrenex.Where(a => a.Version == _version.Code && a.LatkaId == v.LatkaId)
+                from p in db.OdpadyPoznamky.Where(a => a.LatkaId == v.LatkaId).DefaultIfEmpty()
+                orderby v.Un, v.Nr
+                select new MatterOdpadDto
+                {
+                    LatkaId = v.LatkaId,
+                    Un = v.Un,
+                    Nr = v.Nr,
+                    Name = z.Cz,
+                    P5 = z.P5,
+                    P6 = z.P6,
+                    P8 = z.P8,
+                    PozCz = v.PozCz ?? p.PozCz,
+                })
+            .ToList();
+        // The Czech name is stored encrypted.
+        matters.ForEach(a => a.Name = string.IsNullOrEmpty(a.Name) ? a.Name : CryptorService.Decrypt(a.Name));
+        return matters;
+    }
+
     private List<Odpady> GetAllOdpady()
     {
         using var db = DbHelper.GetContext();
@@ -204,7 +233,7 @@ public partial class PrevodnikViewModel: BaseViewModel
             html = HtmlTemplateCreator.CreateZvlUstan(db, SelectedMatter?.P6, SelectedMatter?.P8);
             window_specialLaw = DbHelper.GetWord(db, "SSpecialLaw", "main", _lang.ToString());
         }
-        await _navigator.PushBasicHtmlViewAsync(html, window_specialLaw, isListed: true, focus: true);
+        await _navigator.PushBasicHtmlViewAsync(html, window_specialLaw, true, true);
     }
 
     [RelayCommand]

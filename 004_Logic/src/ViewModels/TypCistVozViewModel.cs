@@ -110,7 +110,7 @@ public partial class TypCistVozViewModel : BaseViewModel
     [RelayCommand]
     private async Task LinkClicked(string? link)
     {
-        await LinkClickedAsync(link, _communicator, _version, _lang);
+        await LinkClickedAsync(link, _communicator, _version, _lang, false);
     }
 
     #region Private methods

@@ -5,7 +5,6 @@ using CommunityToolkit.Mvvm.Input;
 using Data;
 using DarkHelpers;
 using Data.Contexts;
-using Logic.DomainServices;
 using Logic.Helpers;
 using Logic.HelperModels;
 using Logic.Services;

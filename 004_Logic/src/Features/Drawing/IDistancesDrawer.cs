@@ -1,5 +1,4 @@
 using SkiaSharp;
-using static Logic.HelperModels.DistancesHelpers;
 
 namespace Logic.Features.Drawing
 {

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Logic.Features.Drawing.Abstractions;
 using Logic.Helpers;
 using Logic.HelperModels;
 using Microsoft.Extensions.Logging;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Logic.Features.Drawing.Abstractions;
 using Logic.Helpers;
 using Microsoft.Extensions.Logging;
 using SkiaSharp;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Data.Models;
-using Logic.Features.Drawing.Abstractions;
 using Logic.Helpers;
 using Logic.Helpers.Drawing;
 using Logic.HelperModels.Drawing;

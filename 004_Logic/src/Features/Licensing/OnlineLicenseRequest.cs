@@ -6,7 +6,6 @@ using Logic.Config;
 using Logic.Extensions;
 using Logic.Helpers;
 using Logic.HelperModels;
-using Logic.HelperModels.OCR;
 using Logic.Services.Abstractions;
 using Microsoft.Extensions.Logging;
 using ValueOf;

@@ -3,7 +3,6 @@ using DarkHelpers;
 using Logic.Extensions;
 using Logic.Helpers;
 using Logic.HelperModels;
-using Logic.HelperModels.OCR;
 using Logic.Services.Abstractions;
 
 namespace Logic.Features.Licensing;

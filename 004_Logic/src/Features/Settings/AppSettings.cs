@@ -7,11 +7,9 @@ using System.Runtime.CompilerServices;
 using Data;
 using FluentResults;
 using Logic.Config;
-using Logic.Features.Settings.Abstractions;
 using Logic.Helpers;
 using Logic.HelperModels;
 using Logic.Services.Abstractions;
-using Logic.Services.Cryptography;
 using Microsoft.Extensions.Logging;
 
 namespace Logic.Features.Settings;

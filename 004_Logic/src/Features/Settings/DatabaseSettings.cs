@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Data;
 using Data.Models;
-using Logic.Features.Settings.Abstractions;
 using Microsoft.EntityFrameworkCore;
 
 namespace Logic.Features.Settings;
@@ -17,12 +16,12 @@ public class DatabaseSettings(AppSettingSerializer appSettingSerializer) : IData
 
     private const string _dataVersionKey = "data-version";
 
-    public Version? GetDataVersion() => Get<Version>(_dataVersionKey);
+    public System.Version? GetDataVersion() => Get<System.Version>(_dataVersionKey);
 
     /// <summary>
     /// A null version is stored as the JSON text null and reads back as null.
     /// </summary>
-    public void SetDataVersion(Version? version) => Set(_dataVersionKey, version);
+    public void SetDataVersion(System.Version? version) => Set(_dataVersionKey, version);
 
     private T? Get<T>(string key)
     {

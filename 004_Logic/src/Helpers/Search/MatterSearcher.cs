@@ -436,6 +436,26 @@ namespace Logic.Helpers.Search
             _initializing = false;
         }
 
+        /// <summary>
+        /// All matters of the version ordered by Un, each with its synonyms for the synonym search.
+        /// </summary>
+        private List<DecryptableZenrenex> GetMatters(ZenrenexVersion version)
+        {
+            using var db = Data.DbHelper.GetContext();
+            var synonyms = db.Synonyma
+                .Where(a => a.Version == version.Code && a.Synonyma1 != null)
+                .Select(a => new { a.Un, a.Synonyma1 })
+                .ToList()
+                .ToLookup(a => a.Un, a => a.Synonyma1!);
+
+            return db.Zenrenex
+                .Where(a => a.Version == version.Code)
+                .OrderBy(a => a.Un)
+                .AsEnumerable()
+                .Select(a => DecryptableZenrenex.FromZenrenex(a, synonyms[a.Un]))
+                .ToList();
+        }
+
         private void Clear()
         {
             FilteredData.Clear();

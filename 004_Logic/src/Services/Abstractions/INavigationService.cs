@@ -7,7 +7,6 @@ using Logic.HelperModels.Dto;
 using Logic.ViewModels;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using static Logic.HelperModels.LicenseHelpers;
 
 namespace Logic.Services.Abstractions
 {
