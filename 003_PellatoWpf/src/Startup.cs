@@ -29,6 +29,7 @@ using Logic.Helpers.Search;
 using Logic.Localization;
 using Logic.Services;
 using Logic.Services.Abstractions;
+using Logic.Services.Cryptography;
 using Logic.ViewModels;
 
 using Microsoft.AppCenter;
@@ -101,10 +102,10 @@ public class Startup
 		// without '+' is shown unchanged.
 		var version = ProductInfo.Current.ProductVersion.Split('+')[0];
 		var splashScreen = new SplashScreenWindow(
-			appName: appName,
-			appVersion: version,
+			productName: appName,
+			version: version,
 			copyright: $"{ProductInfo.Current.LegalCopyright} {DateTime.Now.Year}",
-			onApplicationShutdown: () => _app.Shutdown());
+			cancelAction: () => _app.Shutdown());
 		// The splash stays MainWindow until the returned action replaces it with the view.
 		_app.MainWindow = splashScreen;
 		splashScreen.Show();
@@ -600,7 +601,7 @@ public class Startup
 				break;
 
 			case StartupWindowType.Prevodnik:
-				view = new Views.PrevodnikView(new PrevodnikViewModel(version, lang), standalone: false);
+				view = new Views.PrevodnikView(new PrevodnikViewModel(version, lang), initializeFromBase: false);
 				break;
 
 			default:

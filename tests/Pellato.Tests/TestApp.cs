@@ -33,10 +33,14 @@ public static class TestApp
 	public static AppSettings Settings { get; private set; } = null!;
 	public static string Folder { get; private set; } = null!;
 
+	/// <summary>
+	/// Points the program at the test's database and starts it in the demo edition. The services are
+	/// created on the first call only, because some of the program's classes keep the ones they
+	/// resolved first in static fields.
+	/// </summary>
 	public static void Start(DatabaseFixture database)
 	{
 		database.Use();
-		DI.RegisterLogger(NullLoggerFactory.Instance);
 		StaticConfig.Init(new StaticConfigOptions
 		{
 			RuleType = Constants.RuleTypeZenrenex,
@@ -44,6 +48,17 @@ public static class TestApp
 			AppDisplayName = "Pellato Tests",
 			Version = 0
 		});
+		if (Settings is null)
+			RegisterServices();
+		AlertsService.Answer = true;
+		AlertsService.Button = null;
+		// The searcher keeps the matters it loaded, so each database gets a new one.
+		DI.RegisterSingleton<IMatterSearcher>(new MatterSearcher(TimeSpan.Zero));
+	}
+
+	private static void RegisterServices()
+	{
+		DI.RegisterLogger(NullLoggerFactory.Instance);
 		PlatformConfig.Init(false);
 		Folder = Directory.CreateTempSubdirectory("pellato-tests").FullName;
 
@@ -84,7 +99,6 @@ public static class TestApp
 		DI.RegisterSingleton<IJsonBackupService>(new JsonBackupService(DI.GetLogger<JsonBackupService>()));
 		DI.RegisterSingleton<IResultErrorHandler>(resultErrorHandler);
 		DI.RegisterSingleton<IProductVersionHelper>(new ProductVersion());
-		DI.RegisterSingleton<IMatterSearcher>(new MatterSearcher(TimeSpan.Zero));
 	}
 
 	/// <summary>Records every navigation call: the method's name and its arguments.</summary>

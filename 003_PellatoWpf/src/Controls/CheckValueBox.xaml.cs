@@ -24,17 +24,17 @@ public partial class CheckValueBox : UserControl
     #region Normal properties
     public string Title
     {
-        get; set;
+        get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value);
     }
 
     public bool Checked
     {
-        get; set;
+        get => (bool)GetValue(CheckedProperty); set => SetValue(CheckedProperty, value);
     }
 
     public bool IsEditable
     {
-        get; set;
+        get => (bool)GetValue(IsEditableProperty); set => SetValue(IsEditableProperty, value);
     }
     #endregion Normal properties
 

@@ -25,16 +25,16 @@ public partial class DualLabel : UserControl
     #region Normal properties
     public string Title
     {
-        get; set;
+        get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value);
     }
     public string Value
     {
-        get; set;
+        get => (string)GetValue(ValueProperty); set => SetValue(ValueProperty, value);
     }
 
     public Brush BorderBackground
     {
-        get; set;
+        get => (Brush)GetValue(BorderBackgroundProperty); set => SetValue(BorderBackgroundProperty, value);
     }
     #endregion Normal properties
 

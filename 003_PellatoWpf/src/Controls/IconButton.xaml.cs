@@ -11,11 +11,11 @@ namespace Pellato.Wpf.Controls;
 /// </summary>
 public partial class IconButton : UserControl
 {
-    public string Title { get; set; }
-    public string IconKind { get; set; }
-    public ICommand ClickCommand { get; set; }
-    public object ClickCommandParameter { get; set; }
-    public Brush BorderBackground { get; set; }
+    public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
+    public PackIconKind IconKind { get => (PackIconKind)GetValue(IconKindProperty); set => SetValue(IconKindProperty, value); }
+    public ICommand ClickCommand { get => (ICommand)GetValue(ClickCommandProperty); set => SetValue(ClickCommandProperty, value); }
+    public object ClickCommandParameter { get => GetValue(ClickCommandParameterProperty); set => SetValue(ClickCommandParameterProperty, value); }
+    public Brush BorderBackground { get => (Brush)GetValue(BorderBackgroundProperty); set => SetValue(BorderBackgroundProperty, value); }
 
     /// <summary>
     /// Title defaults to an empty string. Command, command parameter and background default to

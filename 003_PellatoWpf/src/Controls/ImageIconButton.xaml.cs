@@ -10,11 +10,11 @@ namespace Pellato.Wpf.Controls;
 /// </summary>
 public partial class ImageIconButton : UserControl
 {
-    public string Title { get; set; }
-    public ImageSource ImageIconSource { get; set; }
-    public ICommand ClickCommand { get; set; }
-    public object ClickCommandParameter { get; set; }
-    public Brush BorderBackground { get; set; }
+    public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
+    public ImageSource ImageIconSource { get => (ImageSource)GetValue(ImageIconSourceProperty); set => SetValue(ImageIconSourceProperty, value); }
+    public ICommand ClickCommand { get => (ICommand)GetValue(ClickCommandProperty); set => SetValue(ClickCommandProperty, value); }
+    public object ClickCommandParameter { get => GetValue(ClickCommandParameterProperty); set => SetValue(ClickCommandParameterProperty, value); }
+    public Brush BorderBackground { get => (Brush)GetValue(BorderBackgroundProperty); set => SetValue(BorderBackgroundProperty, value); }
 
     /// <summary>
     /// Title defaults to an empty string. Image source, command, command parameter and background

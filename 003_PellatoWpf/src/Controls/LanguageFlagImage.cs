@@ -16,12 +16,12 @@ internal class LanguageFlagImage : Image
     /// </summary>
     private readonly Dictionary<LanguageCode, string> flagResources = new Dictionary<LanguageCode, string>()
     {
-        { LanguageCode.Czech, "graphics_flagCZ" },
-        { LanguageCode.English, "graphics_flagGB" },
-        { LanguageCode.German, "graphics_flagDE" },
-        { LanguageCode.Slovak, "graphics_flagSK" },
-        { LanguageCode.French, "graphics_flagFR" },
-        { LanguageCode.Polish, "graphics_flagPL" },
+        { LanguageCode.CZ, "graphics_flagCZ" },
+        { LanguageCode.EN, "graphics_flagGB" },
+        { LanguageCode.DE, "graphics_flagDE" },
+        { LanguageCode.SK, "graphics_flagSK" },
+        { LanguageCode.FR, "graphics_flagFR" },
+        { LanguageCode.PL, "graphics_flagPL" },
     };
 
     private static void OnCodeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

@@ -10,10 +10,10 @@ namespace Pellato.Wpf.Controls;
 /// </summary>
 public partial class LinkButton : UserControl
 {
-    public string Title { get; set; }
-    public ICommand ClickCommand { get; set; }
-    public object ClickCommandParameter { get; set; }
-    public Brush BorderBackground { get; set; }
+    public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
+    public ICommand ClickCommand { get => (ICommand)GetValue(ClickCommandProperty); set => SetValue(ClickCommandProperty, value); }
+    public object ClickCommandParameter { get => GetValue(ClickCommandParameterProperty); set => SetValue(ClickCommandParameterProperty, value); }
+    public Brush BorderBackground { get => (Brush)GetValue(BorderBackgroundProperty); set => SetValue(BorderBackgroundProperty, value); }
 
     /// <summary>
     /// Title defaults to an empty string. Command, command parameter and background default to

@@ -10,12 +10,12 @@ namespace Pellato.Wpf.Controls;
 /// </summary>
 public partial class LinkIconValueButton : UserControl
 {
-    public object IconContent { get; set; }
-    public string Title { get; set; }
-    public string Value { get; set; }
-    public ICommand ClickCommand { get; set; }
-    public object ClickCommandParameter { get; set; }
-    public Brush BorderBackground { get; set; }
+    public object IconContent { get => GetValue(IconContentProperty); set => SetValue(IconContentProperty, value); }
+    public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
+    public string Value { get => (string)GetValue(ValueProperty); set => SetValue(ValueProperty, value); }
+    public ICommand ClickCommand { get => (ICommand)GetValue(ClickCommandProperty); set => SetValue(ClickCommandProperty, value); }
+    public object ClickCommandParameter { get => GetValue(ClickCommandParameterProperty); set => SetValue(ClickCommandParameterProperty, value); }
+    public Brush BorderBackground { get => (Brush)GetValue(BorderBackgroundProperty); set => SetValue(BorderBackgroundProperty, value); }
 
     /// <summary>
     /// IconContent is typed as object, so any content can be supplied as the icon. Title and Value

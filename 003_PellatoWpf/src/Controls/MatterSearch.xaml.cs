@@ -1,8 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Pellato.Logic.Helpers;
-using Pellato.Logic.Helpers.Search;
+using Logic.Helpers;
+using Logic.Helpers.Search;
 
 namespace Pellato.Wpf.Controls;
 

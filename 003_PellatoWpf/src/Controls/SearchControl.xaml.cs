@@ -7,7 +7,7 @@ using System.Windows.Input;
 
 namespace Pellato.Wpf.Controls;
 
-public partial class SearchControl : UserControl
+public partial class SearchControl : UserControl, INotifyPropertyChanged
 {
     public SearchControl()
     {

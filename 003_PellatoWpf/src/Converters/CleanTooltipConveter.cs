@@ -11,7 +11,7 @@ public class CleanTooltipConveter : ConverterBase
         if (value is string str)
         {
             // HTML line breaks become Environment.NewLine so the tooltip shows real lines.
-            return str.ReplaceHtmlLineBreaks(Environment.NewLine);
+            return Html.ReplaceHtmlLineBreaks(str, Environment.NewLine);
         }
 
         return value;

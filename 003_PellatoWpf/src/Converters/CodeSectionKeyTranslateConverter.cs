@@ -14,19 +14,19 @@ public class CodeSectionKeyTranslateConverter : ConverterBase
         if (value is CodeSectionKey key)
         {
             // Every enum member needs an arm here. An undefined value throws through
-            // ExhaustiveMatch.Failed, and None maps to an empty label.
+            // ExhaustiveMatch.Failed, and Essentials maps to an empty label.
             string result = key switch
             {
-                CodeSectionKey.None => string.Empty,
-                CodeSectionKey.Zenrenex => Gen.main_mainTab_zenrenex,
-                CodeSectionKey.Chem => Gen.main_mainTab_chem,
-                CodeSectionKey.Leak => Gen.main_mainTab_leak,
-                CodeSectionKey.Imdg => Gen.main_mainTab_imdg,
-                CodeSectionKey.Podm => Gen.main_zenrenexTab_podm,
-                CodeSectionKey.Kus => Gen.main_zenrenexTab_kus,
-                CodeSectionKey.Prepr => Gen.main_zenrenexTab_prepr,
-                CodeSectionKey.Cist => Gen.main_zenrenexTab_cist,
-                CodeSectionKey.ZvlUst => Gen.main_zenrenexTab_zvlUst,
+                CodeSectionKey.Essentials => string.Empty,
+                CodeSectionKey.Main_Zenrenex => Gen.main_mainTab_zenrenex,
+                CodeSectionKey.Main_Chem => Gen.main_mainTab_chem,
+                CodeSectionKey.Main_Distances => Gen.main_mainTab_leak,
+                CodeSectionKey.Main_Imdg => Gen.main_mainTab_imdg,
+                CodeSectionKey.Secondary_Podm => Gen.main_zenrenexTab_podm,
+                CodeSectionKey.Secondary_Kus => Gen.main_zenrenexTab_kus,
+                CodeSectionKey.Secondary_Prepr => Gen.main_zenrenexTab_prepr,
+                CodeSectionKey.Secondary_Cist => Gen.main_zenrenexTab_cist,
+                CodeSectionKey.Secondary_ZvlUstan => Gen.main_zenrenexTab_zvlUst,
                 _ => throw ExhaustiveMatch.Failed(key)
             };
 

@@ -19,6 +19,6 @@ public class EnumToBooleanConverter : IValueConverter
     public object? ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
     {
         // Unticking yields DoNothing, so only the newly ticked button writes its value back.
-        return (bool)value ? parameter : Binding.DoNothing;
+        return (bool)value ? parameter : System.Windows.Data.Binding.DoNothing;
     }
 }

@@ -15,8 +15,8 @@ public class SearchFilterFieldTranslateConverter : ConverterBase
         if (value is SearchField field)
             return field switch
             {
-                SearchField.NameAndSynonyms => Gen.search_citeria_nameAndSynonyms,
-                SearchField.Un => Gen.search_citeria_un,
+                SearchField.Name => Gen.search_citeria_nameAndSynonyms,
+                SearchField.UnNumber => Gen.search_citeria_un,
                 SearchField.Class => Gen.search_citeria_class,
                 SearchField.ClassCode => Gen.search_citeria_classCode,
                 SearchField.SpecialLaw => Gen.search_citeria_specialLaw,

@@ -22,7 +22,7 @@ public class ZenrenexToMatterStatusConverter : OneWayMultiConverterBase
         // the Ryba check.
         switch (ruleType.Type)
         {
-            case RuleNum.Zenrenex:
+            case RuleNum.ZENRENEX:
                 if (zenrenex.ZenrenexDenied)
                 {
                     return MatterStatus.Denied;
@@ -34,7 +34,7 @@ public class ZenrenexToMatterStatusConverter : OneWayMultiConverterBase
                 }
 
                 break;
-            case RuleNum.Rid:
+            case RuleNum.RID:
                 if (zenrenex.RidDenied)
                 {
                     return MatterStatus.Denied;
@@ -51,9 +51,9 @@ public class ZenrenexToMatterStatusConverter : OneWayMultiConverterBase
         // Reached only when the rule flags for the chosen set are clear.
         if (zenrenex.Ryba)
         {
-            return MatterStatus.Ryba;
+            return MatterStatus.Fish;
         }
 
-        return MatterStatus.Yes;
+        return MatterStatus.Ok;
     }
 }

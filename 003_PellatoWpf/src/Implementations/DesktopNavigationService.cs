@@ -513,6 +513,18 @@ namespace Pellato.Wpf.Implementations
             await ShowModalIfSupported(vm, new ActivationView(vm));
         }
 
+        public async Task PushMatterNotes()
+        {
+            MatterNotesViewModel vm = new();
+            await ShowIfSupported(vm, new MatterNotesView(vm));
+        }
+
+        public async Task PushMatterNotes(string newNote)
+        {
+            MatterNotesViewModel vm = new(newNote);
+            await ShowIfSupported(vm, new MatterNotesView(vm));
+        }
+
         public async Task PushReportViewAsync(DevExpress.XtraReports.UI.XtraReport report)
         {
             ReportViewModel vm = new(report);

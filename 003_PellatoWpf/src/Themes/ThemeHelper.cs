@@ -23,6 +23,14 @@ public static class ThemeHelper
     /// <param name="theme">Desired theme.</param>
     public static void ChangeTheme(ThemeOption theme)
     {
+        // Application resources belong to the UI thread, so a call from a worker thread is passed there.
+        var dispatcher = System.Windows.Application.Current.Dispatcher;
+        if (!dispatcher.CheckAccess())
+        {
+            dispatcher.Invoke(() => ChangeTheme(theme));
+            return;
+        }
+
         // The first merged dictionary holds the theme; if none exists the call does nothing.
         var resources = System.Windows.Application.Current.Resources.MergedDictionaries.FirstOrDefault();
         if (resources == null)
@@ -53,7 +61,7 @@ public static class ThemeHelper
     private static bool IsDark(ThemeOption theme) =>
         theme switch
         {
-            ThemeOption.System => IsSystemUsingDarkMode(),
+            ThemeOption.SystemDefault => IsSystemUsingDarkMode(),
             ThemeOption.Light => false,
             ThemeOption.Dark => true,
             _ => throw ExhaustiveMatch.Failed(theme)

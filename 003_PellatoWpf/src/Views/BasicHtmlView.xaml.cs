@@ -11,8 +11,8 @@ public partial class BasicHtmlView
    {
       InitializeComponent();
 
-      Model = model;
-      DataContext = Model;
+      _viewModel = model;
+      DataContext = _viewModel;
 
       // The model gets the viewer's scroll-saving routine to call before the next load.
       model.SetupSaveScrollPosition(TheDarkHtmlViewer.SaveScrollPositionForNextLoadAsync);
@@ -25,7 +25,7 @@ public partial class BasicHtmlView
    {
       base.OnContentRendered(e);
 
-      await Model.InitializeAsync();
+      await _viewModel.InitializeAsync();
    }
 
    private void ButtonPrint_Click(object sender, RoutedEventArgs e)

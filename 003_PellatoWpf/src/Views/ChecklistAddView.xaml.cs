@@ -26,7 +26,7 @@ public partial class ChecklistAddView
 
    private void btnCloseSave_Click(object sender, RoutedEventArgs e)
    {
-      // The model's cleanup is run here. This handler does not close the window.
-      Model.CleanupAsync();
+      // Closing runs the model's cleanup once (BaseView.OnClosing), which hands the items back to the parent.
+      Close();
    }
 }

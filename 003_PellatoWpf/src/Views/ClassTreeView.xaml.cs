@@ -11,8 +11,8 @@ public partial class ClassTreeView : ZenrenexWindowBase
     {
         InitializeComponent();
         
-        this.TheModel = model;
-        DataContext = this.TheModel;
+        this._viewModel = model;
+        DataContext = this._viewModel;
     }
 
     /// <summary>
@@ -22,7 +22,7 @@ public partial class ClassTreeView : ZenrenexWindowBase
     protected override async void OnContentRendered(EventArgs e)
     {
         base.OnContentRendered(e);
-        await TheModel.InitializeAsync();
+        await _viewModel.InitializeAsync();
     }
     
     /// <summary>
@@ -32,7 +32,7 @@ public partial class ClassTreeView : ZenrenexWindowBase
     protected override async void OnClosing(System.ComponentModel.CancelEventArgs e)
     {
         base.OnClosing(e);
-        await TheModel.CleanupAsync();
+        await _viewModel.CleanupAsync();
     }
 
     private void BtnPrint_Click(object sender, RoutedEventArgs e)

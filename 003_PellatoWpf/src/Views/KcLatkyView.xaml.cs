@@ -13,8 +13,8 @@ public sealed partial class KcLatkyView : ZenrenexWindowBase
     {
         InitializeComponent();
         
-        this.TheModel = model;
-        DataContext = this.TheModel;
+        this._viewModel = model;
+        DataContext = this._viewModel;
     }
 
     /// <summary>
@@ -24,6 +24,6 @@ public sealed partial class KcLatkyView : ZenrenexWindowBase
     protected override async void OnContentRendered(EventArgs e)
     {
         base.OnContentRendered(e);
-        await TheModel.InitializeAsync();
+        await _viewModel.InitializeAsync();
     }
 }

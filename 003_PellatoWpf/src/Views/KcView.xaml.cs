@@ -12,23 +12,23 @@ public sealed partial class KcView : ZenrenexWindowBase
     {
         InitializeComponent();
 
-        this.TheModel = model;
-        DataContext = this.TheModel;
+        this._viewModel = model;
+        DataContext = this._viewModel;
     }
     
     protected override async void OnContentRendered(EventArgs e)
     {
         base.OnContentRendered(e);
-        await TheModel.InitializeAsync();
+        await _viewModel.InitializeAsync();
     }
 
     private void TreeView_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
     {
         // Header nodes only group entries, so only leaf codes change the selection. The cast
-        // relies on TheModel being the KcViewModel set in the constructor.
+        // relies on _viewModel being the KcViewModel set in the constructor.
         if (e.NewValue is TankCodeThing { isHeader: false }
             tankCodeThing)
-            (TheModel as KcViewModel)!.SelectedAllTank = tankCodeThing.Name;
+            (_viewModel as KcViewModel)!.SelectedAllTank = tankCodeThing.Name;
     }
 
     // Disables the scroll bar from jumping suddenly on each new item selection

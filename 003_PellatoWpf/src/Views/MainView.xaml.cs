@@ -9,6 +9,7 @@ using Pellato.Wpf.Implementations;
 using Pellato.Wpf.Interfaces;
 using Pellato.Wpf.Search;
 using Pellato.Wpf.Windows;
+using DarkHelpers;
 using Logic.HelperModels.Dto;
 using Logic.Helpers;
 using Logic.Helpers.CodeLoading;
@@ -70,10 +71,10 @@ public partial class MainView : ZenrenexWindowBase, IInitializableView
     protected override async void OnClosing(CancelEventArgs e)
     {
         base.OnClosing(e);
-        await _model.CleanupAsync();
-        // This runs only after CleanupAsync completes, possibly after the window has already
-        // closed.
+        // This runs before the first await, while the close is still being processed
+        // synchronously.
         DesktopNavigationService.PassTheMainWindow<MainView>(this);
+        await _model.CleanupAsync();
     }
 
     private void SearchListView_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -88,11 +89,10 @@ public partial class MainView : ZenrenexWindowBase, IInitializableView
     private void PodmOznaceniVozidla_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
     {
         // Marked handled so that this selection change does not also reach outer selection
-        // handlers. Disabled entries are ignored.
+        // handlers.
         e.Handled = true;
         if (e.AddedItems.Count <= 0) return;
-        if (e.AddedItems[0] is not OznaceniVozidlaDto selectedOznaceniVozidla) return;
-        if (!selectedOznaceniVozidla.IsEnabled) return;
+        if (e.AddedItems[0] is not OznVozDto selectedOznaceniVozidla) return;
 
         _model.PodmOznaceniVozidelCommand.Execute(selectedOznaceniVozidla);
     }
@@ -109,7 +109,7 @@ public partial class MainView : ZenrenexWindowBase, IInitializableView
         // Tag holds the localization key; items without one keep their XAML header. Submenus are
         // handled recursively.
         if (!string.IsNullOrEmpty(menuItem.Tag?.ToString()))
-            menuItem.Header = _model.GetLocalizedString(menuItem.Tag?.ToString());
+            menuItem.Header = _model.GetLocalizedString(menuItem.Tag?.ToString(), "main");
 
         if (menuItem.HasItems)
             foreach (var item in menuItem.Items)

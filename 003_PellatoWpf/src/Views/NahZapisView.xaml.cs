@@ -11,8 +11,8 @@ namespace Pellato.Wpf.Views
         public NahZapisView(NahZapisViewModel model)
         {
             InitializeComponent();
-            Model = model;
-            DataContext = Model;
+            _viewModel = model;
+            DataContext = _viewModel;
         }
         
         /// <summary>
@@ -22,7 +22,7 @@ namespace Pellato.Wpf.Views
         protected override async void OnContentRendered(EventArgs e)
         {
             base.OnContentRendered(e);
-            await Model.InitializeAsync();
+            await _viewModel.InitializeAsync();
         }
 
         private void ButtonPrint_Click(object sender, RoutedEventArgs e)

@@ -52,9 +52,9 @@ namespace Pellato.Wpf.Views
         protected override async void OnClosing(CancelEventArgs e)
         {
             base.OnClosing(e);
-            await _model.CleanupAsync();
-            // Runs only after model cleanup has completed.
+            // Runs before the first await, while the close is still being processed synchronously.
             DesktopNavigationService.PassTheMainWindow<ObalyVIew>(this);
+            await _model.CleanupAsync();
         }
 
         private void TreeView_OnSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)

@@ -10,8 +10,8 @@ namespace Pellato.Wpf.Views
         public OmezMnozView(OmezMnozViewModel model)
         {
             InitializeComponent();
-            Model = model;
-            DataContext = Model;
+            _viewModel = model;
+            DataContext = _viewModel;
         }
         
         protected override async void OnContentRendered(EventArgs e)
@@ -19,7 +19,7 @@ namespace Pellato.Wpf.Views
             base.OnContentRendered(e);
             // Loading starts only after the window content has rendered, so the window is visible
             // while the model initializes.
-            await Model.InitializeAsync();
+            await _viewModel.InitializeAsync();
         }
 
         private void ButtonPrint_Click(object sender, RoutedEventArgs e)

@@ -13,8 +13,8 @@ public sealed partial class PodlimitView : ZenrenexWindowBase
     {
         InitializeComponent();
 
-        _model = model;
-        this.DataContext = _model;
+        _viewModel = model;
+        this.DataContext = _viewModel;
     }
 
     /// <summary>
@@ -24,6 +24,6 @@ public sealed partial class PodlimitView : ZenrenexWindowBase
     {
         base.OnContentRendered(e);
 
-        await _model.InitializeAsync();
+        await _viewModel.InitializeAsync();
     }
 }

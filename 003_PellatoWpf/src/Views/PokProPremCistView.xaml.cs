@@ -12,15 +12,15 @@ public partial class PokProPremCistView : ZenrenexWindowBase
     {
         InitializeComponent();
 
-        _model = model;
-        this.DataContext = _model;
+        _viewModel = model;
+        this.DataContext = _viewModel;
     }
 
     protected override async void OnContentRendered(EventArgs e)
     {
         base.OnContentRendered(e);
 
-        await _model.InitializeAsync();
+        await _viewModel.InitializeAsync();
     }
 
     /// <summary>
@@ -31,7 +31,7 @@ public partial class PokProPremCistView : ZenrenexWindowBase
     {
         base.OnClosing(e);
 
-        await _model.CleanupAsync();
+        await _viewModel.CleanupAsync();
     }
 
     private void ButtonPrint_Click(object sender, RoutedEventArgs e)

@@ -14,8 +14,8 @@ public partial class PozNaKonstView : ZenrenexWindowBase
     {
         InitializeComponent();
 
-        _model = model;
-        this.DataContext = _model;
+        _viewModel = model;
+        this.DataContext = _viewModel;
     }
 
     /// <summary>
@@ -25,7 +25,7 @@ public partial class PozNaKonstView : ZenrenexWindowBase
     {
         base.OnContentRendered(e);
 
-        await _model.InitializeAsync();
+        await _viewModel.InitializeAsync();
     }
 
     /// <summary>
@@ -35,6 +35,6 @@ public partial class PozNaKonstView : ZenrenexWindowBase
     {
         base.OnClosing(e);
 
-        await _model.CleanupAsync();
+        await _viewModel.CleanupAsync();
     }
 }

@@ -1,6 +1,8 @@
+using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
+using Pellato.Wpf.Implementations;
 using Pellato.Wpf.Interfaces;
 using Pellato.Wpf.Search;
 using Pellato.Wpf.Windows;
@@ -34,6 +36,14 @@ public partial class PrevodnikView : BaseView<PrevodnikViewModel>, IInitializabl
     public bool IsSupported()
     {
         return this.Model.IsSupported();
+    }
+
+    protected override void OnClosing(CancelEventArgs e)
+    {
+        // Runs before the base's awaited cleanup, while the close is still being processed
+        // synchronously.
+        DesktopNavigationService.PassTheMainWindow(this);
+        base.OnClosing(e);
     }
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using Pellato.Wpf.Windows;
-using DevExpress.Xpf.CodeView;
 using DevExpress.Xpf.Printing;
 using DevExpress.XtraPrinting;
 using Logic.ViewModels;

@@ -16,7 +16,7 @@ namespace Pellato.Wpf.Views
         /// Passes the view model to the base view with the min-width option on.
         /// </summary>
         public SearchView(SearchViewModel model)
-            : base(model, isMinWidthUsed: true)
+            : base(model)
         {
             InitializeComponent();
         }

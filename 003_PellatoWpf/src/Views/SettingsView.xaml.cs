@@ -11,7 +11,7 @@ namespace Pellato.Wpf.Views
 		/// Same base setup as the search view, min-width option on.
 		/// </summary>
 		public SettingsView(SettingsViewModel model)
-            : base(model, isMinWidthUsed: true)
+            : base(model)
         {
 			InitializeComponent();
 		}

@@ -15,16 +15,16 @@ public partial class SpolNaklView : ZenrenexWindowBase
     public SpolNaklView(SpolNaklViewModel model)
     {
         InitializeComponent();
-        // fk is set before DataContext so bindings resolve against the model.
-        fk = model;
-        DataContext = fk;
+        // _viewModel is set before DataContext so bindings resolve against the model.
+        _viewModel = model;
+        DataContext = _viewModel;
     }
 
     protected override async void OnContentRendered(EventArgs e)
     {
         base.OnContentRendered(e);
         // Loaded after the first render so the window appears before the data arrives.
-        await fk.InitializeAsync();
+        await _viewModel.InitializeAsync();
     }
 
     private void ButtonPrint_Click(object sender, RoutedEventArgs e)

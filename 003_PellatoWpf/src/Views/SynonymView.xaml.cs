@@ -14,9 +14,9 @@ public sealed partial class SynonymView : ZenrenexWindowBase
     public SynonymView(SynonymViewModel model)
     {
         InitializeComponent();
-        // fk is set before DataContext so bindings resolve against the model.
-        fk = model;
-        DataContext = fk;
+        // _viewModel is set before DataContext so bindings resolve against the model.
+        _viewModel = model;
+        DataContext = _viewModel;
     }
 
     protected override async void OnContentRendered(EventArgs e)
@@ -24,6 +24,6 @@ public sealed partial class SynonymView : ZenrenexWindowBase
         base.OnContentRendered(e);
 
         // Loaded after the first render, so the window shows before the data.
-        await fk.InitializeAsync();
+        await _viewModel.InitializeAsync();
     }
 }

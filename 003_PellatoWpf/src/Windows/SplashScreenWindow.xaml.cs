@@ -21,6 +21,7 @@ public partial class SplashScreenWindow : Window
       Title = productName;
       ProductName.Text = productName;
       Version.Text = "v" + version;
+      Copyright.Text = copyright;
       _cancelAction = cancelAction;
       TxtProgress.Text = _dots;
       TxtSubProgress.Text = _dots;
