@@ -52,6 +52,16 @@ public static class TestApp
 			RegisterServices();
 		AlertsService.Answer = true;
 		AlertsService.Button = null;
+		AlertsService.Shown.Clear();
+		// Settings that tests change go back to the program's defaults.
+		foreach (var setting in typeof(AppSettings).GetProperties().Select(a => a.GetValue(Settings)).OfType<IAppSetting>())
+			setting.GetType().GetMethod("Clear")!.Invoke(setting, null);
+		SetPaths(Settings);
+		Settings.Save();
+		Navigator.Calls.Clear();
+		CommunicatorService.Sent.Clear();
+		// The view models of earlier tests never unsubscribe; drop them so only this test's ones get its messages.
+		CommunicatorService.Unsubscribe();
 		// The searcher keeps the matters it loaded, so each database gets a new one.
 		DI.RegisterSingleton<IMatterSearcher>(new MatterSearcher(TimeSpan.Zero));
 	}
@@ -68,14 +78,7 @@ public static class TestApp
 		var serializer = new AppSettingSerializer(DI.GetLogger<AppSettingSerializer>());
 		DI.RegisterSingleton(serializer);
 		Settings = new AppSettings(new XmlSettingsStore(Path.Combine(Folder, "settings.xml"), DI.GetLogger<XmlSettingsStore>()), resultErrorHandler, DI.GetLogger<AppSettings>());
-		Settings.Load(s =>
-		{
-			foreach (var path in new[] { s.ImagesForAppPath, s.ImagesForHtmlPath, s.CssPath, s.DocsPath, s.LogsPath, s.PostgreBinDirPath })
-				path.Set(Folder);
-			s.PostgreSchemaBackupFilePath.Set(Path.Combine(Folder, "schema.backup"));
-			s.PostgreDataBackupFilePath.Set(Path.Combine(Folder, "data.backup"));
-			s.DatabaseFilePath.Set(Path.Combine(Folder, "pellato.db"));
-		});
+		Settings.Load(SetPaths);
 		RuntimeTemplater.Models.BaseModel.Init(Settings.CssPath.Value, Settings.CssPath.Value);
 		DI.RegisterSingleton<IAppSettings>(Settings);
 		DI.RegisterSingleton<IDatabaseSettings>(new DatabaseSettings(serializer));
@@ -99,6 +102,15 @@ public static class TestApp
 		DI.RegisterSingleton<IJsonBackupService>(new JsonBackupService(DI.GetLogger<JsonBackupService>()));
 		DI.RegisterSingleton<IResultErrorHandler>(resultErrorHandler);
 		DI.RegisterSingleton<IProductVersionHelper>(new ProductVersion());
+	}
+
+	private static void SetPaths(AppSettings s)
+	{
+		foreach (var path in new[] { s.ImagesForAppPath, s.ImagesForHtmlPath, s.CssPath, s.DocsPath, s.LogsPath, s.PostgreBinDirPath })
+			path.Set(Folder);
+		s.PostgreSchemaBackupFilePath.Set(Path.Combine(Folder, "schema.backup"));
+		s.PostgreDataBackupFilePath.Set(Path.Combine(Folder, "data.backup"));
+		s.DatabaseFilePath.Set(Path.Combine(Folder, "pellato.db"));
 	}
 
 	/// <summary>Records every navigation call: the method's name and its arguments.</summary>
@@ -162,6 +174,7 @@ public static class TestApp
 	{
 		public List<CommunicatorMessage> Sent { get; } = [];
 		public event EventHandler<CommunicatorMessage>? RecieveMessage;
+		public void Unsubscribe() => RecieveMessage = null;
 
 		public Task SendMessage(CommunicatorMessage message)
 		{
