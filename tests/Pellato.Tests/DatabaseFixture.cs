@@ -22,6 +22,10 @@ public class DatabaseFixture : IDisposable
         Username = "postgres"
     };
 
+    // As the program's Configuration.ConfigureDbConnection does before Npgsql is first used, so local
+    // DateTime values (checklist, protocol and report dates) can be written.
+    static DatabaseFixture() => AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
+
     public DatabaseFixture()
     {
         Use();

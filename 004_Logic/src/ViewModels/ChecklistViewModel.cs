@@ -716,6 +716,7 @@ public partial class ChecklistViewModel : BaseViewModel
 		// Replacing the items raises CollectionChanged, which reloads the MD list once
 		// initialization is done.
 		Items.ReplaceRange(items);
+		UpdatePocetSum();
 	}
 
 	private async Task<Chl> CreateAndSaveChl()
@@ -867,8 +868,8 @@ public partial class ChecklistViewModel : BaseViewModel
 		nlItem.Nazev = item.Nazev;
 		nlItem.Pol = item.Item;
 
-		// Only kilograms go to weight. Every other unit goes to volume, and the unused field is
-		// cleared.
+		// Only kilograms go to weight. Every other unit goes to volume (m3, litres converted), and
+		// the unused field is cleared.
 		if (item.Unit == ChecklistUnit.Kg)
 		{
 			nlItem.Hmotnost = item.Pocet;
@@ -876,7 +877,7 @@ public partial class ChecklistViewModel : BaseViewModel
 			return;
 		}
 
-		nlItem.Objem = GetVolumeFromAmountInLiters(item.Pocet);
+		nlItem.Objem = item.Unit == ChecklistUnit.m3 ? item.Pocet ?? 0m : GetVolumeFromAmountInLiters(item.Pocet);
 		nlItem.Hmotnost = null;
 	}
 

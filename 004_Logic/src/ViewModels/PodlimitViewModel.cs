@@ -163,6 +163,7 @@ namespace Logic.ViewModels
             await LoadUiLanguage();
             await LoadMattersFromNl();
             await LoadMattersFromChl();
+            UpdateCommonLoad();
             IsBusy = false;
         }
 
@@ -402,8 +403,8 @@ namespace Logic.ViewModels
                 var sum = CalculateSum(Matters);
                 Sum      = sum;
                 // The exemption applies only when the total points are between 0 and 1000
-                // inclusive.
-                Possible = sum is >= 0 and <= 1000;
+                // inclusive and no matter is without a limit (-1, category 0).
+                Possible = sum is >= 0 and <= 1000 && Matters.All(a => UnderLimit.Calculate(a.ActualClass, a.Un, a.Amount) >= 0);
                 PossibleTitle = Possible ? _possibleText : _impossibleText;
             });
         }

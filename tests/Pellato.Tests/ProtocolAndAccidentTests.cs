@@ -1,0 +1,152 @@
+using Data;
+using Data.Contexts;
+using Data.Models;
+using Logic.HelperModels;
+using Logic.Helpers;
+using Logic.Reports;
+using Logic.ViewModels;
+
+using Xunit;
+
+namespace Pellato.Tests;
+
+public class ProtocolAndAccidentFixture : DatabaseFixture
+{
+	protected override void Seed(PellatoContext db)
+	{
+		db.Lang.Add(new Lang { Key = "tbZavady", Page = "protocol", Lang1 = "CZ", Text = "Zjištěné závady" });
+	}
+}
+
+public class ProtocolAndAccidentTests(ProtocolAndAccidentFixture fixture) : IClassFixture<ProtocolAndAccidentFixture>
+{
+	[Fact]
+	public async Task ProtocolsList_ExportsByVersionWithValuesAndRemoves()
+	{
+		TestApp.Start(fixture);
+		Prot prot;
+		using (var db = DbHelper.GetContext())
+		{
+			prot = new Prot { Version = "2012", Place = "Ostrava", Licplate = "8T1 0001" };
+			db.Prot.Add(prot);
+			db.SaveChanges();
+			db.ProtValues.Add(new ProtValues { ProtId = prot.Id, Field = "tbZavady", Value = "Bez závad" });
+			db.SaveChanges();
+		}
+		var vm = new ProtokolyViewModel();
+		await vm.InitializeAsync();
+		Assert.Equal(prot.Id, vm.Protocols.Max(a => a.Id));
+
+		var listed = vm.Protocols.Single(a => a.Id == prot.Id);
+		await vm.ExportPdfCommand.ExecuteAsync(listed);
+		Assert.EndsWith($"Kontrolní protokol {prot.Id}.pdf", TestApp.FileHandler.LastSaved);
+		var text = File.ReadAllText(TestApp.FileHandler.LastSaved!);
+		foreach (var expected in new[] { "Ostrava", "8T1 0001", "Zjištěné závady", "Bez závad" })
+			Assert.Contains(expected, text);
+		Assert.IsType<ReportProtokol2012>(ProtokolUtils.CreateReportByVersion("2012", prot, [], LanguageCode.CZ));
+		Assert.IsType<ReportProtokol2022>(ProtokolUtils.CreateReportByVersion("SOD1", prot, [], LanguageCode.CZ));
+
+		await vm.OpenChecklistCommand.ExecuteAsync(listed);
+		var chl = (Chl)TestApp.Navigator.Last("PushChecklistAsync")[0]!;
+		using (var db = DbHelper.GetContext())
+			Assert.Equal(chl.Id, db.Prot.Single(a => a.Id == prot.Id).ChlId);
+		await vm.RemoveProtocolCommand.ExecuteAsync(listed);
+		using (var db = DbHelper.GetContext())
+			Assert.False(db.Prot.Any(a => a.Id == prot.Id));
+		Assert.DoesNotContain(listed, vm.Protocols);
+	}
+
+	[Fact]
+	public async Task ProtocolEdit_SavesHeaderAndFormValuesThenReloadsThem()
+	{
+		TestApp.Start(fixture);
+		var form = new Dictionary<string, string> { ["tbZavady"] = "Chybí hasicí přístroj", ["cbAdr"] = "1" };
+		Prot? saved = null;
+		var vm = new ProtokolViewModel(a => saved = a) { GetUiDataAction = () => form };
+		await vm.InitializeAsync();
+		Assert.Equal("PCR1", vm.Specifics!.VersionKey);
+		vm.Place = "Plzeň";
+		vm.Licplate = "4P2 1234";
+		await vm.SaveCommand.ExecuteAsync(null);
+		Assert.Same(vm, TestApp.Navigator.Last("PopAsync")[0]);
+
+		using (var db = DbHelper.GetContext())
+		{
+			var row = db.Prot.Single(a => a.Id == saved!.Id);
+			Assert.Equal(("PCR1", "Plzeň", "4P2 1234"), (row.Version, row.Place, row.Licplate));
+			Assert.Equal(form, db.ProtValues.Where(a => a.ProtId == row.Id).ToDictionary(a => a.Field!, a => a.Value!));
+		}
+
+		Dictionary<string, string>? shown = null;
+		vm = new ProtokolViewModel(_ => { }, saved!) { SetUiDataAction = a => shown = a };
+		await vm.InitializeAsync();
+		Assert.Equal(form, shown);
+		Assert.Equal("Plzeň", vm.Place);
+	}
+
+	[Fact]
+	public async Task AccidentReportsList_ExportsAndRemovesWithItems()
+	{
+		TestApp.Start(fixture);
+		Zon zon;
+		using (var db = DbHelper.GetContext())
+		{
+			zon = new Zon { Firma = "Dopravce s.r.o.", Druh = "S", Reg = "1AB 2345", AMisto = "3", AMistoT = "Hradec Králové" };
+			db.Zon.Add(zon);
+			db.SaveChanges();
+			db.ZonItems.Add(new ZonItems { ZonId = zon.Id, LatkaId = 1203, Mnozstvi = "200 l" });
+			db.SaveChanges();
+		}
+		var vm = new AccidentReportsViewModel();
+		await vm.InitializeAsync();
+		var listed = vm.AccidentReports.Single(a => a.Id == zon.Id);
+
+		await vm.ExportDocxCommand.ExecuteAsync(listed);
+		Assert.EndsWith($"Zpráva o nehodě {zon.Id}.docx", TestApp.FileHandler.LastSaved);
+		var text = File.ReadAllText(TestApp.FileHandler.LastSaved!);
+		Assert.Contains("1AB 2345", text);
+		Assert.Contains("Místo/Stát: Hradec Králové", text);
+
+		await vm.RemoveAccidentReportCommand.ExecuteAsync(listed);
+		using (var db = DbHelper.GetContext())
+			Assert.False(db.Zon.Any(a => a.Id == zon.Id) || db.ZonItems.Any(a => a.ZonId == zon.Id));
+		Assert.DoesNotContain(listed, vm.AccidentReports);
+	}
+
+	[Fact]
+	public async Task AccidentReportEdit_SavesFlagsAndItemsThenReloadsThem()
+	{
+		TestApp.Start(fixture);
+		var benzin = DocMatters.Benzin();
+		var finished = 0;
+		var vm = new AccidentReportViewModel(() => finished++);
+		await vm.InitializeAsync();
+		vm.TransName = "Dopravce s.r.o.";
+		vm.Kind = "S";
+		vm.RoadReg = "1AB 2345";
+		vm.Mistopis2 = true;
+		vm.Dead = true;
+		vm.DeadCount = 2;
+		vm.HurtCount = 3;
+		await vm.AddItemCommand.ExecuteAsync(null);
+		await ((Func<DecryptableZenrenex, Task>)TestApp.Navigator.Last("PushSearchViewAsync")[0]!)(benzin);
+		vm.Items[0].ZonItems.Mnozstvi = "200 l";
+		await vm.SaveCommand.ExecuteAsync(null);
+
+		Assert.Equal(1, finished);
+		Assert.Same(vm, TestApp.Navigator.Last("PopAsync")[0]);
+		Assert.False(await vm.BeforeExitAsync());
+		Zon zon;
+		using (var db = DbHelper.GetContext())
+		{
+			zon = db.Zon.OrderBy(a => a.Id).Last();
+			Assert.Equal(("Dopravce s.r.o.", "1AB 2345", "0100", (short?)2, (short?)null), (zon.Firma, zon.Reg, zon.Mistopis, zon.MrtviP, zon.ZraneniP));
+			Assert.Equal((1203L, "200 l"), db.ZonItems.Where(a => a.ZonId == zon.Id).Select(a => new ValueTuple<long, string>(a.LatkaId!.Value, a.Mnozstvi!)).Single());
+		}
+
+		vm = new AccidentReportViewModel(() => { }, zon);
+		await vm.InitializeAsync();
+		Assert.Equal(("1AB 2345", true, true), (vm.RoadReg, vm.Mistopis2, vm.Dead));
+		Assert.Same(benzin, vm.Items.Single().Matter);
+	}
+}
