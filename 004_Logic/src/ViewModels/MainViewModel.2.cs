@@ -314,6 +314,7 @@ namespace Logic.ViewModels
             if (IsBusy)
                 return;
             IsBusy = true;
+            _settings.SetPrefferedVersion(version);
 
             await _matterSearcher.EnsureDataLoadedAsync(version);
 

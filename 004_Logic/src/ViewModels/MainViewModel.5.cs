@@ -428,7 +428,7 @@ public partial class MainViewModel : BaseViewModel
             }
 
             // formatted_thing_p3b
-            var p3B = db.P3b.Where(a => a.Version == version.Code && a.Trida == p3a && a.Kod == p3b)
+            var p3B = db.P3b.Where(a => a.Version == version.Code && a.Trida == p3a && a.Kod == item)
                 .SelectMany(a => a.P3bTexty, (p3B, text) => new
                 {
                     Thing = p3B,
