@@ -43,15 +43,15 @@ public class ReportCmr : XtraReport
 
         lbTitle.Text = $"CMR {nl.Cislo}";
         lbSender.Text = "1 Odesílatel / Sender";
-        fldSender.Text = GetAddress(db, nl.OdesilatelId);
+        fldSender.Text = ReportNakladniList.GetAddress(db, nl.OdesilatelId);
         lbRecipient.Text = "2 Příjemce / Consignee";
-        fldRecipient.Text = GetAddress(db, nl.PrijemceId);
+        fldRecipient.Text = ReportNakladniList.GetAddress(db, nl.PrijemceId);
         lbUnloadingPlace.Text = "3 Místo určení / Place of delivery";
-        fldUnloadingPlace.Text = GetAddress(db, nl.VykladkaId);
+        fldUnloadingPlace.Text = ReportNakladniList.GetAddress(db, nl.VykladkaId);
         lbLoadingPlace.Text = "4 Místo převzetí zásilky / Place of taking over the goods";
-        fldLoadingPlace.Text = GetAddress(db, nl.NakladkaId);
+        fldLoadingPlace.Text = ReportNakladniList.GetAddress(db, nl.NakladkaId);
 
-        tableItems.Controls.Add(CreateRow(
+        tableItems.Controls.Add(ReportNakladniList.CreateRow(
             "7 Počet kusů / Number of packages", "8 Způsob balení / Method of packing", "9 Označení zboží / Nature of the goods",
             "11 Hmotnost brutto kg / Gross weight kg", "12 Objem m3 / Volume m3"));
         foreach (var item in items)
@@ -61,37 +61,20 @@ public class ReportCmr : XtraReport
             var goods = Common.JoinAndRemoveEmptyEntries(", ",
                 Common.JoinAndRemoveEmptyEntries(" ", item.Matter?.Un is { Length: > 0 } un ? "UN " + un : null, nlItem.Nazev),
                 item.Matter?.P3a, item.Matter?.P4);
-            tableItems.Controls.Add(CreateRow(
+            tableItems.Controls.Add(ReportNakladniList.CreateRow(
                 nlItem.PocetKs?.ToString(), nlItem.DruhObalu, goods, nlItem.Brutto?.ToString(), nlItem.Objem?.ToString()));
         }
 
         lbCarrier.Text = "16 Dopravce / Carrier";
-        fldCarrier.Text = GetAddress(db, nl.Dopravce1Id);
+        fldCarrier.Text = ReportNakladniList.GetAddress(db, nl.Dopravce1Id);
         lbSuccessiveCarrier.Text = "17 Následní dopravci / Successive carriers";
-        fldSuccessiveCarrier.Text = GetAddress(db, nl.Dopravce2Id);
+        fldSuccessiveCarrier.Text = ReportNakladniList.GetAddress(db, nl.Dopravce2Id);
         lbLicplate.Text = "25 Registrační značka / Registration No.";
         // Car, trailer and pole trailer of both transporters; empty plates are left out.
         fldLicplate.Text = Common.JoinAndRemoveEmptyEntries(" / ", nl.D1SpzTv, nl.D1SpzN, nl.D1SpzP, nl.D2SpzTv, nl.D2SpzN, nl.D2SpzP);
 
         ReportUtils.ApplyDemoWatermarkIfApplicable(this);
         ReportUtils.SetupExportFileName(this, $"{Gen.nlDoklady_transportDocument} {nl.Id}");
-    }
-
-    /// <summary>
-    /// Name, street, and post code with city of the address; empty when the id is null or unknown.
-    /// </summary>
-    private static string GetAddress(PellatoContext db, int? id)
-    {
-        var address = db.NlAdresy.FirstOrDefault(a => a.Id == id);
-        if (address == null) return "";
-        return Common.JoinAndRemoveEmptyEntries(", ", address.Nazev, address.Ulice, Common.JoinAndRemoveEmptyEntries(" ", address.Psc, address.Mesto));
-    }
-
-    private static XRTableRow CreateRow(params string?[] texts)
-    {
-        var row = new XRTableRow();
-        row.Controls.AddRange(texts.Select(text => (XRControl)new XRTableCell { Text = text ?? "" }).ToArray());
-        return row;
     }
 
     private void InitializeComponent()

@@ -100,14 +100,14 @@ public class ReportNakladniList : XtraReport
     /// <summary>
     /// Name, street, and post code with city of the address; empty when the id is null or unknown.
     /// </summary>
-    private static string GetAddress(PellatoContext db, int? id)
+    internal static string GetAddress(PellatoContext db, int? id)
     {
         var address = db.NlAdresy.FirstOrDefault(a => a.Id == id);
         if (address == null) return "";
         return Common.JoinAndRemoveEmptyEntries(", ", address.Nazev, address.Ulice, Common.JoinAndRemoveEmptyEntries(" ", address.Psc, address.Mesto));
     }
 
-    private static XRTableRow CreateRow(params string?[] texts)
+    internal static XRTableRow CreateRow(params string?[] texts)
     {
         var row = new XRTableRow();
         row.Controls.AddRange(texts.Select(text => (XRControl)new XRTableCell { Text = text ?? "" }).ToArray());

@@ -25,9 +25,14 @@ public class ReportProtokol2022 : XtraReport
     private XRPanel panelValues;
 
     public ReportProtokol2022(Prot prot, Dictionary<string, string> data, LanguageCode lang)
+        : this(prot, data, lang, "Logic.Prints.ReportProtokol2022.repx")
+    {
+    }
+
+    protected ReportProtokol2022(Prot prot, Dictionary<string, string> data, LanguageCode lang, string layoutName)
     {
         // Must run first: the fill steps below write to the controls created here.
-        InitializeComponent();
+        InitializeComponent(layoutName);
 
         var culture = TextLocalizer.GetCultureByLang(lang);
         var title = $"{Gen.ResourceManager.GetString(nameof(Gen.protokol_checkProtocol), culture)} {prot.Id}";
@@ -73,9 +78,9 @@ public class ReportProtokol2022 : XtraReport
         }
     }
 
-    private void InitializeComponent()
+    private void InitializeComponent(string layoutName)
     {
-        var initializer = new ReportInitializer(this, "Logic.Prints.ReportProtokol2022.repx");
+        var initializer = new ReportInitializer(this, layoutName);
 
         Detail = initializer.GetControl<DetailBand>("Detail");
         lbTitle = initializer.GetControl<XRLabel>("lbTitle");
