@@ -323,6 +323,8 @@ public partial class ObalyViewModel : BaseViewModel
         await Task.Run(async () =>
         {
             var allCases = GetAllCases(_lang);
+            // The items are the shared Constants lists, so HTML rendered for another version is dropped.
+            allCases.SelectMany(a => a.Children).ToList().ForEach(a => a.HtmlCode = null);
 
             // Free version shows only the records named "0", all others are hidden
             if (StaticConfig.Version == PellaToVersion.Demo)
@@ -400,8 +402,8 @@ public partial class ObalyViewModel : BaseViewModel
             return;
         }
 
-        // The rendered HTML is kept on the item, so each item is rendered at most once. Later
-        // views and searches reuse it.
+        // The rendered HTML is kept on the item until the tree is reloaded. Later views and
+        // searches reuse it.
         if (string.IsNullOrEmpty(item.HtmlCode))
         {
             item.HtmlCode = await CreateItemHtml(item, Versioner.CurrentVersion, _lang, _ruleType);
