@@ -12,7 +12,8 @@ namespace Pellato.Wpf.Implementations;
 /// <summary>
 /// Passes every message to the subscribed view models of the open windows. When the message is
 /// meant for a browser window that is not open, that window is opened through the navigation
-/// service with the message's text; an open one is brought to the front.
+/// service with the message's text; an open one is brought to the front when the message is
+/// important.
 /// </summary>
 public class Communicator : ICommunicator<CommunicatorMessage>
 {
@@ -33,49 +34,51 @@ public class Communicator : ICommunicator<CommunicatorMessage>
         var l = message.Lang;
         var text = message.Text;
         bool hasText = !string.IsNullOrWhiteSpace(text);
+        bool important = message.Important;
 
         // Link types without a browser window of their own (Url, Jr, Invalid...) end here.
         switch (message.Type)
         {
             case BrowserLinkType.Kapitola:
-                if (!ActivateOpenWindow<PredpisyView>())
+                if (!IsOpen<PredpisyView>(important))
                     await (hasText ? _navigationService.PushPredpisyAsync(v, l, text) : _navigationService.PushPredpisyAsync(v, l));
                 break;
             case BrowserLinkType.Obal:
-                if (!ActivateOpenWindow<ObalyVIew>())
+                if (!IsOpen<ObalyVIew>(important))
                     await (hasText ? _navigationService.PushObalyAsync(v, text) : _navigationService.PushObalyAsync(v));
                 break;
             case BrowserLinkType.Odpad:
-                if (!ActivateOpenWindow<PrevodnikView>())
+                if (!IsOpen<PrevodnikView>(important))
                     await (hasText ? _navigationService.PushPrevodnikAsync(v, l, text) : _navigationService.PushPrevodnikAsync(v, l));
                 break;
             case BrowserLinkType.Md:
-                if (!ActivateOpenWindow<MdView>())
+                if (!IsOpen<MdView>(important))
                     await (hasText ? _navigationService.PushMdAsync(v, text) : _navigationService.PushMdAsync(v));
                 break;
             case BrowserLinkType.Erg:
-                if (!ActivateOpenWindow<ErgWindow>())
+                if (!IsOpen<ErgWindow>(important))
                     await (hasText ? _navigationService.PushErgAsync(v, text) : _navigationService.PushErgAsync(v));
                 break;
             case BrowserLinkType.Latka:
                 // The main view can only be opened with a matter id, so a UN number opens it empty.
-                if (!ActivateOpenWindow<MainView>())
+                if (!IsOpen<MainView>(important))
                     await _navigationService.PushMainAsync(v, l);
                 break;
             case BrowserLinkType.LatkaByLatkaId:
-                if (!ActivateOpenWindow<MainView>())
+                if (!IsOpen<MainView>(important))
                     await (hasText ? _navigationService.PushMainAsync(v, l, text) : _navigationService.PushMainAsync(v, l));
                 break;
         }
     }
 
     /// <summary>
-    /// Returns false when no window of the type is open.
+    /// Returns false when no window of the type is open; an open one is activated when asked.
     /// </summary>
-    private static bool ActivateOpenWindow<TWindow>() where TWindow : Window
+    private static bool IsOpen<TWindow>(bool activate) where TWindow : Window
     {
         var window = Application.Current.Windows.OfType<TWindow>().FirstOrDefault();
-        window?.Activate();
+        if (activate)
+            window?.Activate();
         return window is not null;
     }
 }
