@@ -56,9 +56,18 @@ public class PellatoLicenseStoreWindowsRegistry : IPellatoLicenseStore
         return new PellaToLicense((PellaToVersion)version, isOffline != 0, licenseKey, machineKey, validUntil);
     }
 
+    /// <summary>
+    /// A null licence removes the stored one (the settings' licence removal); the key's other values stay.
+    /// </summary>
     public void SetLicense(PellaToLicense license)
     {
         using var key = Registry.LocalMachine.CreateSubKey(KeyPath, true);
+        if (license is null)
+        {
+            foreach (var name in new[] { _version, _isOffline, _licenseKey, _machineKey, _validUntil })
+                key.DeleteValue(name, false);
+            return;
+        }
         key.SetValue(_version, (int)license.Version, RegistryValueKind.DWord);
         key.SetValue(_isOffline, license.IsOffline ? 1 : 0, RegistryValueKind.DWord);
         key.SetValue(_licenseKey, license.LicenseKey, RegistryValueKind.String);
