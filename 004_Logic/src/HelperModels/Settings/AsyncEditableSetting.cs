@@ -4,8 +4,9 @@ using CommunityToolkit.Mvvm.Input;
 namespace Logic.HelperModels.Settings;
 
 /// <summary>
-/// Like EditableSetting, with a save that runs asynchronously. A null can be loaded; whether it can
-/// be saved is up to canSave.
+/// A setting the user edits in place: LoadValue sets the stored value, the view binds Value, and
+/// SaveCommand runs only while canSave(stored, edited) allows it. After saving, the edited value
+/// becomes the stored one. A null can be loaded; whether it can be saved is up to canSave.
 /// </summary>
 public class AsyncEditableSetting<T> : ObservableObject
 {
