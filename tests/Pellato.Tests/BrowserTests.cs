@@ -45,7 +45,7 @@ public class BrowserFixture : DatabaseFixture
             new Data.Models.Obaly { Version = "2023", Name = "1A2", Type = "O", Desc1 = "UN/1A2/X250/S/23", Desc2 = "CZ/VVU", Odkaz = "6.1.3.1" });
         var odpad = new Odpady { Kod = "160504*", NazevCz = "Plyny v tlakových nádobách", PozCz = "nebezpečný" };
         db.Odpady.Add(odpad);
-        db.Zenrenex.Add(new Zenrenex { Version = "2025", LatkaId = "L1950", Un = "1950", Nr = "1", P5 = "2.1", P6 = "190 327", P8 = "P207", Cz = Cryptor.Encrypt("AEROSOLY") });
+        db.Zenrenex.Add(new Zenrenex { Version = "2025", LatkaId = "L1990", Un = "1990", Nr = "1", P5 = "2.1", P6 = "190 327", P8 = "P207", Cz = Cryptor.Encrypt("AEROSOLY") });
         var md = new Md { Version = "2025", Cislo = "M324", Platnost = "31.12.2099", Ptv = "ano" };
         var old = new Md { Version = "2025", Cislo = "M300", Platnost = "01.01.2000" };
         var vmd = new Md { Version = "2025", Cislo = "VMD 1" };
@@ -55,7 +55,7 @@ public class BrowserFixture : DatabaseFixture
         db.ErgPokyny.AddRange(erg, ergEn);
         db.SaveChanges();
 
-        db.OdpadyVazby.Add(new OdpadyVazby { IdOdpadu = odpad.Id, LatkaId = "L1950", Un = "1950", Nr = "1" });
+        db.OdpadyVazby.Add(new OdpadyVazby { IdOdpadu = odpad.Id, LatkaId = "L1990", Un = "1990", Nr = "1" });
         db.MdTexty.AddRange(
             new MdTexty { MdId = md.Id, Lang = "CZ", Nazev = "Lithiové baterie", Text = Cryptor.Encrypt("Dohoda o bateriích") },
             new MdTexty { MdId = md.Id, Lang = "EN", Nazev = "Lithium batteries", Text = Cryptor.Encrypt("Agreement on batteries") },
@@ -64,7 +64,8 @@ public class BrowserFixture : DatabaseFixture
         db.MdStaty.Add(new MdStaty { MdId = md.Id, Stat = "CZ", Prist = "01.02.2024" });
         db.Erg.AddRange(
             new Erg { Version = "2025", Lang = "CZ", ErgId = "112", Name = "Výbušniny" },
-            new Erg { Version = "2025", Lang = "EN", ErgId = "112", Name = "Explosives" });
+            new Erg { Version = "2025", Lang = "EN", ErgId = "112", Name = "Explosives" },
+            new Erg { Version = "2025", Lang = "CZ", ErgId = "128", Name = "Hořlavé kapaliny" });
         db.ErgGuide.AddRange(
             new ErgGuide { Version = "2025", Lang = "CZ", ErgId = "112", PokynId = erg.Id, Poradi = 1 },
             new ErgGuide { Version = "2025", Lang = "EN", ErgId = "112", PokynId = ergEn.Id, Poradi = 1 });
@@ -179,7 +180,7 @@ public class BrowserTests(BrowserFixture fixture) : IClassFixture<BrowserFixture
 
         Assert.Equal("Plyny v tlakových nádobách", vm.NazevCz);
         var matter = Assert.Single(vm.Matters);
-        Assert.Equal(("1950", "AEROSOLY"), (matter.Un, matter.Name));
+        Assert.Equal(("1990", "AEROSOLY"), (matter.Un, matter.Name));
         Assert.Same(matter, vm.SelectedMatter);
         Assert.True(vm.ZvlUstanEnabled);
         Assert.EndsWith("z21_2019.gif", Assert.Single(vm.MarkImagePaths));
@@ -190,7 +191,7 @@ public class BrowserTests(BrowserFixture fixture) : IClassFixture<BrowserFixture
 
         await vm.OpenMatterCommand.ExecuteAsync(matter.LatkaId);
         var sent = TestApp.CommunicatorService.Sent[^1];
-        Assert.Equal((BrowserLinkType.LatkaByLatkaId, "L1950"), (sent.Type, sent.Text));
+        Assert.Equal((BrowserLinkType.LatkaByLatkaId, "L1990"), (sent.Type, sent.Text));
     }
 
     [Fact]
@@ -225,6 +226,11 @@ public class BrowserTests(BrowserFixture fixture) : IClassFixture<BrowserFixture
         Assert.Contains("Výbušniny", vm.Content);
         Assert.Contains("Zdraví", vm.Content);
         Assert.Contains("<li>Může explodovat</li>", vm.Content);
+
+        // In the demo only guide 112 opens; another is refused with the demo alert.
+        await ((CommunityToolkit.Mvvm.Input.IAsyncRelayCommand)vm.LoadItemCommand).ExecuteAsync(vm.Searcher.Items.Single(a => a.Number == "128"));
+        Assert.Single(TestApp.AlertsService.Shown);
+        Assert.Contains("Výbušniny", vm.Content);
 
         vm.Languager.CurrentLanguage = vm.Languager.ActiveLanguages.First(a => a.Code == LanguageCode.EN);
         await Until(() => vm.Content?.Contains("<li>May explode</li>") == true);

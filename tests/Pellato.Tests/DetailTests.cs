@@ -17,7 +17,7 @@ using static Pellato.Tests.BrowserFixture;
 namespace Pellato.Tests;
 
 /// <summary>
-/// Rows of the detail windows of the 2025 edition in Czech: two class 3 matters (UN 1090, 1203), their
+/// Rows of the detail windows of the 2025 edition in Czech: two class 3 matters (UN 1057, 1164), their
 /// synonyms, tank codes L4BN/LGBF/S2.65AN with their links, test pressures, portable tank
 /// instructions T4/T7, standard liquids, a mixed-loading row and the chapter texts they cut from.
 /// </summary>
@@ -31,12 +31,12 @@ public class DetailFixture : DatabaseFixture
 
     protected override void Seed(PellatoContext db)
     {
-        db.Zenrenex.AddRange(Matter("1090", "ACETON"), Matter("1203", "BENZIN"));
+        db.Zenrenex.AddRange(Matter("1057", "ACETON"), Matter("1164", "BENZIN"));
         db.P3b.Add(new P3b { Version = "2025", Trida = "3", Kod = "F1", Poradi = 1 });
         db.Synonyma.AddRange(
-            new Synonyma { Version = "2025", Un = "1203", Synonyma1 = "MOTOROVÝ BENZIN" },
-            new Synonyma { Version = "2025", Un = "1203", Synonyma1 = "BENZIN" },
-            new Synonyma { Version = "2023", Un = "1203", Synonyma1 = "STARÝ" });
+            new Synonyma { Version = "2025", Un = "1164", Synonyma1 = "MOTOROVÝ BENZIN" },
+            new Synonyma { Version = "2025", Un = "1164", Synonyma1 = "BENZIN" },
+            new Synonyma { Version = "2023", Un = "1164", Synonyma1 = "STARÝ" });
         db.Predpisy.AddRange(
             Rule("3.4", "<!--3.4START-->Ustanovení 3.4.1 o omezených množstvích<!--3.4END-->"),
             Rule("4.2", "<!--T23START-->Pokyn T23 viz 4.2.5.2.6<!--T23END-->"),
@@ -48,7 +48,7 @@ public class DetailFixture : DatabaseFixture
         var amoniak = new ZkusTlak { Version = "2025", Un = "1005", KlasKod = "2TC", TlakSbar = "29", Hmotnost = "0,53" };
         var chlor = new ZkusTlak { Version = "2025", Un = "1017", KlasKod = "2TOC", TlakSbar = "22", Hmotnost = "1,25" };
         db.ZkusTlak.AddRange(amoniak, chlor);
-        var aceton = new T411196 { Version = "2025", Un = "1090", Trida = "3", KlasKod = "F1", ObalSkup = "II" };
+        var aceton = new T411196 { Version = "2025", Un = "1057", Trida = "3", KlasKod = "F1", ObalSkup = "II" };
         db.T411196.Add(aceton);
         db.SaveChanges();
 
@@ -89,7 +89,7 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
     public async Task Synonyms_OfTheUnInTheVersion()
     {
         TestApp.Start(fixture);
-        var vm = new SynonymViewModel(LanguageCode.CZ, ZenrenexVersion.V2025, "1203");
+        var vm = new SynonymViewModel(LanguageCode.CZ, ZenrenexVersion.V2025, "1164");
         await vm.InitializeAsync();
 
         Assert.Equal(["BENZIN", "MOTOROVÝ BENZIN"], vm.Synonyms);
@@ -99,7 +99,7 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
     public async Task OmezMnoz_TableWithChapterTextAndLinks()
     {
         TestApp.Start(fixture);
-        var vm = new OmezMnozViewModel(ZenrenexVersion.V2025, LanguageCode.CZ, "1 L", "1203");
+        var vm = new OmezMnozViewModel(ZenrenexVersion.V2025, LanguageCode.CZ, "1 L", "1164");
         await vm.InitializeAsync();
 
         Assert.Contains("<td>1 L</td>", vm.HtmlContent);
@@ -162,7 +162,7 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
     {
         TestApp.Start(fixture);
         KcMatterDto Dto(string un, string p12, string p14) => new() { Un = un, Nr = "1", P12 = p12, P14 = p14, Name = new DecryptableText(Cryptor.Encrypt("UN" + un)) };
-        var vm = new KcLatkyViewModel(ZenrenexVersion.V2025, LanguageCode.CZ, [Dto("1203", "LGBF", "FL"), Dto("1090", "L4BN", "AT"), Dto("1005", "P22DH", "AT"), Dto("1300", "L4BN", "OX")]);
+        var vm = new KcLatkyViewModel(ZenrenexVersion.V2025, LanguageCode.CZ, [Dto("1164", "LGBF", "FL"), Dto("1057", "L4BN", "AT"), Dto("1005", "P22DH", "AT"), Dto("1300", "L4BN", "OX")]);
         await vm.InitializeAsync();
 
         Assert.Equal(["AT", "FL"], vm.TankTypes.Select(a => a.DisplayName));
@@ -170,11 +170,11 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
         vm.SelectedTankCode = vm.TankCodes.Single(a => a.Code == "L4BN");
         await BrowserTests.Until(() => !vm.IsSearching);
 
-        // 1203 through the codes L4BN admits, 1090 directly; 1005 has another code, 1300 another type.
-        Assert.Equal(["1090", "1203"], vm.FoundMatters.Select(a => a.Un));
-        Assert.Equal("UN1090", vm.FoundMatters[0].Name.Value);
+        // 1164 through the codes L4BN admits, 1057 directly; 1005 has another code, 1300 another type.
+        Assert.Equal(["1057", "1164"], vm.FoundMatters.Select(a => a.Un));
+        Assert.Equal("UN1057", vm.FoundMatters[0].Name.Value);
         vm.SelectedMatter = vm.FoundMatters[0];
-        Assert.Equal((BrowserLinkType.Latka, "1090"), (LastSent.Type, LastSent.Text));
+        Assert.Equal((BrowserLinkType.Latka, "1057"), (LastSent.Type, LastSent.Text));
     }
 
     [Fact]
@@ -195,7 +195,7 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
     public async Task PokProPremCist_InstructionOfTheCodeViewAllAndT23()
     {
         TestApp.Start(fixture);
-        var vm = new PokProPremCistViewModel(ZenrenexVersion.V2025, LanguageCode.CZ, 4, "1203", false, false);
+        var vm = new PokProPremCistViewModel(ZenrenexVersion.V2025, LanguageCode.CZ, 4, "1164", false, false);
         await vm.InitializeAsync();
 
         Assert.Equal("T1-T22", vm.SelectedCode!.DisplayName);
@@ -214,7 +214,7 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
     public async Task StandardKapalina_LiquidOfTheUn()
     {
         TestApp.Start(fixture);
-        var vm = new StandardKapalinaViewModel(ZenrenexVersion.V2025, "1090");
+        var vm = new StandardKapalinaViewModel(ZenrenexVersion.V2025, "1057");
         await vm.InitializeAsync();
 
         Assert.Contains("ACETON", vm.HtmlContent);
@@ -225,7 +225,7 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
     public async Task SpolNakl_RowsOfTheSignsAndDeleteLink()
     {
         TestApp.Start(fixture);
-        var benzin = Matter("1203");
+        var benzin = Matter("1164");
         var vm = new SpolNaklViewModel(ZenrenexVersion.V2025, [new ZenrenexImageDto { ImageName = "3" }], benzin);
         await vm.InitializeAsync();
 
@@ -238,7 +238,7 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
         await vm.LinkClickedCommand.ExecuteAsync(delete);
         Assert.Empty(vm.Items);
         Assert.DoesNotContain(delete, vm.HtmlContent);
-        await vm.LinkClickedCommand.ExecuteAsync("1090");
+        await vm.LinkClickedCommand.ExecuteAsync("1057");
         Assert.Equal(BrowserLinkType.Latka, LastSent.Type);
     }
 
@@ -246,18 +246,18 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
     public async Task NahZapis_AddsMatterFromSearchAndDeletes()
     {
         TestApp.Start(fixture);
-        var benzin = Matter("1203");
+        var benzin = Matter("1164");
         var vm = new NahZapisViewModel(ZenrenexVersion.V2025, [new ZenrenexImageDto { ImageName = "3" }], benzin);
         await vm.InitializeAsync();
         Assert.Contains("BENZIN", vm.HtmlContent);
 
         await vm.OpenAddMatterCommand.ExecuteAsync(null);
         var callback = (Action<DecryptableZenrenex>)TestApp.Navigator.Last("PushSearchViewAsync")[0]!;
-        callback(Matter("1090"));
+        callback(Matter("1057"));
         Assert.Contains("ACETON", vm.HtmlContent);
 
         await vm.LinkClickedCommand.ExecuteAsync($"DELETE_MATTER_{benzin.Id}");
-        Assert.Equal(["1090"], vm.Items.Select(a => a.Un));
+        Assert.Equal(["1057"], vm.Items.Select(a => a.Un));
     }
 
     [Fact]
@@ -274,7 +274,7 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
             }
         }
         using (var db = DbHelper.GetContext())
-            await OznaceniVozidlaCreator.GenerateAndShowAllOznaceniVozidlaForMatter(db, Matter("1203"), ZenrenexVersion.V2025, LanguageCode.CZ, StaticConfig.Rule, TestApp.Navigator as Logic.Services.Abstractions.INavigationService ?? throw new InvalidOperationException());
+            await OznaceniVozidlaCreator.GenerateAndShowAllOznaceniVozidlaForMatter(db, Matter("1164"), ZenrenexVersion.V2025, LanguageCode.CZ, StaticConfig.Rule, TestApp.Navigator as Logic.Services.Abstractions.INavigationService ?? throw new InvalidOperationException());
 
         var items = (List<OznVozDto>)TestApp.Navigator.Last("PushOznVozAsync")[0]!;
         Assert.Equal("Kusy", items[0].Text);
@@ -296,8 +296,8 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
         Assert.Equal("Třída 3", vm.Title);
         Assert.Contains("F - Hořlavé kapaliny", vm.Content);
         Assert.Contains("F1 - vzplanutí do 60 °C", vm.Content);
-        Assert.Contains("<a href=\"1090\">1090</a> - ACETON", vm.Content);
-        Assert.True(vm.Content.IndexOf("1090") < vm.Content.IndexOf("1203"));
+        Assert.Contains("<a href=\"1057\">1057</a> - ACETON", vm.Content);
+        Assert.True(vm.Content.IndexOf("1057") < vm.Content.IndexOf("1164"));
     }
 
     [Fact]

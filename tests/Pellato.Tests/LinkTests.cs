@@ -32,7 +32,7 @@ public class LinkTests(LinkFixture fixture) : IClassFixture<LinkFixture>
     [InlineData("blank", BrowserLinkType.Blank)]
     [InlineData("1.1.3.6", BrowserLinkType.Kapitola)]
     [InlineData("viz 6.7.2.6.3", BrowserLinkType.Kapitola)]
-    [InlineData("1203", BrowserLinkType.Latka)]
+    [InlineData("1164", BrowserLinkType.Latka)]
     [InlineData("1A1", BrowserLinkType.Obal)]
     [InlineData("31HA1", BrowserLinkType.Obal)]
     [InlineData("DELETE", BrowserLinkType.Invalid)]
@@ -47,11 +47,11 @@ public class LinkTests(LinkFixture fixture) : IClassFixture<LinkFixture>
     {
         TestApp.Start(fixture);
         var html = LinkCreator.AddLinks(
-            "<p>Podle 5.4.1 a kapitola 7.5, UN 1203 (UN&nbsp;1090), ne 12.05.2019 ani 1.5 kg.</p>"
+            "<p>Podle 5.4.1 a kapitola 7.5, UN 1164 (UN&nbsp;1057), ne 12.05.2019 ani 1.5 kg.</p>"
             + "<a href=\"3.4\">viz 3.4.7</a><script>var x = '2.2.9.1';</script>");
 
         var hrefs = Regex.Matches(html, "href=\"([^\"]*)\"").Select(a => a.Groups[1].Value).ToList();
-        Assert.Equal(["5.4.1", "7.5", "1203", "1090", "3.4"], hrefs);
+        Assert.Equal(["5.4.1", "7.5", "1164", "1057", "3.4"], hrefs);
         Assert.Equal([BrowserLinkType.Kapitola, BrowserLinkType.Kapitola, BrowserLinkType.Latka, BrowserLinkType.Latka, BrowserLinkType.Kapitola],
             hrefs.Select(a => a.GetBrowserLinkType()));
         Assert.Contains("<a href=\"3.4\">viz 3.4.7</a><script>var x = '2.2.9.1';</script>", html);

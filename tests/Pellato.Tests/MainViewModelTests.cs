@@ -14,8 +14,8 @@ using Xunit;
 namespace Pellato.Tests;
 
 /// <summary>
-/// Two matters of the 2025 edition (UN 1090 and 1203) and UN 1090 again in 2023, with the rows
-/// the substance hub reads for them.
+/// Two matters of the 2025 edition (UN 1057 and 1164) and UN 1057 again in 2023, with the rows
+/// the substance hub reads for them, and UN 1202, which only a licensed edition offers.
 /// </summary>
 public class MainFixture : DatabaseFixture
 {
@@ -33,16 +33,17 @@ public class MainFixture : DatabaseFixture
     protected override void Seed(PellatoContext db)
     {
         db.Zenrenex.AddRange(
-            Matter("2025", "L1090", "1090", "ACETON"),
-            Matter("2025", "L1203", "1203", "BENZIN", "F1 {--or--} FT1"),
-            Matter("2023", "L1090", "1090", "ACETON 2023"));
+            Matter("2025", "L1057", "1057", "ACETON"),
+            Matter("2025", "L1164", "1164", "BENZIN", "F1 {--or--} FT1"),
+            Matter("2023", "L1057", "1057", "ACETON 2023"),
+            Matter("2025", "L1202", "1202", "NAFTA"));
         db.P3b.AddRange(
             new P3b { Version = "2025", Trida = "3", Kod = "F1", P3bTexty = [new P3bTexty { Lang = "CZ", Text = "hořlavá kapalina" }] },
             new P3b { Version = "2025", Trida = "3", Kod = "FT1", P3bTexty = [new P3bTexty { Lang = "CZ", Text = "hořlavá kapalina, toxická" }] });
-        db.Synonyma.Add(new Synonyma { Version = "2025", Un = "1090", Synonyma1 = "DIMETHYLKETON" });
+        db.Synonyma.Add(new Synonyma { Version = "2025", Un = "1057", Synonyma1 = "DIMETHYLKETON" });
         db.Chem.AddRange(
-            new Chem { Version = "2025", LatkaId = "L1090", Un = "1090", Cas = "CAS-2025" },
-            new Chem { Version = "2023", LatkaId = "L1090", Un = "1090", Cas = "CAS-2023" });
+            new Chem { Version = "2025", LatkaId = "L1057", Un = "1057", Cas = "CAS-2025" },
+            new Chem { Version = "2023", LatkaId = "L1057", Un = "1057", Cas = "CAS-2023" });
         db.Lookup.Add(new Lookup { Version = "2025", Lang = "CZ", Type = "P15", Code = "D/E", Text = "Zákaz průjezdu tunely D a E" });
         db.Predpisy.Add(new Predpisy
         {
@@ -81,12 +82,12 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
         _previous = DI.Resolve<ITaskErrorHandler>();
         DI.RegisterSingleton<ITaskErrorHandler>(_errors);
         TestApp.Settings.SetPrefferedVersion(ZenrenexVersion.V2025);
-        TestApp.Settings.LastLoadedMatterId.Set("L1090");
+        TestApp.Settings.LastLoadedMatterId.Set("L1057");
         var vm = latkaId is null
             ? new MainViewModel(TestApp.Settings.GetPrefferedVersion(), LanguageCode.CZ)
             : new MainViewModel(TestApp.Settings.GetPrefferedVersion(), LanguageCode.CZ, latkaId);
         await vm.InitializeAsync();
-        await Loaded(vm, latkaId ?? "L1090", "2025");
+        await Loaded(vm, latkaId ?? "L1057", "2025");
         return vm;
     }
 
@@ -113,15 +114,15 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
     [Fact]
     public async Task B1_OpenByLatkaId_ShowsTheMattersSections()
     {
-        var vm = await OpenMain("L1203");
+        var vm = await OpenMain("L1164");
 
         Assert.Equal("BENZIN", vm.GenHeader);
-        Assert.Equal(("3", "1203", "II"), (vm.ZenrenexTrida, vm.BrineTroCislo, vm.ZenrenexObalSkup));
+        Assert.Equal(("3", "1164", "II"), (vm.ZenrenexTrida, vm.BrineTroCislo, vm.ZenrenexObalSkup));
         Assert.Equal("F1 nebo FT1", vm.ZenrenexKlasKod);
         Assert.Equal($"F1 - hořlavá kapalina{Environment.NewLine}nebo{Environment.NewLine}FT1 - hořlavá kapalina, toxická", vm.ZenrenexKlasKodTip);
         Assert.True(vm.CodeSections.Essentials.IsLoaded && vm.CodeSections.Main_Zenrenex.IsLoaded && vm.CodeSections.Secondary_Podm.IsLoaded);
         Assert.Equal(("D/E", "Zákaz průjezdu tunely D a E"), (vm.PodmTunel, vm.PodmTunelTip));
-        Assert.Equal("L1203", TestApp.Settings.LastLoadedMatterId.Value);
+        Assert.Equal("L1164", TestApp.Settings.LastLoadedMatterId.Value);
     }
 
     [Fact]
@@ -130,16 +131,16 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
         var vm = await OpenMain();
 
         vm.NextZenrenexCommand.Execute(null);
-        await Loaded(vm, "L1203", "2025");
+        await Loaded(vm, "L1164", "2025");
         Assert.Equal("BENZIN", vm.GenHeader);
         vm.NextZenrenexCommand.Execute(null);
-        await Loaded(vm, "L1090", "2025");
+        await Loaded(vm, "L1057", "2025");
 
-        await TestApp.CommunicatorService.SendMessage(new CommunicatorMessage(BrowserLinkType.Latka, ZenrenexVersion.V2025, LanguageCode.CZ, "1203"));
-        await Loaded(vm, "L1203", "2025");
+        await TestApp.CommunicatorService.SendMessage(new CommunicatorMessage(BrowserLinkType.Latka, ZenrenexVersion.V2025, LanguageCode.CZ, "1164"));
+        await Loaded(vm, "L1164", "2025");
 
         vm.History.BackCommand.Execute(null);
-        await Loaded(vm, "L1090", "2025");
+        await Loaded(vm, "L1057", "2025");
         Assert.Equal("ACETON", vm.GenHeader);
     }
 
@@ -148,10 +149,10 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
     {
         var vm = await OpenMain();
 
-        foreach (var old in Directory.GetFiles(TestApp.Folder, "*1090.pdf"))
+        foreach (var old in Directory.GetFiles(TestApp.Folder, "*1057.pdf"))
             File.Delete(old);
         await vm.MenuExportPdfCommand.ExecuteAsync(null);
-        var text = File.ReadAllText(Assert.Single(Directory.GetFiles(TestApp.Folder, "*1090.pdf")));
+        var text = File.ReadAllText(Assert.Single(Directory.GetFiles(TestApp.Folder, "*1057.pdf")));
         Assert.Contains("Název látky", text);
         Assert.Contains("ACETON", text);
         Assert.Contains("CAS-2025", text);
@@ -166,7 +167,7 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
         var vm = await OpenMain();
 
         vm.Versioner.CurrentVersion = ZenrenexVersion.V2023;
-        await Loaded(vm, "L1090", "2023");
+        await Loaded(vm, "L1057", "2023");
         Assert.Equal("ACETON 2023", vm.GenHeader);
 
         await vm.MenuPrintCommand.ExecuteAsync(null);
@@ -196,7 +197,7 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
         var vm = await OpenMain();
 
         await vm.ZenrenexOmezMnozClickCommand.ExecuteAsync(null);
-        Assert.Equal([ZenrenexVersion.V2025, LanguageCode.CZ, "1 L", "1090"], TestApp.Navigator.Last("PushOmezMnozAsync"));
+        Assert.Equal([ZenrenexVersion.V2025, LanguageCode.CZ, "1 L", "1057"], TestApp.Navigator.Last("PushOmezMnozAsync"));
 
         await vm.PodmTunelClickCommand.ExecuteAsync(null);
         var args = TestApp.Navigator.Last("PushBasicHtmlViewAsync");

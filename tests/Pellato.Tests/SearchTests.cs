@@ -1,3 +1,4 @@
+using Logic.Config;
 using Logic.HelperModels;
 using Logic.Helpers;
 using Logic.Helpers.Search;
@@ -44,24 +45,30 @@ public class SearchTests(MainFixture fixture) : IClassFixture<MainFixture>
         await vm.InitializeAsync();
 
         vm.MatterSearcher.BasicSearchMode = SearchMode.Un;
-        vm.MatterSearcher.BasicFilterText = "1203";
+        vm.MatterSearcher.BasicFilterText = "1164";
         await vm.MatterSearcher.BasicSearchAsync();
         var found = Assert.Single(vm.MatterSearcher.FilteredData);
         await vm.LoadClickedCommand.ExecuteAsync(found);
 
-        Assert.Equal(("L1203", "2025"), (chosen?.LatkaId, chosen?.Version));
+        Assert.Equal(("L1164", "2025"), (chosen?.LatkaId, chosen?.Version));
     }
 
     [Fact]
     public async Task GetMatters_LoadsOneVersionOrderedByUnWithThatVersionsSynonyms()
     {
         var searcher = await Searcher(ZenrenexVersion.V2025);
-        Assert.Equal(["1090", "1203"], searcher.SourceData.Select(a => a.Un));
+        Assert.Equal(["1057", "1164"], searcher.SourceData.Select(a => a.Un));
         Assert.Equal(["DIMETHYLKETON", ""], searcher.SourceData.Select(a => a.AllSynonyms));
 
         await searcher.EnsureDataLoadedAsync(ZenrenexVersion.V2023);
         var matter = Assert.Single(searcher.SourceData);
         Assert.Equal(("2023", ""), (matter.Version, matter.AllSynonyms));
+
+        // The demo offers only the matters of DemoUnNumbers; a licensed edition all of them.
+        StaticConfig.Init(new StaticConfigOptions { RuleType = Constants.RuleTypeZenrenex, AppCodeName = "PellatoTests", AppDisplayName = "Pellato Tests", Version = PellaToVersion.Profi });
+        var licensed = new MatterSearcher(TimeSpan.Zero);
+        await licensed.EnsureDataLoadedAsync(ZenrenexVersion.V2025);
+        Assert.Equal(["1057", "1164", "1202"], licensed.SourceData.Select(a => a.Un));
     }
 
     [Fact]
@@ -69,12 +76,12 @@ public class SearchTests(MainFixture fixture) : IClassFixture<MainFixture>
     {
         var searcher = await Searcher(ZenrenexVersion.V2025);
 
-        Assert.Equal(["L1090"], await Basic(searcher, SearchMode.Un, "109"));
-        Assert.Equal(["L1203"], await Basic(searcher, SearchMode.Name, "benzin"));
+        Assert.Equal(["L1057"], await Basic(searcher, SearchMode.Un, "105"));
+        Assert.Equal(["L1164"], await Basic(searcher, SearchMode.Name, "benzin"));
         Assert.Empty(await Basic(searcher, SearchMode.Name, "dimethyl"));
-        Assert.Equal(["L1090"], await Basic(searcher, SearchMode.NameAndSynonyms, "dimethyl"));
-        Assert.Empty(await Basic(searcher, SearchMode.Un, "1.9"));
-        Assert.Equal(["L1090", "L1203"], await Basic(searcher, SearchMode.Name, ""));
+        Assert.Equal(["L1057"], await Basic(searcher, SearchMode.NameAndSynonyms, "dimethyl"));
+        Assert.Empty(await Basic(searcher, SearchMode.Un, "1.5"));
+        Assert.Equal(["L1057", "L1164"], await Basic(searcher, SearchMode.Name, ""));
         searcher.ShowAllItemsWhenFilterEmpty = false;
         Assert.Empty(await Basic(searcher, SearchMode.Name, ""));
     }
@@ -84,10 +91,10 @@ public class SearchTests(MainFixture fixture) : IClassFixture<MainFixture>
     {
         var searcher = await Searcher(ZenrenexVersion.V2025);
 
-        Assert.Equal(["L1090"], await Advanced(searcher, SearchFilterRelationship.And, (SearchField.Name, "dimethyl"), (SearchField.Class, "3")));
-        Assert.Equal(["L1090", "L1203"], await Advanced(searcher, SearchFilterRelationship.Or, (SearchField.Name, "dimethyl"), (SearchField.Class, "3")));
-        Assert.Equal(["L1203"], await Advanced(searcher, SearchFilterRelationship.And, (SearchField.UnNumber, "1203"), (SearchField.ClassCode, "FT1")));
-        Assert.Empty(await Advanced(searcher, SearchFilterRelationship.And, (SearchField.UnNumber, "1090"), (SearchField.ClassCode, "FT1")));
-        Assert.Equal(["L1203"], await Advanced(searcher, SearchFilterRelationship.And, (SearchField.UnNumber, "1203"), (SearchField.Class, null)));
+        Assert.Equal(["L1057"], await Advanced(searcher, SearchFilterRelationship.And, (SearchField.Name, "dimethyl"), (SearchField.Class, "3")));
+        Assert.Equal(["L1057", "L1164"], await Advanced(searcher, SearchFilterRelationship.Or, (SearchField.Name, "dimethyl"), (SearchField.Class, "3")));
+        Assert.Equal(["L1164"], await Advanced(searcher, SearchFilterRelationship.And, (SearchField.UnNumber, "1164"), (SearchField.ClassCode, "FT1")));
+        Assert.Empty(await Advanced(searcher, SearchFilterRelationship.And, (SearchField.UnNumber, "1057"), (SearchField.ClassCode, "FT1")));
+        Assert.Equal(["L1164"], await Advanced(searcher, SearchFilterRelationship.And, (SearchField.UnNumber, "1164"), (SearchField.Class, null)));
     }
 }

@@ -122,9 +122,9 @@ public partial class ErgViewModel : BaseViewModel
 		this.Content = null;
 		if (Searcher.Items.Count > 0)
 		{
-			// Hidden guides are allowed here, so a guide requested at construction opens even if
-			// hidden.
-			var item = GetItemToLoad(_ergToBeLoadedFirst, excludeHidden: false);
+			// Without a requested guide the first visible one opens; a requested hidden guide is
+			// refused by LoadItemAsync with the demo alert.
+			var item = GetItemToLoad(_ergToBeLoadedFirst, excludeHidden: true);
 			if (item != null)
 			{
 				await LoadItemAsync(item, false);
@@ -158,6 +158,13 @@ public partial class ErgViewModel : BaseViewModel
 	internal async Task LoadItemAsync(ErgDto? item, bool triggeredFromHistory)
 	{
 		if (item is null) throw new ArgumentNullException(nameof(item));
+
+		// A guide hidden in the demo edition is refused, as hidden packagings and chapters are.
+		if (item.IsHidden)
+		{
+			await AlertsService.DisplayAlert(Gen.demo_informationNotAvailableTitle, Gen.demo_informationNotAvailableText, Gen.common_ok);
+			return;
+		}
 
 		try
 		{

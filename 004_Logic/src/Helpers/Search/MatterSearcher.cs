@@ -438,6 +438,7 @@ namespace Logic.Helpers.Search
 
         /// <summary>
         /// All matters of the version ordered by Un, each with its synonyms for the synonym search.
+        /// The demo edition offers only the matters of <see cref="Constants.DemoUnNumbers"/>.
         /// </summary>
         private List<DecryptableZenrenex> GetMatters(ZenrenexVersion version)
         {
@@ -448,8 +449,10 @@ namespace Logic.Helpers.Search
                 .ToList()
                 .ToLookup(a => a.Un, a => a.Synonyma1!);
 
+            var demo = StaticConfig.Version == PellaToVersion.Demo;
             return db.Zenrenex
                 .Where(a => a.Version == version.Code)
+                .Where(a => !demo || Constants.DemoUnNumbers.Contains(a.Un!))
                 .OrderBy(a => a.Un)
                 .AsEnumerable()
                 .Select(a => DecryptableZenrenex.FromZenrenex(a, synonyms[a.Un]))
