@@ -12,7 +12,7 @@ namespace Pellato.Tests;
 
 /// <summary>
 /// Rows of the five reference browsers: a small regulation tree (2025, CZ), packaging codes 1A1/1A2
-/// in 2025 and 1A1 in 2023, one waste code with one matter, three agreements and one ERG guide.
+/// in 2025 and 1A1 in 2023, one waste code with one matter, three agreements and ERG guides 112 and 128.
 /// </summary>
 public class BrowserFixture : DatabaseFixture
 {
@@ -64,7 +64,8 @@ public class BrowserFixture : DatabaseFixture
         db.MdStaty.Add(new MdStaty { MdId = md.Id, Stat = "CZ", Prist = "01.02.2024" });
         db.Erg.AddRange(
             new Erg { Version = "2025", Lang = "CZ", ErgId = "112", Name = "Výbušniny" },
-            new Erg { Version = "2025", Lang = "EN", ErgId = "112", Name = "Explosives" });
+            new Erg { Version = "2025", Lang = "EN", ErgId = "112", Name = "Explosives" },
+            new Erg { Version = "2025", Lang = "CZ", ErgId = "128", Name = "Hořlavé kapaliny" });
         db.ErgGuide.AddRange(
             new ErgGuide { Version = "2025", Lang = "CZ", ErgId = "112", PokynId = erg.Id, Poradi = 1 },
             new ErgGuide { Version = "2025", Lang = "EN", ErgId = "112", PokynId = ergEn.Id, Poradi = 1 });
@@ -229,5 +230,43 @@ public class BrowserTests(BrowserFixture fixture) : IClassFixture<BrowserFixture
         vm.Languager.CurrentLanguage = vm.Languager.ActiveLanguages.First(a => a.Code == LanguageCode.EN);
         await Until(() => vm.Content?.Contains("<li>May explode</li>") == true);
         Assert.Contains("Explosives", vm.Content);
+    }
+
+    [Fact]
+    public async Task MdAndErg_OpenWindowShowsTheLinkedAgreementAndGuide()
+    {
+        TestApp.Start(fixture);
+        var md = new MdViewModel(ZenrenexVersion.V2025);
+        await md.InitializeAsync();
+        var erg = new ErgViewModel(ZenrenexVersion.V2025, "128");
+        await erg.InitializeAsync();
+        Assert.Equal("M324", md.CurrentMd!.Cislo);
+        Assert.DoesNotContain("Výbušniny", erg.Content ?? "");
+
+        await TestApp.CommunicatorService.SendMessage(new CommunicatorMessage(BrowserLinkType.Md, ZenrenexVersion.V2025, LanguageCode.CZ, "VMD 1", true));
+        await TestApp.CommunicatorService.SendMessage(new CommunicatorMessage(BrowserLinkType.Erg, ZenrenexVersion.V2025, LanguageCode.CZ, "112", true));
+
+        await Until(() => md.CurrentMd.Cislo == "VMD 1" && erg.Content?.Contains("Výbušniny") == true && !erg.IsBusy);
+        Assert.Contains("Text prohlášení", md.Content);
+    }
+
+    [Fact]
+    public async Task KcAndMd_ChapterLinkOpensTheRegulationAndUnLinkTheMatter()
+    {
+        TestApp.Start(fixture);
+        var predpisy = new PredpisyViewModel(ZenrenexVersion.V2025, LanguageCode.CZ);
+        await predpisy.InitializeAsync();
+        var kc = new KcViewModel(ZenrenexVersion.V2025, LanguageCode.CZ, "L4BN");
+        await kc.InitializeAsync();
+        var md = new MdViewModel(ZenrenexVersion.V2025);
+        await md.InitializeAsync();
+
+        await kc.LinkClickedCommand.ExecuteAsync("1.2.1");
+        await Until(() => predpisy.CurrentPredpis.Kapitola == "1.2.1" && !predpisy.IsBusy);
+        await md.LinkClickedCommand.ExecuteAsync("1.1");
+        await Until(() => predpisy.CurrentPredpis.Kapitola == "1.1" && !predpisy.IsBusy);
+
+        await kc.LinkClickedCommand.ExecuteAsync("1950");
+        Assert.Equal((BrowserLinkType.Latka, "1950"), (TestApp.CommunicatorService.Sent[^1].Type, TestApp.CommunicatorService.Sent[^1].Text));
     }
 }

@@ -5,6 +5,7 @@ using System.Windows;
 using Pellato.Wpf.Views;
 using Logic.HelperModels;
 using Logic.Helpers;
+using Logic.Helpers.Search;
 using Logic.Services.Abstractions;
 
 namespace Pellato.Wpf.Implementations;
@@ -36,7 +37,7 @@ public class Communicator : ICommunicator<CommunicatorMessage>
         bool hasText = !string.IsNullOrWhiteSpace(text);
         bool important = message.Important;
 
-        // Link types without a browser window of their own (Url, Jr, Invalid...) end here.
+        // Link types without a browser window of their own (Blank, Invalid) end here.
         switch (message.Type)
         {
             case BrowserLinkType.Kapitola:
@@ -60,15 +61,28 @@ public class Communicator : ICommunicator<CommunicatorMessage>
                     await (hasText ? _navigationService.PushErgAsync(v, text) : _navigationService.PushErgAsync(v));
                 break;
             case BrowserLinkType.Latka:
-                // The main view can only be opened with a matter id, so a UN number opens it empty.
+                // The main view opens with a matter id, so the UN number's matter is looked up in the version first.
                 if (!IsOpen<MainView>(important))
-                    await _navigationService.PushMainAsync(v, l);
+                {
+                    var latkaId = hasText ? await GetLatkaIdByUnAsync(v, text) : null;
+                    await (latkaId != null ? _navigationService.PushMainAsync(v, l, latkaId) : _navigationService.PushMainAsync(v, l));
+                }
                 break;
             case BrowserLinkType.LatkaByLatkaId:
                 if (!IsOpen<MainView>(important))
                     await (hasText ? _navigationService.PushMainAsync(v, l, text) : _navigationService.PushMainAsync(v, l));
                 break;
         }
+    }
+
+    /// <summary>
+    /// The id of the first matter with the UN in the shared searcher's data of the version, as an open main view finds it.
+    /// </summary>
+    private static async Task<string?> GetLatkaIdByUnAsync(ZenrenexVersion version, string un)
+    {
+        var matterSearcher = DI.Resolve<IMatterSearcher>();
+        await matterSearcher.EnsureDataLoadedAsync(version);
+        return matterSearcher.SourceData.FirstOrDefault(a => a.Un == un)?.LatkaId;
     }
 
     /// <summary>

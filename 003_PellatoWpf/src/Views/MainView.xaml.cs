@@ -40,6 +40,8 @@ public partial class MainView : ZenrenexWindowBase, IInitializableView
         InitializeComponent();
         _model = model;
         DataContext = model;
+        // The list and the autocomplete search their own searcher, so it follows the shown version.
+        _model.Versioner.CurrentVersionChanged += async (_, _) => await ZenrenexAutocompleteSource.LoadDataAsync(_model.Versioner.CurrentVersion);
     }
 
     /// <summary>

@@ -14,11 +14,6 @@ namespace Logic.Helpers
         Md,
         Erg,
         LatkaByLatkaId,
-        ToZenrenexText,
-        ToZenrenexText2,
-        ToExternalLink,
-        Jr,
-        Url,
     }
 
 }

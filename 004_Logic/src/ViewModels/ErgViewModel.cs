@@ -68,6 +68,7 @@ public partial class ErgViewModel : BaseViewModel
 		SetupSearcher();
 		SetupHistory();
 		SetupLanguager();
+		SetupCommunicator();
 	}
 
 	protected override PellaToVersion[] GetSupportedVersions() => VersionsSupportedByFeature.Erg;
@@ -110,6 +111,16 @@ public partial class ErgViewModel : BaseViewModel
 				await ChangeLanguage();
 				this.IsBusy = false;
 			};
+	}
+
+	private void SetupCommunicator()
+	{
+		// An Erg message names a guide by its number.
+		_communicator.RecieveMessage += async (_, args) =>
+		{
+			if (args?.Type == BrowserLinkType.Erg && !string.IsNullOrEmpty(args.Text))
+				await LoadItemNotFromHistoryAndBeBusyAsync(Searcher.Items.FirstOrDefault(a => a.Number == args.Text));
+		};
 	}
 
 	public override async Task InitializeAsync()

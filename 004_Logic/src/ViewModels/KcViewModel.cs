@@ -426,9 +426,9 @@ namespace Logic.ViewModels
 			BrowserLinkType linkType = Common.GetBrowserLinkType(linkClicked);
 			switch (linkType)
 			{
-				case BrowserLinkType.ToZenrenexText:
-				case BrowserLinkType.ToZenrenexText2:
-				case BrowserLinkType.ToExternalLink:
+				case BrowserLinkType.Kapitola:
+				case BrowserLinkType.Latka:
+				case BrowserLinkType.Obal:
 					await _communicator.SendMessage(new CommunicatorMessage(linkType, _version, _lang, linkClicked, false));
 					break;
 				// Invalid links are only logged. Any other link type is ignored.

@@ -63,6 +63,7 @@ public partial class MdViewModel : BaseViewModel
         _version = version;
         _communicator = CommunicatorService;
         SetupHelpers();
+        SetupCommunicator();
     }
 
     #endregion
@@ -107,8 +108,8 @@ public partial class MdViewModel : BaseViewModel
         switch (type)
         {
             case BrowserLinkType.Latka:
-            case BrowserLinkType.Jr:
-            case BrowserLinkType.Url:
+            case BrowserLinkType.Kapitola:
+            case BrowserLinkType.Obal:
                 var msg = new CommunicatorMessage(type: type, version: _version, lang: CurrentLanguage, text: link);
                 await _communicator.SendMessage(msg);
                 break;
@@ -194,6 +195,17 @@ public partial class MdViewModel : BaseViewModel
     {
         // Passes true so that items loaded from history are not added to it again.
         History = new History<MdModel>(async item => await LoadItemAndBeBusyAsync(item, true));
+    }
+
+    private void SetupCommunicator()
+    {
+        // An Md message names an agreement by its number; it is looked up among all loaded MDs, as
+        // the one requested at construction is.
+        _communicator.RecieveMessage += async (_, args) =>
+        {
+            if (args?.Type == BrowserLinkType.Md && !string.IsNullOrEmpty(args.Text))
+                await LoadItemAndBeBusyAsync(_loadedData.FirstOrDefault(x => !x.IsHeader && x.Cislo == args.Text));
+        };
     }
     #endregion
 
