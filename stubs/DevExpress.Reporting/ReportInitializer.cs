@@ -6,8 +6,9 @@ namespace DevExpress.XtraReports;
 
 /// <summary>
 /// No layout files exist, so each named control is created on first use and kept in the report:
-/// bands go into the report's bands, any other control into the band handed out last (or the
-/// report's first band), so the exports see its text.
+/// bands go into the report's bands (a detail band handed out right after a detail report band
+/// into that detail report, which prints it once per row), any other control into the band handed
+/// out last (or the report's first band), so the exports see its text.
 /// </summary>
 public class ReportInitializer
 {
@@ -18,10 +19,7 @@ public class ReportInitializer
     public ReportInitializer(XtraReport report, string repxResourceName)
     {
         _report = report;
-        LayoutName = repxResourceName;
     }
-
-    public string LayoutName { get; }
 
     public T GetControl<T>(string name) where T : XRControl, new()
     {
@@ -33,7 +31,10 @@ public class ReportInitializer
 
         if (control is Band band)
         {
-            _report.Bands.Add(band);
+            if (band is DetailBand && _lastBand is DetailReportBand detailReport)
+                detailReport.Bands.Add(band);
+            else
+                _report.Bands.Add(band);
             _lastBand = band;
         }
         else

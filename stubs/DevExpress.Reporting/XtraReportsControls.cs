@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Printing;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Drawing;
@@ -32,6 +33,39 @@ public class XRControl : Component
     public float HeightF { get; set; }
     public PointFloat LocationFloat { get; set; }
     public SizeF SizeF { get; set; }
+    public Collection<ExpressionBinding> ExpressionBindings { get; } = new();
+
+    public event PrintEventHandler? BeforePrint;
+
+    /// <summary>Before the control prints: its Text bindings take their field from the row, then BeforePrint is raised.</summary>
+    internal void RaiseBeforePrint(object? row)
+    {
+        foreach (var binding in ExpressionBindings)
+            if (binding.PropertyName == nameof(Text))
+                Text = binding.Evaluate(row)?.ToString() ?? "";
+        BeforePrint?.Invoke(this, new PrintEventArgs());
+    }
+}
+
+/// <summary>Binds a property to a field of the current row, written "[Field]" or "[Field.SubField]".</summary>
+public class ExpressionBinding
+{
+    public ExpressionBinding(string eventName, string propertyName, string expression)
+    {
+        PropertyName = propertyName;
+        Expression = expression;
+    }
+
+    public string PropertyName { get; }
+    public string Expression { get; }
+
+    internal object? Evaluate(object? row)
+    {
+        var value = row;
+        foreach (var field in Expression.Trim('[', ']').Split('.'))
+            value = value == null ? null : value.GetType().GetProperty(field)!.GetValue(value);
+        return value;
+    }
 }
 
 public class XRControlCollection : Collection<XRControl>
@@ -88,12 +122,15 @@ public class ReportFooterBand : Band
 {
 }
 
-/// <summary>Keeps its data source; no rows are printed, so there is never a current row.</summary>
+/// <summary>Prints its own controls once, then its bands once per row of its data source, that row being the current row.</summary>
 public class DetailReportBand : Band
 {
+    internal List<Band> Bands { get; } = new();
+    internal object? CurrentRow { get; set; }
+
     public object? DataSource { get; set; }
 
-    public object? GetCurrentRow() => null;
+    public object? GetCurrentRow() => CurrentRow;
 }
 
 public class XRLabel : XRControl

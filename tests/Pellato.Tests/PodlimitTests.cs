@@ -107,6 +107,24 @@ public class PodlimitTests(PodlimitFixture fixture) : IClassFixture<PodlimitFixt
 		Assert.True(vm.Possible);
 	}
 
+	[Fact]
+	public async Task PreloadedItems_ExportPrintsARowPerMatter()
+	{
+		TestApp.Start(fixture);
+		DocMatters.Benzin();
+		DocMatters.Explosive();
+		var vm = new PodlimitViewModel(LanguageCode.CZ, [
+			new ChlItems { LatkaId = 1203, Pocet = 0.1m, Unit = "m3" },
+			new ChlItems { LatkaId = 81, Pocet = 5, Unit = "Kg" }]);
+		await vm.InitializeAsync();
+
+		await vm.ExportDocxCommand.ExecuteAsync(null);
+		var text = File.ReadAllText(TestApp.FileHandler.LastSaved!);
+		// A row's cells in layout order: UN, name, class, classification code, transport category, packing group, amount, unit.
+		Assert.Contains(string.Join(Environment.NewLine, "1203", "BENZIN", "3", "F1", "2", "II", "100", "L"), text);
+		Assert.Contains(string.Join(Environment.NewLine, "0081", "TRHAVINA TYPU A", "1", "1.1D", "1", "II", "5", "Kg"), text);
+	}
+
 	[Theory]
 	[InlineData("1", "0082", 10, 200)]
 	[InlineData("1", "0083", 10, 500)]

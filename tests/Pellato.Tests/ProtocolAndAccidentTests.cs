@@ -149,4 +149,33 @@ public class ProtocolAndAccidentTests(ProtocolAndAccidentFixture fixture) : ICla
 		Assert.Equal(("1AB 2345", true, true), (vm.RoadReg, vm.Mistopis2, vm.Dead));
 		Assert.Same(benzin, vm.Items.Single().Matter);
 	}
+
+	[Fact]
+	public async Task AccidentReportEdit_ExportsEnteredFieldsAndItemRows()
+	{
+		TestApp.Start(fixture);
+		var vm = new AccidentReportViewModel(() => { });
+		await vm.InitializeAsync();
+		(vm.TransName, vm.TransAddress, vm.TransContact, vm.TransPhone) = ("Dopravce s.r.o.", "Nádražní 1, Přerov", "Jan Novák", "+420 581 000 111");
+		(vm.Kind, vm.RoadReg, vm.Temp, vm.PopisUdalostiText) = ("S", "1AB 2345", -7, "Převrácená cisterna");
+		(vm.Pricina, vm.PricinaText) = ("4", "Náledí na vozovce");
+		(vm.DatumDate, vm.DatumTime) = (new DateTime(2024, 3, 14), new DateTime(2000, 1, 1, 14, 30, 0));
+		(vm.Dead, vm.DeadCount, vm.Hurt, vm.HurtCount) = (true, 2, true, 3);
+		foreach (var matter in new[] { DocMatters.Benzin(), DocMatters.Explosive() })
+		{
+			await vm.AddItemCommand.ExecuteAsync(null);
+			await ((Func<DecryptableZenrenex, Task>)TestApp.Navigator.Last("PushSearchViewAsync")[0]!)(matter);
+		}
+		(vm.Items[0].ZonItems.Mnozstvi, vm.Items[0].ZonItems.Material, vm.Items[0].ZonItems.Selhani, vm.Items[0].ZonItems.ZadrProst) = ("200 l", "ocel", "ventil", "cisterna");
+		(vm.Items[1].ZonItems.Mnozstvi, vm.Items[1].ZonItems.Material, vm.Items[1].ZonItems.Selhani, vm.Items[1].ZonItems.ZadrProst) = ("5 kg", "lepenka", "obal", "bedna");
+
+		await vm.ExportPdfCommand.ExecuteAsync(null);
+		var text = File.ReadAllText(TestApp.FileHandler.LastSaved!);
+		foreach (var expected in new[] { "Dopravce s.r.o.", "Nádražní 1, Přerov", "Jan Novák", "+420 581 000 111", "1AB 2345",
+			new DateTime(2024, 3, 14, 14, 30, 0).ToString(), "-7", "Převrácená cisterna", "Náledí na vozovce", "(Počet: 2)", "(Počet: 3)" })
+			Assert.Contains(expected, text);
+		// An item row's cells in layout order: UN, quantity, material, failure, containment.
+		Assert.Contains(string.Join(Environment.NewLine, "1203", "200 l", "ocel", "ventil", "cisterna"), text);
+		Assert.Contains(string.Join(Environment.NewLine, "0081", "5 kg", "lepenka", "obal", "bedna"), text);
+	}
 }

@@ -69,6 +69,8 @@ namespace Logic.Reports
             cellCaseClass = initializer.GetControl<DevExpress.XtraReports.UI.XRTableCell>("cellCaseClass");
             cellAmount = initializer.GetControl<DevExpress.XtraReports.UI.XRTableCell>("cellAmount");
             cellUnit = initializer.GetControl<DevExpress.XtraReports.UI.XRTableCell>("cellUnit");
+
+            DetailMatterTable.BeforePrint += DetailMatterTable_BeforePrint;
         }
     }
 }

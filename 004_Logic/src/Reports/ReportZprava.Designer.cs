@@ -2,6 +2,7 @@ namespace Logic.Reports
 {
     public partial class ReportZprava
     {
+        private DevExpress.XtraReports.UI.DetailBand Detail;
         private DevExpress.XtraReports.UI.DetailReportBand DetailReport;
         private DevExpress.XtraReports.UI.XRCheckBox cbRailway;
         private DevExpress.XtraReports.UI.XRCheckBox cbRoad;
@@ -52,12 +53,27 @@ namespace Logic.Reports
         private DevExpress.XtraReports.UI.XRLabel lbRoadPlaceCountry;
         private DevExpress.XtraReports.UI.XRLabel lbDeadCount;
         private DevExpress.XtraReports.UI.XRLabel lbHurtCount;
+        private DevExpress.XtraReports.UI.XRLabel lbCompany;
+        private DevExpress.XtraReports.UI.XRLabel lbAddress;
+        private DevExpress.XtraReports.UI.XRLabel lbContact;
+        private DevExpress.XtraReports.UI.XRLabel lbPhone;
+        private DevExpress.XtraReports.UI.XRLabel lbFax;
+        private DevExpress.XtraReports.UI.XRLabel lbDate;
+        private DevExpress.XtraReports.UI.XRLabel lbTemperature;
+        private DevExpress.XtraReports.UI.XRLabel lbIncidentDescText;
+        private DevExpress.XtraReports.UI.XRLabel lbEventReasonText;
+        private DevExpress.XtraReports.UI.DetailBand DetailItems;
+        private DevExpress.XtraReports.UI.XRTableCell cellUn;
+        private DevExpress.XtraReports.UI.XRTableCell cellQuantity;
+        private DevExpress.XtraReports.UI.XRTableCell cellMaterial;
+        private DevExpress.XtraReports.UI.XRTableCell cellFailure;
+        private DevExpress.XtraReports.UI.XRTableCell cellContainment;
 
         private void InitializeComponent()
         {
             var initializer = new DevExpress.XtraReports.ReportInitializer(this, "Logic.Prints.ReportZprava.repx");
 
-            DetailReport = initializer.GetControl<DevExpress.XtraReports.UI.DetailReportBand>("DetailReport");
+            Detail = initializer.GetControl<DevExpress.XtraReports.UI.DetailBand>("Detail");
             cbRailway = initializer.GetControl<DevExpress.XtraReports.UI.XRCheckBox>("cbRailway");
             cbRoad = initializer.GetControl<DevExpress.XtraReports.UI.XRCheckBox>("cbRoad");
             cbRailTrans1 = initializer.GetControl<DevExpress.XtraReports.UI.XRCheckBox>("cbRailTrans1");
@@ -107,6 +123,38 @@ namespace Logic.Reports
             lbRoadPlaceCountry = initializer.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbRoadPlaceCountry");
             lbDeadCount = initializer.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbDeadCount");
             lbHurtCount = initializer.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbHurtCount");
+            lbCompany = initializer.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbCompany");
+            lbAddress = initializer.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbAddress");
+            lbContact = initializer.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbContact");
+            lbPhone = initializer.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbPhone");
+            lbFax = initializer.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbFax");
+            lbDate = initializer.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbDate");
+            lbTemperature = initializer.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbTemperature");
+            lbIncidentDescText = initializer.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbIncidentDescText");
+            lbEventReasonText = initializer.GetControl<DevExpress.XtraReports.UI.XRLabel>("lbEventReasonText");
+            DetailReport = initializer.GetControl<DevExpress.XtraReports.UI.DetailReportBand>("DetailReport");
+            DetailItems = initializer.GetControl<DevExpress.XtraReports.UI.DetailBand>("DetailItems");
+            cellUn = initializer.GetControl<DevExpress.XtraReports.UI.XRTableCell>("cellUn");
+            cellQuantity = initializer.GetControl<DevExpress.XtraReports.UI.XRTableCell>("cellQuantity");
+            cellMaterial = initializer.GetControl<DevExpress.XtraReports.UI.XRTableCell>("cellMaterial");
+            cellFailure = initializer.GetControl<DevExpress.XtraReports.UI.XRTableCell>("cellFailure");
+            cellContainment = initializer.GetControl<DevExpress.XtraReports.UI.XRTableCell>("cellContainment");
+
+            // Fields of the report's Zon row and of each item row, bound by name.
+            lbCompany.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Firma]"));
+            lbAddress.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Adresa]"));
+            lbContact.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Kontakt]"));
+            lbPhone.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Tel]"));
+            lbFax.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Fax]"));
+            lbDate.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Datum]"));
+            lbTemperature.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Teplota]"));
+            lbIncidentDescText.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[PopisT]"));
+            lbEventReasonText.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[PricinaT]"));
+            cellUn.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Matter.Un]"));
+            cellQuantity.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[ZonItems.Mnozstvi]"));
+            cellMaterial.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[ZonItems.Material]"));
+            cellFailure.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[ZonItems.Selhani]"));
+            cellContainment.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[ZonItems.ZadrProst]"));
         }
     }
 }
