@@ -59,6 +59,24 @@ public class MainFixture : DatabaseFixture
             new Lang { Page = "main", Key = "SPPB", Lang1 = "CZ", Text = "Pokyny pro balení" },
             new Lang { Page = "main", Key = "STunnels", Lang1 = "CZ", Text = "Tunely" },
             new Lang { Page = "main", Key = "or", Lang1 = "CZ", Text = "nebo" });
+        db.Imdg.Add(new Imdg { Version = "2025", Un = "1090", P5 = "II", P15 = "F-E, S-D" });
+        Ems fe = new() { Version = "2025", Kod = "F-E" }, sd = new() { Version = "2025", Kod = "S-D" }, old = new() { Version = "2023", Kod = "F-E" };
+        db.Ems.AddRange(fe, sd, old);
+        var vety = new[] { "FireTitle1", "FireTyp9Title", "LeakTyp18Title" }.Select(k => new EmsVety { Kod = k }).ToList();
+        db.EmsVety.AddRange(vety);
+        db.SaveChanges();
+        EmsPolozky Item(Ems ems, int n, int? forma = null, string? un = null) => db.EmsPolozky.Add(new EmsPolozky { EmsId = ems.Id, Cislo = n, Forma = forma, Un = un }).Entity;
+        var items = new[] { Item(fe, 1), Item(fe, 9, 1), Item(fe, 13, un: "1090, 1093"), Item(sd, 3, 2), Item(sd, 18) };
+        Item(fe, 8, 1);
+        db.SaveChanges();
+        db.EmsTexty.AddRange(
+            new EmsTexty { EmsId = fe.Id, Lang = "CZ", Text = "Hořlavé kapaliny" },
+            new EmsTexty { EmsId = sd.Id, Lang = "CZ", Text = "Hořlavé kapaliny plovoucí na vodě" },
+            new EmsTexty { EmsId = old.Id, Lang = "CZ", Text = "Starý rozpis" });
+        db.EmsPolozkyTexty.AddRange(new[] { "Hasit pěnou", "Chladit sudy vodou", "Aceton zvláště", "Odčerpat do nádob", "Nevypouštět" }
+            .Select((text, i) => new EmsPolozkyTexty { EmsPolozkaId = items[i].Id, Lang = "CZ", Text = Cryptor.Encrypt(text) }));
+        db.EmsVetyTexty.AddRange(new[] { "Požár", "Sudy na palubě", "Únik do moře" }
+            .Select((text, i) => new EmsVetyTexty { EmsVetaId = vety[i].Id, Lang = "CZ", Text = text }));
     }
 }
 
@@ -213,6 +231,23 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
         await vm.ZenrenexPridatDoPreprDoklCommand.ExecuteAsync(null);
 
         Assert.Same(vm.CurrentZenrenex, TestApp.Navigator.Last("PushNlDokladAddExistingAsync")[0]);
+    }
+
+    [Fact]
+    public async Task B7_ImdgTab_ShowsTheMattersEmsSchedules()
+    {
+        var vm = await OpenMain();
+
+        vm.CodeSections.SelectMainSections([vm.CodeSections.Main_Imdg]);
+        await vm.TriggerMatterLoadCommand.ExecuteAsync(null);
+
+        var html = System.Text.RegularExpressions.Regex.Replace(vm.ImdgHtmlContent, @">\s+<", "><");
+        foreach (var text in new[] { "<h5>Požár</h5>", "<strong>F-E</strong>", "Hořlavé kapaliny</h4>", "<td>Hasit pěnou</td>",
+            "<td>Sudy na palubě</td><td>Chladit sudy vodou</td>", "<br><br>1090, 1093</td><td>Aceton zvláště</td>",
+            "<strong>S-D</strong>", "Hořlavé kapaliny plovoucí na vodě</h4>", "<td>Odčerpat do nádob</td>",
+            "<strong>Únik do moře</strong><br><br></td><td>Nevypouštět</td>" })
+            Assert.Contains(text, html);
+        Assert.DoesNotContain("Starý rozpis", html);
     }
 
     [Fact]

@@ -623,7 +623,7 @@ namespace Logic.ViewModels
 
                 if (ShouldLoadSection(sections, CodeSections.Main_Imdg))
                 {
-                    GetEms(db, ImdgEms, Lang);
+                    GetEms(db, ImdgEms, version, Lang);
                     CodeSections.Main_Imdg.IsLoaded = true;
                 }
 

@@ -443,17 +443,91 @@ public partial class MainViewModel : BaseViewModel
     }
 
 	/// <summary>
-	/// Renders the IMDG EmS codes (for example "F-E, S-D") into the IMDG page: the F- code heads the
-	/// fire table and the S- code the spillage table. The schedule texts stay empty, because no
-	/// member of the Ems tables is known.
+	/// Renders the IMDG EmS schedules (for example "F-E, S-D") into the IMDG page: the F- code heads the
+	/// fire table and the S- code the spillage table, each with its schedule's title, item texts (stored
+	/// encrypted) and UN list from the Ems tables of the version, and the EmsVety captions. A flagged
+	/// row shows where the schedule has that item; anything missing stays empty.
 	/// </summary>
-	private void GetEms(PellatoContext db, string ems, LanguageCode lang)
+	private void GetEms(PellatoContext db, string ems, ZenrenexVersion version, LanguageCode lang)
 	{
 		var codes = (ems ?? "").Split(',', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries);
+		string f = codes.FirstOrDefault(a => a.StartsWith('F')) ?? "";
+		string s = codes.FirstOrDefault(a => a.StartsWith('S')) ?? "";
+		var schedules = db.Ems.Where(a => a.Version == version.Code && (a.Kod == f || a.Kod == s));
+		var titles = (from e in schedules
+			from t in db.EmsTexty.Where(a => a.EmsId == e.Id && a.Lang == lang.ToString())
+			select new { e.Kod, t.Text }).ToList();
+		var items = (from e in schedules
+			from p in db.EmsPolozky.Where(a => a.EmsId == e.Id)
+			from t in db.EmsPolozkyTexty.Where(a => a.EmsPolozkaId == p.Id && a.Lang == lang.ToString()).DefaultIfEmpty()
+			select new { e.Kod, p.Cislo, p.Forma, p.Un, t.Text }).ToList();
+		var captions = (from v in db.EmsVety
+			from t in db.EmsVetyTexty.Where(a => a.EmsVetaId == v.Id && a.Lang == lang.ToString())
+			select new { v.Kod, t.Text }).ToList();
+
+		string Title(string kod) => titles.FirstOrDefault(a => a.Kod == kod)?.Text ?? "";
+		string Caption(string kod) => captions.FirstOrDefault(a => a.Kod == kod)?.Text ?? "";
+		bool Has(string kod, int n, int? forma = null) => items.Any(a => a.Kod == kod && a.Cislo == n && a.Forma == forma);
+		string Text(string kod, int n, int? forma = null)
+		{
+			var text = items.FirstOrDefault(a => a.Kod == kod && a.Cislo == n && a.Forma == forma)?.Text;
+			return string.IsNullOrEmpty(text) ? "" : Cryptor.Decrypt(text);
+		}
+		string UnList(string kod) => items.FirstOrDefault(a => a.Kod == kod && a.Cislo == 13)?.Un ?? "";
+
 		var model = new MainEmsModel
 		{
-			FireTitle2 = codes.FirstOrDefault(a => a.StartsWith('F')) ?? "",
-			LeakTitle2 = codes.FirstOrDefault(a => a.StartsWith('S')) ?? "",
+			FireTitle1 = Caption("FireTitle1"),
+			FireTitle2 = f,
+			FireTitle3 = Title(f),
+			FireTyp1Title = Caption("FireTyp1Title"),
+			FireTyp1 = Text(f, 1),
+			FireTyp2Title = Caption("FireTyp2Title"),
+			FireTyp3Title = Caption("FireTyp3Title"),
+			FireTyp3 = Text(f, 3),
+			FireTyp4Title = Caption("FireTyp4Title"),
+			FireTyp4 = Text(f, 4),
+			FireTyp5Title = Caption("FireTyp5Title"),
+			FireTyp5 = Text(f, 5),
+			FireTyp8Title = Caption("FireTyp8Title"),
+			FireTyp8OneEnabled = Has(f, 8, 1),
+			FireTyp8TwoEnabled = Has(f, 8, 2),
+			FireTyp8Two = Text(f, 8, 2),
+			FireTyp9Title = Caption("FireTyp9Title"),
+			FireTyp9One = Text(f, 9, 1),
+			FireTyp9Two = Text(f, 9, 2),
+			FireTyp9Three = Text(f, 9, 3),
+			FireTyp10Title = Caption("FireTyp10Title"),
+			FireTyp10One = Text(f, 10, 1),
+			FireTyp10Two = Text(f, 10, 2),
+			FireTyp10Three = Text(f, 10, 3),
+			FireTyp11Enabled = Has(f, 11),
+			FireTyp11Title = Caption("FireTyp11Title"),
+			FireTyp12Enabled = Has(f, 12),
+			FireTyp12Title = Caption("FireTyp12Title"),
+			FireTyp13Title = Caption("FireTyp13Title"),
+			FireTyp13UnList = UnList(f),
+			FireTyp13 = Text(f, 13),
+			LeakTitle1 = Caption("LeakTitle1"),
+			LeakTitle2 = s,
+			LeakTitle3 = Title(s),
+			LeakTyp1Title = Caption("LeakTyp1Title"),
+			LeakTyp1 = Text(s, 1),
+			LeakTyp2Title = Caption("LeakTyp2Title"),
+			LeakTyp3Title = Caption("LeakTyp3Title"),
+			LeakTyp3One = Text(s, 3, 1),
+			LeakTyp3Two = Text(s, 3, 2),
+			LeakTyp4Title = Caption("LeakTyp4Title"),
+			LeakTyp4One = Text(s, 4, 1),
+			LeakTyp4Two = Text(s, 4, 2),
+			LeakTyp5Title = Caption("LeakTyp5Title"),
+			LeakTyp13Title = Caption("LeakTyp13Title"),
+			LeakTyp13UnList = UnList(s),
+			LeakTyp13 = Text(s, 13),
+			LeakTyp18Enabled = Has(s, 18),
+			LeakTyp18Title = Caption("LeakTyp18Title"),
+			LeakTyp18SubTitle = Caption("LeakTyp18SubTitle"),
+			LeakTyp18 = Text(s, 18),
 		};
 		ImdgHtmlContent = new MainEmsTemplate(model).Transform();
 	}
