@@ -243,16 +243,17 @@ public class BrowserTests(BrowserFixture fixture) : IClassFixture<BrowserFixture
         TestApp.Start(fixture);
         var md = new MdViewModel(ZenrenexVersion.V2025);
         await md.InitializeAsync();
-        var erg = new ErgViewModel(ZenrenexVersion.V2025, "128");
+        var erg = new ErgViewModel(ZenrenexVersion.V2025);
         await erg.InitializeAsync();
         Assert.Equal("M324", md.CurrentMd!.Cislo);
-        Assert.DoesNotContain("Výbušniny", erg.Content ?? "");
 
         await TestApp.CommunicatorService.SendMessage(new CommunicatorMessage(BrowserLinkType.Md, ZenrenexVersion.V2025, LanguageCode.CZ, "VMD 1", true));
-        await TestApp.CommunicatorService.SendMessage(new CommunicatorMessage(BrowserLinkType.Erg, ZenrenexVersion.V2025, LanguageCode.CZ, "112", true));
+        // In the demo the open ERG window takes the linked guide 128 and refuses it as hidden.
+        await TestApp.CommunicatorService.SendMessage(new CommunicatorMessage(BrowserLinkType.Erg, ZenrenexVersion.V2025, LanguageCode.CZ, "128", true));
 
-        await Until(() => md.CurrentMd.Cislo == "VMD 1" && erg.Content?.Contains("Výbušniny") == true && !erg.IsBusy);
+        await Until(() => md.CurrentMd.Cislo == "VMD 1" && TestApp.AlertsService.Shown.Count == 1 && !erg.IsBusy);
         Assert.Contains("Text prohlášení", md.Content);
+        Assert.Contains("Výbušniny", erg.Content);
     }
 
     [Fact]

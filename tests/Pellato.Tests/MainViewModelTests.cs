@@ -60,14 +60,14 @@ public class MainFixture : DatabaseFixture
             new Lang { Page = "main", Key = "SPPB", Lang1 = "CZ", Text = "Pokyny pro balení" },
             new Lang { Page = "main", Key = "STunnels", Lang1 = "CZ", Text = "Tunely" },
             new Lang { Page = "main", Key = "or", Lang1 = "CZ", Text = "nebo" });
-        db.Imdg.Add(new Imdg { Version = "2025", Un = "1090", P5 = "II", P15 = "F-E, S-D" });
+        db.Imdg.Add(new Imdg { Version = "2025", Un = "1057", P5 = "II", P15 = "F-E, S-D" });
         Ems fe = new() { Version = "2025", Kod = "F-E" }, sd = new() { Version = "2025", Kod = "S-D" }, old = new() { Version = "2023", Kod = "F-E" };
         db.Ems.AddRange(fe, sd, old);
         var vety = new[] { "FireTitle1", "FireTyp9Title", "LeakTyp18Title" }.Select(k => new EmsVety { Kod = k }).ToList();
         db.EmsVety.AddRange(vety);
         db.SaveChanges();
         EmsPolozky Item(Ems ems, int n, int? forma = null, string? un = null) => db.EmsPolozky.Add(new EmsPolozky { EmsId = ems.Id, Cislo = n, Forma = forma, Un = un }).Entity;
-        var items = new[] { Item(fe, 1), Item(fe, 9, 1), Item(fe, 13, un: "1090, 1093"), Item(sd, 3, 2), Item(sd, 18) };
+        var items = new[] { Item(fe, 1), Item(fe, 9, 1), Item(fe, 13, un: "1057, 1093"), Item(sd, 3, 2), Item(sd, 18) };
         Item(fe, 8, 1);
         db.SaveChanges();
         db.EmsTexty.AddRange(
@@ -244,7 +244,7 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
 
         var html = System.Text.RegularExpressions.Regex.Replace(vm.ImdgHtmlContent, @">\s+<", "><");
         foreach (var text in new[] { "<h5>Požár</h5>", "<strong>F-E</strong>", "Hořlavé kapaliny</h4>", "<td>Hasit pěnou</td>",
-            "<td>Sudy na palubě</td><td>Chladit sudy vodou</td>", "<br><br>1090, 1093</td><td>Aceton zvláště</td>",
+            "<td>Sudy na palubě</td><td>Chladit sudy vodou</td>", "<br><br>1057, 1093</td><td>Aceton zvláště</td>",
             "<strong>S-D</strong>", "Hořlavé kapaliny plovoucí na vodě</h4>", "<td>Odčerpat do nádob</td>",
             "<strong>Únik do moře</strong><br><br></td><td>Nevypouštět</td>" })
             Assert.Contains(text, html);

@@ -133,8 +133,8 @@ public partial class ErgViewModel : BaseViewModel
 		this.Content = null;
 		if (Searcher.Items.Count > 0)
 		{
-			// Without a requested guide the first visible one opens; a requested hidden guide is
-			// refused by LoadItemAsync with the demo alert.
+			// Hidden guides are passed over here; LoadItemAsync refuses a hidden guide with the demo
+			// alert.
 			var item = GetItemToLoad(_ergToBeLoadedFirst, excludeHidden: true);
 			if (item != null)
 			{
