@@ -189,6 +189,13 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
         Assert.DoesNotContain("CHLOR", vm.HtmlContent);
         vm.ViewAll = true;
         await BrowserTests.Until(() => vm.HtmlContent.Contains("CHLOR"));
+
+        // No row has an English name: they are listed without one.
+        vm = new ZkusTlakViewModel(ZenrenexVersion.V2025, LanguageCode.EN, "1005");
+        await vm.InitializeAsync();
+        vm.ViewAll = true;
+        await BrowserTests.Until(() => vm.HtmlContent.Contains("2TOC"));
+        Assert.Contains("2TOC", vm.HtmlContent);
     }
 
     [Fact]

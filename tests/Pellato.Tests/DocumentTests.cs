@@ -1,6 +1,7 @@
 using Data;
 using Data.Contexts;
 using Data.Models;
+using Logic.HelperModels;
 using Logic.HelperModels.Dto;
 using Logic.ViewModels;
 
@@ -15,6 +16,7 @@ public class DocumentFixture : DatabaseFixture
 		db.Lang.AddRange(
 			new Lang { Key = "STitle", Page = "way-bill-new", Lang1 = "CZ", Text = "Přepravní doklad" },
 			new Lang { Key = "SSender", Page = "way-bill-new", Lang1 = "CZ", Text = "Odesílatel" },
+			new Lang { Key = "SAddMessage", Page = "way-bill-new", Lang1 = "CZ", Text = "Vyplňte číslo dokladu" },
 			new Lang { Key = "SEntryOther3", Page = "way-bill", Lang1 = "CZ", Text = "(E)" });
 		db.NlAdresy.Add(new NlAdresy { Nazev = "Chemie a.s.", Ulice = "Tovární 5", Psc = "530 02", Mesto = "Pardubice" });
 	}
@@ -45,8 +47,11 @@ public class DocumentTests(DocumentFixture fixture) : IClassFixture<DocumentFixt
 		Assert.Contains(vm.Doklady, a => a.Id == kept.Id);
 		Assert.DoesNotContain(vm.Doklady, a => a.Id == archived.Id);
 		vm.ViewArchived = true;
-		await vm.ReloadAsync();
+		await DocMatters.Until(() => vm.Doklady.Any(a => a.Id == archived.Id));
 		Assert.Contains(vm.Doklady, a => a.Id == archived.Id && a.Archiv);
+		vm.ViewArchived = false;
+		await DocMatters.Until(() => !vm.Doklady.Any(a => a.Id == archived.Id));
+		Assert.DoesNotContain(vm.Doklady, a => a.Id == archived.Id);
 
 		vm.SelectedDoklad = vm.Doklady.First(a => a.Id == kept.Id);
 		await vm.CmrPdfCommand.ExecuteAsync(null);
@@ -72,6 +77,10 @@ public class DocumentTests(DocumentFixture fixture) : IClassFixture<DocumentFixt
 		long id;
 		using (var db = DbHelper.GetContext())
 			id = db.Nl.Max(a => a.Id);
+
+		await vm.SaveCommand.ExecuteAsync(null);
+		Assert.Equal("Vyplňte číslo dokladu", TestApp.AlertsService.Shown.Single());
+		Assert.Equal(0, finished);
 
 		vm.CisloDokladu = "ND-7";
 		vm.Sender = vm.Addresses.Single(a => a.Nazev == "Chemie a.s.");
@@ -175,6 +184,8 @@ public class DocumentTests(DocumentFixture fixture) : IClassFixture<DocumentFixt
 		await vm.InitializeAsync();
 		Assert.Equal(47, vm.Entries.Count);
 		Assert.Equal("SEntryNoEntry", vm.SelectedEntry!.Code);
+		// Every language offered is one the entry's words are stored in, so the note prints it.
+		Assert.DoesNotContain(vm.Languages, a => a.Code == LanguageCode.SystemDefault);
 
 		vm.SelectedEntry = vm.Entries.Single(a => a.Code == "SEntryOther3");
 		Assert.Equal("(E)", vm.SelectedEntry.Title);
@@ -199,15 +210,17 @@ public class DocumentTests(DocumentFixture fixture) : IClassFixture<DocumentFixt
 		var added = new NlAdresaViewModel((Action<NlAdresy>)TestApp.Navigator.Last("PushNlAdresaAsync")[0]!);
 		added.Address.Nazev = "Doprava s.r.o.";
 		added.Address.Ico = "12345678";
+		added.Address.Fax = "466 111 222";
 		await added.SaveCommand.ExecuteAsync(null);
 		Assert.Same(added, TestApp.Navigator.Last("PopAsync")[0]);
 		var address = list.Addresses.Single(a => a.Nazev == "Doprava s.r.o.");
 
 		var edit = new NlAdresaViewModel(_ => { }, address);
+		Assert.Equal("466 111 222", edit.Address.Fax);
 		edit.Address.Ulice = "Nová 1";
 		await edit.SaveCommand.ExecuteAsync(null);
 		using (var db = DbHelper.GetContext())
-			Assert.Equal(("Nová 1", "12345678"), db.NlAdresy.Where(a => a.Id == address.Id).Select(a => new ValueTuple<string, string>(a.Ulice!, a.Ico!)).Single());
+			Assert.Equal(("Nová 1", "12345678", "466 111 222"), db.NlAdresy.Where(a => a.Id == address.Id).Select(a => new ValueTuple<string, string, string>(a.Ulice!, a.Ico!, a.Fax!)).Single());
 
 		await list.RemoveAddressCommand.ExecuteAsync(address);
 		using (var db = DbHelper.GetContext())

@@ -94,8 +94,10 @@ public class PodlimitTests(PodlimitFixture fixture) : IClassFixture<PodlimitFixt
 		Assert.Equal("Společná nakládka zakázána", vm.CommonLoadStatusText);
 
 		// A category 0 matter has no limit: other matters' points must not make the exemption possible.
+		// Its -1 marker is no points: the sums hold only the petrol's 300.
 		vm = new PodlimitViewModel(LanguageCode.CZ, [new NlItems { LatkaId = 1, Hmotnost = 1 }, new NlItems { LatkaId = 1203, Objem = 0.1m }]);
 		await vm.InitializeAsync();
+		Assert.Equal((300, 0), (vm.Sum, vm.CategorySums[0].Sum));
 		Assert.False(vm.Possible);
 		Assert.Equal("Nelze přepravit podle 1.1.3.6", vm.PossibleTitle);
 

@@ -107,9 +107,10 @@ public class SettingsTests(UserDataFixture fixture) : IClassFixture<UserDataFixt
 		await vm.TestConnectionCommand.ExecuteAsync(null);
 		Assert.True(vm.CanSaveDbSettings);
 		Assert.Empty(TestApp.AlertsService.Shown);
+		vm.DbPort = 5499;
+		Assert.False(vm.CanSaveDbSettings);
 
 		vm.DbHost = "localhost";
-		vm.DbPort = 5499;
 		await vm.TestConnectionCommand.ExecuteAsync(null);
 		Assert.False(vm.CanSaveDbSettings);
 		Assert.StartsWith("Cannot connect to the database", TestApp.AlertsService.Shown.Single());
@@ -190,23 +191,27 @@ public class SettingsTests(UserDataFixture fixture) : IClassFixture<UserDataFixt
 		var vm = await OpenSettings();
 		await vm.BackupCommand.ExecuteAsync(null);
 		var backup = (await new JsonBackupService(DI.GetLogger<JsonBackupService>()).LoadBackupAsync(TestApp.FileHandler.LastSaved!)).Value;
+		// Another note with the backed-up note's Id and without its items.
 		await using (var db = DbHelper.GetContext())
+		{
 			await db.Nl.ExecuteUpdateAsync(a => a.SetProperty(n => n.Cislo, "CHANGED"));
+			await db.NlItems.ExecuteDeleteAsync();
+		}
 
 		TestApp.AlertsService.Answer = false;
 		await new RestoreViewModel(backup).RestoreCommand.ExecuteAsync(null);
 		var skipped = (RestoreReport)TestApp.Navigator.Last("PushRestoreReport")[0]!;
 		await using (var db = DbHelper.GetContext())
-			Assert.Equal("CHANGED", db.Nl.Single().Cislo);
+			Assert.Equal(("CHANGED", 0), (db.Nl.Single().Cislo, db.NlItems.Count()));
 
 		TestApp.AlertsService.Answer = true;
 		await new RestoreViewModel(backup).RestoreCommand.ExecuteAsync(null);
 		var replaced = (RestoreReport)TestApp.Navigator.Last("PushRestoreReport")[0]!;
 
 		Assert.Equal(5, skipped.Items.Sum(a => a.Skipped));
-		Assert.Equal(5, replaced.Items.Sum(a => a.Replaced));
+		Assert.Equal((4, 1), (replaced.Items.Sum(a => a.Replaced), replaced.Items.Sum(a => a.Added)));
 		await using var check = DbHelper.GetContext();
-		Assert.Equal("NL-1", check.Nl.Single().Cislo);
+		Assert.Equal(("NL-1", 1L), (check.Nl.Single().Cislo, check.NlItems.Single().NlId!.Value));
 		var added = new Chl { Place = "Brno" };
 		check.Chl.Add(added);
 		await check.SaveChangesAsync();
@@ -216,9 +221,13 @@ public class SettingsTests(UserDataFixture fixture) : IClassFixture<UserDataFixt
 	}
 
 	[Fact]
-	public async Task OpenRestore_OfMissingOrBrokenFile_ShowsTheErrorAndOpensNothing()
+	public async Task OpenRestore_CancelledEndsQuietly_OfMissingOrBrokenFileShowsTheError_AndOpensNothing()
 	{
 		var vm = await OpenSettings();
+		TestApp.FileHandler.OpenPath = null;
+		await vm.OpenRestoreCommand.ExecuteAsync(null);
+		Assert.Empty(TestApp.AlertsService.Shown);
+
 		TestApp.FileHandler.OpenPath = Path.Combine(TestApp.Folder, "missing.json");
 		await vm.OpenRestoreCommand.ExecuteAsync(null);
 

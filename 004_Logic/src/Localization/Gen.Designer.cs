@@ -293,6 +293,12 @@ namespace Logic.Localization {
             }
         }
         
+        public static string address_fax {
+            get {
+                return ResourceManager.GetString("address_fax", resourceCulture);
+            }
+        }
+        
         public static string address_ico {
             get {
                 return ResourceManager.GetString("address_ico", resourceCulture);

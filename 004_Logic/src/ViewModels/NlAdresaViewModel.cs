@@ -75,7 +75,7 @@ public partial class NlAdresaViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// Only these eight fields are copied; Id is not. A new editable column must be added here.
+    /// Only these nine fields are copied; Id is not. A new editable column must be added here.
     /// </summary>
     private void MapAddress(NlAdresy from, NlAdresy to)
     {
@@ -84,6 +84,7 @@ public partial class NlAdresaViewModel : BaseViewModel
         to.Mesto = from.Mesto;
         to.Psc = from.Psc;
         to.Telefon = from.Telefon;
+        to.Fax = from.Fax;
         to.Email = from.Email;
         to.Ico = from.Ico;
         to.Dic = from.Dic;

@@ -83,7 +83,7 @@ public partial class NlDokladAddEntryViewModel : BaseViewModel
 	private Task LoadLanguages()
 	{
 		var res = Languager.Create(CurrentLanguage, [CurrentLanguage]);
-		Languages.AddRange(res.AllLanguages);
+		Languages.AddRange(res.AllLanguages.Where(a => a.Code != LanguageCode.SystemDefault));
 		// Preselects the UI language; stays null if the language list has no entry with that code.
 		SelectedLang = Languages.FirstOrDefault(a => a.Code == CurrentLanguage);
 		return Task.CompletedTask;

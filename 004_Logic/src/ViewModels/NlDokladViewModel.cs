@@ -214,6 +214,12 @@ public partial class NlDokladViewModel : BaseViewModel
     [RelayCommand]
     public async Task Save()
     {
+        if (string.IsNullOrWhiteSpace(CisloDokladu))
+        {
+            await AlertsService.DisplayAlert(Title, _fillTheNumberMessage, Gen.common_ok);
+            return;
+        }
+
         IsBusy = true;
 
         await Task.Run(() =>

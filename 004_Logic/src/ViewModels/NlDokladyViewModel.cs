@@ -42,6 +42,8 @@ public partial class NlDokladyViewModel : BaseViewModel
 		await ReloadAsync();
 	}
 
+	partial void OnViewArchivedChanged( bool value ) => ReloadAsync().SafeFireAndForget( TaskErrorHandlerService );
+
 	public async Task ReloadAsync()
 	{
 		await Task.Run(LoadDoklady);

@@ -441,8 +441,8 @@ namespace Logic.ViewModels
         private decimal CalculateSum(IEnumerable<PodlimitDto> matters)
         {
             // Each matter's points come from UnderLimit.Calculate using its transport category, UN
-            // number and amount.
-            return matters.Sum(a => UnderLimit.Calculate(a.ActualClass, a.Un, a.Amount));
+            // number and amount. The -1 of a matter without a limit (category 0) adds no points.
+            return matters.Sum(a => Math.Max(0, UnderLimit.Calculate(a.ActualClass, a.Un, a.Amount)));
         }
 
         [RelayCommand]

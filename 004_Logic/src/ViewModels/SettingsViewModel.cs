@@ -139,6 +139,11 @@ namespace Logic.ViewModels
             ResetDbTestedStatus();
         }
 
+        partial void OnDbPortChanged(int value)
+        {
+            ResetDbTestedStatus();
+        }
+
         partial void OnDbNameChanged(string value)
         {
             ResetDbTestedStatus();
@@ -452,9 +457,10 @@ namespace Logic.ViewModels
         {
             var openJsonResult = _fileHandler.OpenJson(null);
 
+            // The dialog fails only when it is cancelled, which ends quietly, as the backup's save
+            // dialog does.
             if (openJsonResult.IsFailed)
             {
-                await ResultErrorHandlerService.HandleAsync(openJsonResult);
                 return;
             }
 

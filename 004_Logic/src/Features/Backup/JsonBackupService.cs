@@ -101,24 +101,27 @@ public class JsonBackupService : IJsonBackupService
 
     /// <summary>
     /// A row whose Id is not in the database is added. A row whose Id is there replaces it when
-    /// overwrite is true and is skipped otherwise. Everything is saved in one SaveChanges.
+    /// overwrite is true and is skipped otherwise; the child rows of a skipped document are skipped
+    /// with it, so none of them lands under another document with that Id. Everything is saved in
+    /// one SaveChanges.
     /// </summary>
     public async Task<Result<RestoreReport>> RestoreAsync(Backup backup, bool overwrite)
     {
         try
         {
             await using var db = DbHelper.GetContext();
+            HashSet<object> nl = new(), chl = new(), prot = new(), zon = new();
             var items = new List<RestoreReportItem>
             {
-                await RestoreTableAsync(db, backup.TransportDocuments, a => a.Id, Gen.backup_item_transportDocuments, overwrite),
-                await RestoreTableAsync(db, backup.TransportDocumentAddresses, a => a.Id, Gen.backup_item_transportDocumentAddresses, overwrite),
-                await RestoreTableAsync(db, backup.TransportDocumentItems, a => a.Id, Gen.backup_item_transportDocumentItems, overwrite),
-                await RestoreTableAsync(db, backup.Checklists, a => a.Id, Gen.backup_item_checklists, overwrite),
-                await RestoreTableAsync(db, backup.ChecklistItems, a => a.Id, Gen.backup_item_checklistItems, overwrite),
-                await RestoreTableAsync(db, backup.Protocols, a => a.Id, Gen.backup_item_protocols, overwrite),
-                await RestoreTableAsync(db, backup.ProtocolValues, a => a.Id, Gen.backup_item_protocolValues, overwrite),
-                await RestoreTableAsync(db, backup.AccidentReports, a => a.Id, Gen.backup_item_accidentReports, overwrite),
-                await RestoreTableAsync(db, backup.AccidentReportItems, a => a.Id, Gen.backup_item_accidentReportItems, overwrite),
+                await RestoreTableAsync(db, backup.TransportDocuments, a => a.Id, Gen.backup_item_transportDocuments, overwrite, nl),
+                await RestoreTableAsync(db, backup.TransportDocumentAddresses, a => a.Id, Gen.backup_item_transportDocumentAddresses, overwrite, parentSkipped: a => nl.Contains(a.NlId)),
+                await RestoreTableAsync(db, backup.TransportDocumentItems, a => a.Id, Gen.backup_item_transportDocumentItems, overwrite, parentSkipped: a => nl.Contains(a.NlId)),
+                await RestoreTableAsync(db, backup.Checklists, a => a.Id, Gen.backup_item_checklists, overwrite, chl),
+                await RestoreTableAsync(db, backup.ChecklistItems, a => a.Id, Gen.backup_item_checklistItems, overwrite, parentSkipped: a => chl.Contains(a.ChlId)),
+                await RestoreTableAsync(db, backup.Protocols, a => a.Id, Gen.backup_item_protocols, overwrite, prot),
+                await RestoreTableAsync(db, backup.ProtocolValues, a => a.Id, Gen.backup_item_protocolValues, overwrite, parentSkipped: a => prot.Contains(a.ProtId)),
+                await RestoreTableAsync(db, backup.AccidentReports, a => a.Id, Gen.backup_item_accidentReports, overwrite, zon),
+                await RestoreTableAsync(db, backup.AccidentReportItems, a => a.Id, Gen.backup_item_accidentReportItems, overwrite, parentSkipped: a => zon.Contains(a.ZonId)),
             };
 
             await db.SaveChangesAsync();
@@ -133,7 +136,8 @@ public class JsonBackupService : IJsonBackupService
         }
     }
 
-    private static async Task<RestoreReportItem> RestoreTableAsync<T>(PellatoContext db, List<T>? rows, Func<T, object> getId, string name, bool overwrite)
+    private static async Task<RestoreReportItem> RestoreTableAsync<T>(PellatoContext db, List<T>? rows, Func<T, object> getId, string name, bool overwrite,
+        HashSet<object>? skippedIds = null, Func<T, bool>? parentSkipped = null)
         where T : class
     {
         int added = 0, replaced = 0, skipped = 0;
@@ -141,6 +145,12 @@ public class JsonBackupService : IJsonBackupService
 
         foreach (var row in rows ?? new List<T>())
         {
+            if (parentSkipped?.Invoke(row) == true)
+            {
+                skipped++;
+                continue;
+            }
+
             var existing = await set.FindAsync(getId(row));
             if (existing is null)
             {
@@ -154,6 +164,7 @@ public class JsonBackupService : IJsonBackupService
             }
             else
             {
+                skippedIds?.Add(getId(row));
                 skipped++;
             }
         }

@@ -8,7 +8,8 @@ namespace Logic.Services.Cryptography;
 /// <summary>
 /// AES-256 (CBC, PKCS7) with a key derived from a placeholder secret. Encrypt puts a random IV in
 /// front of the cipher text and returns Base64; Decrypt reads that form back, so it decodes only
-/// what this class encrypted. A text it cannot decode raises ZenrenexException (err_cryptError).
+/// what this class encrypted; a null text is handed back as null. A text it cannot decode raises
+/// ZenrenexException (err_cryptError).
 /// </summary>
 public class AesCryptor : ICryptor
 {
@@ -33,6 +34,7 @@ public class AesCryptor : ICryptor
 
     public string Decrypt(string text)
     {
+        if (text is null) return null;
         try
         {
             var data = Convert.FromBase64String(text);
