@@ -1,8 +1,8 @@
 using Data;
-using Data.Contexts;
 using Data.Models;
 using Logic.HelperModels;
 using Logic.Helpers;
+using Logic.Localization;
 using Logic.Reports;
 using Logic.ViewModels;
 
@@ -12,10 +12,6 @@ namespace Pellato.Tests;
 
 public class ProtocolAndAccidentFixture : DatabaseFixture
 {
-	protected override void Seed(PellatoContext db)
-	{
-		db.Lang.Add(new Lang { Key = "tbZavady", Page = "protocol", Lang1 = "CZ", Text = "Zjištěné závady" });
-	}
 }
 
 public class ProtocolAndAccidentTests(ProtocolAndAccidentFixture fixture) : IClassFixture<ProtocolAndAccidentFixture>
@@ -57,31 +53,44 @@ public class ProtocolAndAccidentTests(ProtocolAndAccidentFixture fixture) : ICla
 	}
 
 	[Fact]
-	public async Task ProtocolEdit_SavesHeaderAndFormValuesThenReloadsThem()
+	public async Task ProtocolEdit_FormValuesSaveReopenPrintAndStayOnSavingAgain()
 	{
 		TestApp.Start(fixture);
-		var form = new Dictionary<string, string> { ["tbZavady"] = "Chybí hasicí přístroj", ["cbAdr"] = "1" };
+		TestApp.Settings.ProtocolCheckOrgan.Set("Policie ČR, Plzeň");
+		// The view's form: its tagged controls, read whole and filled key by key, as ControlLooper does.
+		var form = new Dictionary<string, string> { ["tbDopravce"] = "", ["tbOrgan"] = "", ["cbDoklad"] = "0", ["cbDokladZ"] = "0" };
+		ProtokolViewModel Open(ProtokolViewModel vm)
+		{
+			vm.GetUiDataAction = () => new(form);
+			vm.SetUiDataAction = data => { foreach (var key in form.Keys.Where(data.ContainsKey).ToList()) form[key] = data[key]; };
+			return vm;
+		}
 		Prot? saved = null;
-		var vm = new ProtokolViewModel(a => saved = a) { GetUiDataAction = () => form };
+		var vm = Open(new ProtokolViewModel(a => saved = a));
 		await vm.InitializeAsync();
-		Assert.Equal("PCR1", vm.Specifics!.VersionKey);
+		Assert.Equal(("PCR1", "Policie ČR, Plzeň"), (vm.Specifics!.VersionKey, form["tbOrgan"]));
 		vm.Place = "Plzeň";
-		vm.Licplate = "4P2 1234";
+		(form["tbDopravce"], form["cbDokladZ"]) = ("Dopravce s.r.o.", "1");
 		await vm.SaveCommand.ExecuteAsync(null);
 		Assert.Same(vm, TestApp.Navigator.Last("PopAsync")[0]);
 
-		using (var db = DbHelper.GetContext())
-		{
-			var row = db.Prot.Single(a => a.Id == saved!.Id);
-			Assert.Equal(("PCR1", "Plzeň", "4P2 1234"), (row.Version, row.Place, row.Licplate));
-			Assert.Equal(form, db.ProtValues.Where(a => a.ProtId == row.Id).ToDictionary(a => a.Field!, a => a.Value!));
-		}
-
-		Dictionary<string, string>? shown = null;
-		vm = new ProtokolViewModel(_ => { }, saved!) { SetUiDataAction = a => shown = a };
+		var entered = new Dictionary<string, string>(form);
+		foreach (var key in form.Keys)
+			form[key] = "";
+		vm = Open(new ProtokolViewModel(_ => { }, saved!));
 		await vm.InitializeAsync();
-		Assert.Equal(form, shown);
+		Assert.Equal(entered, form);
 		Assert.Equal("Plzeň", vm.Place);
+		await vm.ExportPdfCommand.ExecuteAsync(null);
+		var text = File.ReadAllText(TestApp.FileHandler.LastSaved!);
+		string Lines(params string[] lines) => string.Join(Environment.NewLine, lines);
+		Assert.Contains(Lines(Gen.protokol_carrier, "Dopravce s.r.o."), text);
+		Assert.Contains(Lines("[  ]", Gen.protokol_itemDocument, "[x]", Gen.protokol_infringement), text);
+		Assert.Contains(Lines(Gen.protokol_checkOrgan, "Policie ČR, Plzeň"), text);
+
+		await vm.SaveCommand.ExecuteAsync(null);
+		using var db = DbHelper.GetContext();
+		Assert.Equal(entered, db.ProtValues.Where(a => a.ProtId == saved!.Id).ToDictionary(a => a.Field!, a => a.Value!));
 	}
 
 	[Fact]

@@ -1421,9 +1421,261 @@ namespace Logic.Localization {
             }
         }
         
+        public static string protokol_bulk {
+            get {
+                return ResourceManager.GetString("protokol_bulk", resourceCulture);
+            }
+        }
+        
+        public static string protokol_carrier {
+            get {
+                return ResourceManager.GetString("protokol_carrier", resourceCulture);
+            }
+        }
+        
+        public static string protokol_checkOrgan {
+            get {
+                return ResourceManager.GetString("protokol_checkOrgan", resourceCulture);
+            }
+        }
+        
         public static string protokol_checkProtocol {
             get {
                 return ResourceManager.GetString("protokol_checkProtocol", resourceCulture);
+            }
+        }
+        
+        public static string protokol_driver {
+            get {
+                return ResourceManager.GetString("protokol_driver", resourceCulture);
+            }
+        }
+        
+        public static string protokol_driverStatement {
+            get {
+                return ResourceManager.GetString("protokol_driverStatement", resourceCulture);
+            }
+        }
+        
+        public static string protokol_goods {
+            get {
+                return ResourceManager.GetString("protokol_goods", resourceCulture);
+            }
+        }
+        
+        public static string protokol_groupAuthority {
+            get {
+                return ResourceManager.GetString("protokol_groupAuthority", resourceCulture);
+            }
+        }
+        
+        public static string protokol_groupCarrier {
+            get {
+                return ResourceManager.GetString("protokol_groupCarrier", resourceCulture);
+            }
+        }
+        
+        public static string protokol_groupConsignment {
+            get {
+                return ResourceManager.GetString("protokol_groupConsignment", resourceCulture);
+            }
+        }
+        
+        public static string protokol_groupInfringements {
+            get {
+                return ResourceManager.GetString("protokol_groupInfringements", resourceCulture);
+            }
+        }
+        
+        public static string protokol_groupItems {
+            get {
+                return ResourceManager.GetString("protokol_groupItems", resourceCulture);
+            }
+        }
+        
+        public static string protokol_infringement {
+            get {
+                return ResourceManager.GetString("protokol_infringement", resourceCulture);
+            }
+        }
+        
+        public static string protokol_infringements {
+            get {
+                return ResourceManager.GetString("protokol_infringements", resourceCulture);
+            }
+        }
+        
+        public static string protokol_inspector {
+            get {
+                return ResourceManager.GetString("protokol_inspector", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemAgreement {
+            get {
+                return ResourceManager.GetString("protokol_itemAgreement", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemApproval {
+            get {
+                return ResourceManager.GetString("protokol_itemApproval", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemCarriageMode {
+            get {
+                return ResourceManager.GetString("protokol_itemCarriageMode", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemDocument {
+            get {
+                return ResourceManager.GetString("protokol_itemDocument", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemEquipment {
+            get {
+                return ResourceManager.GetString("protokol_itemEquipment", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemExtinguishers {
+            get {
+                return ResourceManager.GetString("protokol_itemExtinguishers", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemGoodsAllowed {
+            get {
+                return ResourceManager.GetString("protokol_itemGoodsAllowed", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemInstructions {
+            get {
+                return ResourceManager.GetString("protokol_itemInstructions", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemLeakage {
+            get {
+                return ResourceManager.GetString("protokol_itemLeakage", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemLoading {
+            get {
+                return ResourceManager.GetString("protokol_itemLoading", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemMixedLoading {
+            get {
+                return ResourceManager.GetString("protokol_itemMixedLoading", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemOrangePlates {
+            get {
+                return ResourceManager.GetString("protokol_itemOrangePlates", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemPackageLabels {
+            get {
+                return ResourceManager.GetString("protokol_itemPackageLabels", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemPackagingMarks {
+            get {
+                return ResourceManager.GetString("protokol_itemPackagingMarks", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemPlacards {
+            get {
+                return ResourceManager.GetString("protokol_itemPlacards", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemTraining {
+            get {
+                return ResourceManager.GetString("protokol_itemTraining", resourceCulture);
+            }
+        }
+        
+        public static string protokol_itemVehicleAllowed {
+            get {
+                return ResourceManager.GetString("protokol_itemVehicleAllowed", resourceCulture);
+            }
+        }
+        
+        public static string protokol_measures {
+            get {
+                return ResourceManager.GetString("protokol_measures", resourceCulture);
+            }
+        }
+        
+        public static string protokol_overLimit {
+            get {
+                return ResourceManager.GetString("protokol_overLimit", resourceCulture);
+            }
+        }
+        
+        public static string protokol_packages {
+            get {
+                return ResourceManager.GetString("protokol_packages", resourceCulture);
+            }
+        }
+        
+        public static string protokol_recipient {
+            get {
+                return ResourceManager.GetString("protokol_recipient", resourceCulture);
+            }
+        }
+        
+        public static string protokol_riskCategoryI {
+            get {
+                return ResourceManager.GetString("protokol_riskCategoryI", resourceCulture);
+            }
+        }
+        
+        public static string protokol_riskCategoryII {
+            get {
+                return ResourceManager.GetString("protokol_riskCategoryII", resourceCulture);
+            }
+        }
+        
+        public static string protokol_riskCategoryIII {
+            get {
+                return ResourceManager.GetString("protokol_riskCategoryIII", resourceCulture);
+            }
+        }
+        
+        public static string protokol_sender {
+            get {
+                return ResourceManager.GetString("protokol_sender", resourceCulture);
+            }
+        }
+        
+        public static string protokol_tank {
+            get {
+                return ResourceManager.GetString("protokol_tank", resourceCulture);
+            }
+        }
+        
+        public static string protokol_time {
+            get {
+                return ResourceManager.GetString("protokol_time", resourceCulture);
+            }
+        }
+        
+        public static string protokol_trailerLicplate {
+            get {
+                return ResourceManager.GetString("protokol_trailerLicplate", resourceCulture);
             }
         }
         

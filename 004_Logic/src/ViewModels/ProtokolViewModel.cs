@@ -67,6 +67,8 @@ public partial class ProtokolViewModel : BaseViewModel
             ProtokolSpecifics specifics = ProtokolSpecifics.GetByVersionKeyOrDefault(DI.Resolve<IAppSettings>().ProtocolDefaultVersion.Value)!;
             _currentProt.Version = specifics.VersionKey;
             Specifics = specifics;
+            // The form's checking authority ("tbOrgan") starts as the one set in the settings.
+            SetUiDataAction?.Invoke(new Dictionary<string, string> { ["tbOrgan"] = DI.Resolve<IAppSettings>().ProtocolCheckOrgan.Value });
         }
         else
         {
