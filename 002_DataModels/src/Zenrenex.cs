@@ -4,7 +4,7 @@ namespace Data.Models;
 
 public partial class Zenrenex
 {
-    [Obsolete]
+    [Obsolete("Matters are identified by LatkaId and Version.")]
     public long Id { get; set; }
 
     public string? LatkaId { get; set; }

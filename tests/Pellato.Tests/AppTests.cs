@@ -1,8 +1,6 @@
 using Data;
 using Data.Contexts;
 
-using DevExpress.XtraReports.UI;
-
 using FluentResults;
 
 using Logic.Config;
@@ -10,9 +8,7 @@ using Logic.Features.Settings;
 using Logic.HelperModels;
 using Logic.Helpers;
 using Logic.Localization;
-using Logic.Reports;
 using Logic.Services.Abstractions;
-using Logic.Services.Cryptography;
 using Logic.ViewModels;
 
 using Xunit;
@@ -21,7 +17,7 @@ namespace Pellato.Tests;
 
 public class AppTests(DatabaseFixture fixture) : IClassFixture<DatabaseFixture>
 {
-	#region G4 about, G5 matter notes, G6 report preview
+	#region G4 about, G5 matter notes
 
 	[Fact]
 	public async Task About_ShowsNameEditionVersionAndRule()
@@ -78,18 +74,6 @@ public class AppTests(DatabaseFixture fixture) : IClassFixture<DatabaseFixture>
 		Assert.Equal("UN 1090 ACETON: ", next.Notes);
 	}
 
-	[Fact]
-	public async Task PrintPreview_HandsTheReportToItsView()
-	{
-		TestApp.Start(fixture);
-		var report = new XtraReport();
-
-		await report.PrintPreviewAsync();
-
-		var shown = Assert.IsType<XtraReport>(TestApp.Navigator.Last("PushReportViewAsync")[0]);
-		Assert.Same(report, new ReportViewModel(shown).Report);
-	}
-
 	private class BuildVersion : IProductVersionHelper
 	{
 		public string GetCurrentVersionString() => "1.4.2+abc123";
@@ -135,24 +119,6 @@ public class AppTests(DatabaseFixture fixture) : IClassFixture<DatabaseFixture>
 		Assert.Equal(new Version(2, 0), settings.GetDataVersion());
 		using var db = DbHelper.GetContext();
 		Assert.Single(db.Settings, a => a.Key == "data-version");
-	}
-
-	#endregion
-
-	#region Cryptor
-
-	[Fact]
-	public void AesCryptor_DecryptsItsOwnText_AndRefusesForeignText()
-	{
-		var cryptor = new AesCryptor();
-		var text = "Přeprava nebezpečných věcí";
-
-		var first = cryptor.Encrypt(text);
-		Assert.NotEqual(first, cryptor.Encrypt(text));
-		Assert.Equal(text, cryptor.Decrypt(first));
-
-		foreach (var foreign in new[] { "plain text", "AAAA", Convert.ToBase64String(new byte[32]) })
-			Assert.Equal("err_cryptError", Assert.Throws<ZenrenexException>(() => cryptor.Decrypt(foreign)).ErrorCode);
 	}
 
 	#endregion

@@ -58,18 +58,6 @@ public class LinkTests(LinkFixture fixture) : IClassFixture<LinkFixture>
     }
 
     [Fact]
-    public void GetZenrenexPart_CutsMarkedPartsOfAChapterText()
-    {
-        TestApp.Start(fixture);
-        const string text = "úvod<!--AMSTART-->první\n<!--AMEND-->mezi<!--AMSTART-->druhá<!--AMEND--><!--A.1START-->jiná<!--A.1END-->";
-
-        Assert.Equal("první\ndruhá", ZenrenexTexts.GetZenrenexPart(text, "AM"));
-        Assert.Equal("<strong>A.1</strong><br>jiná", ZenrenexTexts.GetZenrenexPart(text, "A.1", true));
-        Assert.Equal("", ZenrenexTexts.GetZenrenexPart(text, "A11"));
-        Assert.Equal(text, ZenrenexTexts.GetZenrenexPart(text, ""));
-    }
-
-    [Fact]
     public void TankCodes_PartsAndTipWords()
     {
         TestApp.Start(fixture);

@@ -414,6 +414,27 @@ namespace Logic.ViewModels
             IsBusy = false;
         }
 
+        private async Task<List<DecryptableZenrenex>> GetItemsFromDb(ZenrenexVersion version)
+        {
+            // Each row is mapped with the same empty synonym list. The order is by Un as the
+            // database sorts it.
+            return await Task.Run(() =>
+            {
+                // No synonyms needed - the full search data are loaded in GetSearcher().
+                // This is much faster (in minimized mode, the full search db is not even opened). 
+                List<string> noSynonyms = new();
+
+                using (var db = DbHelper.GetContext())
+                {
+                    return db.Zenrenex
+                        .Where(a => a.Version == version.Code)
+                        .OrderBy(a => a.Un)
+                        .Select(a => DecryptableZenrenex.FromZenrenex(a, noSynonyms))
+                        .ToList();
+                }
+            });
+        }
+
         private async Task LoadUiImages(RuleType ruleType)
         {
             // Takes about 0.1s
