@@ -39,16 +39,16 @@ public class AppTests(DatabaseFixture fixture) : IClassFixture<DatabaseFixture>
 	{
 		TestApp.Start(fixture);
 		TestApp.Settings.MatterNotes.Set("Older note");
-		var vm = new MatterNotesViewModel("UN 1203 BENZIN");
+		var vm = new MatterNotesViewModel("UN 1164 BENZIN");
 
 		await vm.InitializeAsync();
-		Assert.Equal($"Older note{Environment.NewLine}{Environment.NewLine}UN 1203 BENZIN: ", vm.Notes);
+		Assert.Equal($"Older note{Environment.NewLine}{Environment.NewLine}UN 1164 BENZIN: ", vm.Notes);
 		vm.Notes += "check the tank";
 		await vm.CleanupAsync();
 
 		var reopened = new MatterNotesViewModel();
 		await reopened.InitializeAsync();
-		Assert.EndsWith("UN 1203 BENZIN: check the tank", reopened.Notes);
+		Assert.EndsWith("UN 1164 BENZIN: check the tank", reopened.Notes);
 	}
 
 	[Fact]
@@ -69,9 +69,9 @@ public class AppTests(DatabaseFixture fixture) : IClassFixture<DatabaseFixture>
 		Assert.Null(vm.Notes);
 		Assert.False(vm.IsBusy);
 
-		var next = new MatterNotesViewModel("UN 1090 ACETON");
+		var next = new MatterNotesViewModel("UN 1057 ACETON");
 		await next.InitializeAsync();
-		Assert.Equal("UN 1090 ACETON: ", next.Notes);
+		Assert.Equal("UN 1057 ACETON: ", next.Notes);
 	}
 
 	private class BuildVersion : IProductVersionHelper

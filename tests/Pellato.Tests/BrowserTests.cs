@@ -110,8 +110,8 @@ public class BrowserTests(BrowserFixture fixture) : IClassFixture<BrowserFixture
 
         Assert.True(await vm.LinkClickAsync("1.1"));
         Assert.Equal("1.1", vm.CurrentPredpis.Kapitola);
-        await vm.LinkClickAsync("1203");
-        Assert.Equal((BrowserLinkType.Latka, "1203"), (TestApp.CommunicatorService.Sent[^1].Type, TestApp.CommunicatorService.Sent[^1].Text));
+        await vm.LinkClickAsync("1164");
+        Assert.Equal((BrowserLinkType.Latka, "1164"), (TestApp.CommunicatorService.Sent[^1].Type, TestApp.CommunicatorService.Sent[^1].Text));
 
         await vm.ToggleShowChangesCommand.ExecuteAsync(true);
         Assert.Contains("starý", vm.Content);
@@ -272,7 +272,7 @@ public class BrowserTests(BrowserFixture fixture) : IClassFixture<BrowserFixture
         await md.LinkClickedCommand.ExecuteAsync("1.1");
         await Until(() => predpisy.CurrentPredpis.Kapitola == "1.1" && !predpisy.IsBusy);
 
-        await kc.LinkClickedCommand.ExecuteAsync("1950");
-        Assert.Equal((BrowserLinkType.Latka, "1950"), (TestApp.CommunicatorService.Sent[^1].Type, TestApp.CommunicatorService.Sent[^1].Text));
+        await kc.LinkClickedCommand.ExecuteAsync("1990");
+        Assert.Equal((BrowserLinkType.Latka, "1990"), (TestApp.CommunicatorService.Sent[^1].Type, TestApp.CommunicatorService.Sent[^1].Text));
     }
 }

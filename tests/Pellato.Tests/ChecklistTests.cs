@@ -19,7 +19,7 @@ public class ChecklistFixture : DatabaseFixture
 		var md = new Md { Version = ZenrenexVersion.Latest.Code, Cislo = "M 330" };
 		db.Md.Add(md);
 		db.SaveChanges();
-		db.MdLatky.Add(new MdLatky { MdId = md.Id, Un = "1203" });
+		db.MdLatky.Add(new MdLatky { MdId = md.Id, Un = "1164" });
 		db.MdStaty.Add(new MdStaty { MdId = md.Id, Stat = "CZ" });
 	}
 }
@@ -43,7 +43,7 @@ public class ChecklistTests(ChecklistFixture fixture) : IClassFixture<ChecklistF
 	{
 		TestApp.Start(fixture);
 		var older = Insert(new Chl { Place = "Brno" });
-		var newer = Insert(new Chl { Place = "Kolín", TranType = "K" }, new ChlItems { Un = "1203", Pocet = 20, Unit = "L" });
+		var newer = Insert(new Chl { Place = "Kolín", TranType = "K" }, new ChlItems { Un = "1164", Pocet = 20, Unit = "L" });
 		var vm = new ChecklistsViewModel();
 		await vm.InitializeAsync();
 		Assert.True(vm.Checklists.IndexOf(vm.Checklists.Single(a => a.Id == newer.Id)) < vm.Checklists.IndexOf(vm.Checklists.Single(a => a.Id == older.Id)));
@@ -54,7 +54,7 @@ public class ChecklistTests(ChecklistFixture fixture) : IClassFixture<ChecklistF
 		var text = File.ReadAllText(TestApp.FileHandler.LastSaved!);
 		Assert.Contains($"Kontrolní list č. CL{newer.Id:000000}", text);
 		Assert.Contains("Kolín", text);
-		Assert.Contains("20 [UN 1203 (20 L)]", text);
+		Assert.Contains("20 [UN 1164 (20 L)]", text);
 
 		await vm.RemoveChecklistCommand.ExecuteAsync(chl);
 		using var db = DbHelper.GetContext();
@@ -100,7 +100,7 @@ public class ChecklistTests(ChecklistFixture fixture) : IClassFixture<ChecklistF
 		{
 			chl = db.Chl.Single(a => a.Id == chl.Id);
 			Assert.Equal(("Praha", "5A1 2345", "K", true), (chl.Place, chl.Licplate, chl.TranType, chl.Under!.Value));
-			Assert.Equal(("1203", 2m, "m3", false), db.ChlItems.Where(a => a.ChlId == chl.Id).Select(a => new ValueTuple<string, decimal, string, bool>(a.Un!, a.Pocet!.Value, a.Unit!, a.PocetN)).Single());
+			Assert.Equal(("1164", 2m, "m3", false), db.ChlItems.Where(a => a.ChlId == chl.Id).Select(a => new ValueTuple<string, decimal, string, bool>(a.Un!, a.Pocet!.Value, a.Unit!, a.PocetN)).Single());
 		}
 
 		vm = new ChecklistViewModel(chl, () => Task.CompletedTask);
@@ -114,7 +114,7 @@ public class ChecklistTests(ChecklistFixture fixture) : IClassFixture<ChecklistF
 			Assert.Equal((int)nl.Id, db.Chl.Single(a => a.Id == chl.Id).NlId);
 			var item = db.NlItems.Single(a => a.NlId == nl.Id);
 			// 2 m3 on the checklist is 2 m3 of volume on the note.
-			Assert.Equal((1203, "BENZIN", 2m), (item.LatkaId!.Value, item.Nazev, item.Objem!.Value));
+			Assert.Equal((1164, "BENZIN", 2m), (item.LatkaId!.Value, item.Nazev, item.Objem!.Value));
 		}
 	}
 
@@ -122,9 +122,9 @@ public class ChecklistTests(ChecklistFixture fixture) : IClassFixture<ChecklistF
 	public async Task ItemsPicker_AsksBeforeANoTransportMatterAndHandsBackTheList()
 	{
 		TestApp.Start(fixture);
-		var denied = DocMatters.Add(2, "0020", "ZAKÁZANÁ LÁTKA", "1", "1", "1", "0");
+		var denied = DocMatters.Add(2, "1798", "ZAKÁZANÁ LÁTKA", "1", "1", "1", "0");
 		denied.ZenrenexDenied = true;
-		var chl = Insert(new Chl(), new ChlItems { Un = "1203", LatkaId = 1203, Pocet = 5, Unit = "Kg" }, new ChlItems { Un = "1202", LatkaId = 1202, Pocet = 3, Unit = "L" });
+		var chl = Insert(new Chl(), new ChlItems { Un = "1164", LatkaId = 1164, Pocet = 5, Unit = "Kg" }, new ChlItems { Un = "1990", LatkaId = 1990, Pocet = 3, Unit = "L" });
 		var parent = new ChecklistViewModel(chl, () => Task.CompletedTask);
 		await parent.InitializeAsync();
 		Assert.Equal(8, parent.PocetSum);
@@ -138,10 +138,10 @@ public class ChecklistTests(ChecklistFixture fixture) : IClassFixture<ChecklistF
 		Assert.Equal(2, vm.Items.Count);
 		TestApp.AlertsService.Answer = true;
 		await vm.AddToItemsCommand.ExecuteAsync(denied);
-		vm.RemoveFromItemsCommand.Execute(vm.Items.Single(a => a.Un == "1202"));
+		vm.RemoveFromItemsCommand.Execute(vm.Items.Single(a => a.Un == "1990"));
 		await vm.CleanupAsync();
 
-		Assert.Equal(["1203", "0020"], parent.Items.Select(a => a.Un));
+		Assert.Equal(["1164", "1798"], parent.Items.Select(a => a.Un));
 		Assert.Equal(("ZAKÁZANÁ LÁTKA", true), (parent.Items[1].Nazev, parent.Items[1].PocetN));
 		// The sum follows the items handed back.
 		Assert.Equal(5, parent.PocetSum);

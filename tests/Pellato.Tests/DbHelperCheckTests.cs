@@ -75,7 +75,7 @@ public class DbHelperCheckTests : IClassFixture<DatabaseFixture>
 
         await using (var db = DbHelper.GetContext())
         {
-            db.Zenrenex.Add(new Zenrenex { LatkaId = "1", Un = "1203" });
+            db.Zenrenex.Add(new Zenrenex { LatkaId = "1", Un = "1164" });
             db.Lang.Add(new Lang { Key = "SOk", Page = "main", Lang1 = "CZ", Text = "OK" });
             await db.SaveChangesAsync();
         }

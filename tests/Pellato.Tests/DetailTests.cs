@@ -45,8 +45,8 @@ public class DetailFixture : DatabaseFixture
         var lgbf = new P12 { Version = "2025", Kod = "LGBF" };
         db.P12.AddRange(l4bn, lgbf, new P12 { Version = "2025", Kod = "S2.65AN" });
         db.KodovaniCisteren.AddRange(new KodovaniCisteren { Version = "2025", Kod = "L4BN" }, new KodovaniCisteren { Version = "2025", Kod = "LGBF" });
-        var amoniak = new ZkusTlak { Version = "2025", Un = "1005", KlasKod = "2TC", TlakSbar = "29", Hmotnost = "0,53" };
-        var chlor = new ZkusTlak { Version = "2025", Un = "1017", KlasKod = "2TOC", TlakSbar = "22", Hmotnost = "1,25" };
+        var amoniak = new ZkusTlak { Version = "2025", Un = "1057", KlasKod = "2TC", TlakSbar = "29", Hmotnost = "0,53" };
+        var chlor = new ZkusTlak { Version = "2025", Un = "1798", KlasKod = "2TOC", TlakSbar = "22", Hmotnost = "1,25" };
         db.ZkusTlak.AddRange(amoniak, chlor);
         var aceton = new T411196 { Version = "2025", Un = "1057", Trida = "3", KlasKod = "F1", ObalSkup = "II" };
         db.T411196.Add(aceton);
@@ -162,7 +162,7 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
     {
         TestApp.Start(fixture);
         KcMatterDto Dto(string un, string p12, string p14) => new() { Un = un, Nr = "1", P12 = p12, P14 = p14, Name = new DecryptableText(Cryptor.Encrypt("UN" + un)) };
-        var vm = new KcLatkyViewModel(ZenrenexVersion.V2025, LanguageCode.CZ, [Dto("1164", "LGBF", "FL"), Dto("1057", "L4BN", "AT"), Dto("1005", "P22DH", "AT"), Dto("1300", "L4BN", "OX")]);
+        var vm = new KcLatkyViewModel(ZenrenexVersion.V2025, LanguageCode.CZ, [Dto("1164", "LGBF", "FL"), Dto("1057", "L4BN", "AT"), Dto("1380", "P22DH", "AT"), Dto("1760", "L4BN", "OX")]);
         await vm.InitializeAsync();
 
         Assert.Equal(["AT", "FL"], vm.TankTypes.Select(a => a.DisplayName));
@@ -170,7 +170,7 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
         vm.SelectedTankCode = vm.TankCodes.Single(a => a.Code == "L4BN");
         await BrowserTests.Until(() => !vm.IsSearching);
 
-        // 1164 through the codes L4BN admits, 1057 directly; 1005 has another code, 1300 another type.
+        // 1164 through the codes L4BN admits, 1057 directly; 1380 has another code, 1760 another type.
         Assert.Equal(["1057", "1164"], vm.FoundMatters.Select(a => a.Un));
         Assert.Equal("UN1057", vm.FoundMatters[0].Name.Value);
         vm.SelectedMatter = vm.FoundMatters[0];
@@ -181,7 +181,7 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
     public async Task ZkusTlak_PressuresOfTheUnAndViewAll()
     {
         TestApp.Start(fixture);
-        var vm = new ZkusTlakViewModel(ZenrenexVersion.V2025, LanguageCode.CZ, "1005");
+        var vm = new ZkusTlakViewModel(ZenrenexVersion.V2025, LanguageCode.CZ, "1057");
         await vm.InitializeAsync();
 
         Assert.Contains("AMONIAK", vm.HtmlContent);
@@ -191,7 +191,7 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
         await BrowserTests.Until(() => vm.HtmlContent.Contains("CHLOR"));
 
         // No row has an English name: they are listed without one.
-        vm = new ZkusTlakViewModel(ZenrenexVersion.V2025, LanguageCode.EN, "1005");
+        vm = new ZkusTlakViewModel(ZenrenexVersion.V2025, LanguageCode.EN, "1057");
         await vm.InitializeAsync();
         vm.ViewAll = true;
         await BrowserTests.Until(() => vm.HtmlContent.Contains("2TOC"));

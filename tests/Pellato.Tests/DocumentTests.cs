@@ -107,7 +107,7 @@ public class DocumentTests(DocumentFixture fixture) : IClassFixture<DocumentFixt
 		await vm.ExportPdfCommand.ExecuteAsync(null);
 		Assert.EndsWith($"Přepravní doklad {id}.pdf", TestApp.FileHandler.LastSaved);
 		var text = File.ReadAllText(TestApp.FileHandler.LastSaved!);
-		foreach (var expected in new[] { "Přepravní doklad", "ND-7", "Odesílatel", "Chemie a.s., Tovární 5, 530 02 Pardubice", "1A2 3456", "12000", "1203", "BENZIN", "(E)" })
+		foreach (var expected in new[] { "Přepravní doklad", "ND-7", "Odesílatel", "Chemie a.s., Tovární 5, 530 02 Pardubice", "1A2 3456", "12000", "1164", "BENZIN", "(E)" })
 			Assert.Contains(expected, text);
 		await vm.CmrExportDocxCommand.ExecuteAsync(null);
 		Assert.Contains("Chemie a.s.", File.ReadAllText(TestApp.FileHandler.LastSaved!));
@@ -132,7 +132,7 @@ public class DocumentTests(DocumentFixture fixture) : IClassFixture<DocumentFixt
 		using (var db = DbHelper.GetContext())
 		{
 			var row = db.NlItems.Single(a => a.NlId == nl.Id);
-			Assert.Equal((1203, "BENZIN", 4, 80m), (row.LatkaId!.Value, row.Nazev, row.PocetKs!.Value, row.Hmotnost!.Value));
+			Assert.Equal((1164, "BENZIN", 4, 80m), (row.LatkaId!.Value, row.Nazev, row.PocetKs!.Value, row.Hmotnost!.Value));
 		}
 
 		using (var db = DbHelper.GetContext())
@@ -171,7 +171,7 @@ public class DocumentTests(DocumentFixture fixture) : IClassFixture<DocumentFixt
 		var nl = db.Nl.Single(a => a.Cislo == "ND-9");
 		var items = db.NlItems.Where(a => a.NlId == nl.Id).ToList();
 		Assert.Equal(2, items.Count);
-		Assert.All(items, a => Assert.Equal((1203, "BENZIN"), (a.LatkaId!.Value, a.Nazev)));
+		Assert.All(items, a => Assert.Equal((1164, "BENZIN"), (a.LatkaId!.Value, a.Nazev)));
 	}
 
 	[Fact]

@@ -27,8 +27,8 @@ public static class DocMatters
 		return matter;
 	}
 
-	public static DecryptableZenrenex Benzin() => Add(1203, "1203", "BENZIN", "3", "F1", "3", "2");
-	public static DecryptableZenrenex Explosive() => Add(81, "0081", "TRHAVINA TYPU A", "1", "1.1D", "1", "1");
+	public static DecryptableZenrenex Benzin() => Add(1164, "1164", "BENZIN", "3", "F1", "3", "2");
+	public static DecryptableZenrenex Explosive() => Add(81, "0004", "PIKRAN AMONNÝ", "1", "1.1D", "1", "1");
 
 	public static async Task Until(Func<bool> condition)
 	{
@@ -82,28 +82,28 @@ public class PodlimitTests(PodlimitFixture fixture) : IClassFixture<PodlimitFixt
 		TestApp.Start(fixture);
 		DocMatters.Benzin();
 		DocMatters.Explosive();
-		DocMatters.Add(1, "3375", "EMULZE", "5.1", "O2", "5.1", "0");
+		DocMatters.Add(1, "1380", "EMULZE", "5.1", "O2", "5.1", "0");
 
-		// 0.1 m3 of petrol is 100 L (×3), 5 kg of UN 0081 counts ×20; explosives and petrol may not be loaded together.
+		// 0.1 m3 of petrol is 100 L (×3), 5 kg of UN 0004 counts ×50; explosives and petrol may not be loaded together.
 		var vm = new PodlimitViewModel(LanguageCode.CZ, [
-			new ChlItems { LatkaId = 1203, Pocet = 0.1m, Unit = "m3" },
+			new ChlItems { LatkaId = 1164, Pocet = 0.1m, Unit = "m3" },
 			new ChlItems { LatkaId = 81, Pocet = 5, Unit = "Kg" }]);
 		await vm.InitializeAsync();
-		Assert.Equal(400, vm.Sum);
+		Assert.Equal(550, vm.Sum);
 		Assert.False(vm.IsCommonLoadAllowed);
 		Assert.Equal("Společná nakládka zakázána", vm.CommonLoadStatusText);
 
 		// A category 0 matter has no limit: other matters' points must not make the exemption possible.
 		// Its -1 marker is no points: the sums hold only the petrol's 300.
-		vm = new PodlimitViewModel(LanguageCode.CZ, [new NlItems { LatkaId = 1, Hmotnost = 1 }, new NlItems { LatkaId = 1203, Objem = 0.1m }]);
+		vm = new PodlimitViewModel(LanguageCode.CZ, [new NlItems { LatkaId = 1, Hmotnost = 1 }, new NlItems { LatkaId = 1164, Objem = 0.1m }]);
 		await vm.InitializeAsync();
 		Assert.Equal((300, 0), (vm.Sum, vm.CategorySums[0].Sum));
 		Assert.False(vm.Possible);
 		Assert.Equal("Nelze přepravit podle 1.1.3.6", vm.PossibleTitle);
 
 		// 1000 points is still under the limit.
-		DocMatters.Add(1202, "1202", "NAFTA", "3", "F1", "3", "3");
-		vm = new PodlimitViewModel(LanguageCode.CZ, [new NlItems { LatkaId = 1202, Objem = 1m }]);
+		DocMatters.Add(1990, "1990", "NAFTA", "3", "F1", "3", "3");
+		vm = new PodlimitViewModel(LanguageCode.CZ, [new NlItems { LatkaId = 1990, Objem = 1m }]);
 		await vm.InitializeAsync();
 		Assert.Equal(1000, vm.Sum);
 		Assert.True(vm.Possible);
@@ -116,25 +116,25 @@ public class PodlimitTests(PodlimitFixture fixture) : IClassFixture<PodlimitFixt
 		DocMatters.Benzin();
 		DocMatters.Explosive();
 		var vm = new PodlimitViewModel(LanguageCode.CZ, [
-			new ChlItems { LatkaId = 1203, Pocet = 0.1m, Unit = "m3" },
+			new ChlItems { LatkaId = 1164, Pocet = 0.1m, Unit = "m3" },
 			new ChlItems { LatkaId = 81, Pocet = 5, Unit = "Kg" }]);
 		await vm.InitializeAsync();
 
 		await vm.ExportDocxCommand.ExecuteAsync(null);
 		var text = File.ReadAllText(TestApp.FileHandler.LastSaved!);
 		// A row's cells in layout order: UN, name, class, classification code, transport category, packing group, amount, unit.
-		Assert.Contains(string.Join(Environment.NewLine, "1203", "BENZIN", "3", "F1", "2", "II", "100", "L"), text);
-		Assert.Contains(string.Join(Environment.NewLine, "0081", "TRHAVINA TYPU A", "1", "1.1D", "1", "II", "5", "Kg"), text);
+		Assert.Contains(string.Join(Environment.NewLine, "1164", "BENZIN", "3", "F1", "2", "II", "100", "L"), text);
+		Assert.Contains(string.Join(Environment.NewLine, "0004", "PIKRAN AMONNÝ", "1", "1.1D", "1", "II", "5", "Kg"), text);
 	}
 
 	[Theory]
 	[InlineData("1", "0082", 10, 200)]
 	[InlineData("1", "0083", 10, 500)]
-	[InlineData("2", "1203", 10, 30)]
-	[InlineData("3", "1202", 10, 10)]
-	[InlineData("4", "1202", 10, 0)]
-	[InlineData("0", "3375", 10, -1)]
-	[InlineData("3", "1202", -5, 0)]
+	[InlineData("2", "1164", 10, 30)]
+	[InlineData("3", "1990", 10, 10)]
+	[InlineData("4", "1990", 10, 0)]
+	[InlineData("0", "1380", 10, -1)]
+	[InlineData("3", "1990", -5, 0)]
 	public void UnderLimit_MultipliesByCategory(string category, string un, decimal amount, decimal points)
 	{
 		Assert.Equal(points, UnderLimit.Calculate(category, un, amount));

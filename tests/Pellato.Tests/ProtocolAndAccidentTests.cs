@@ -103,7 +103,7 @@ public class ProtocolAndAccidentTests(ProtocolAndAccidentFixture fixture) : ICla
 			zon = new Zon { Firma = "Dopravce s.r.o.", Druh = "S", Reg = "1AB 2345", AMisto = "3", AMistoT = "Hradec Králové" };
 			db.Zon.Add(zon);
 			db.SaveChanges();
-			db.ZonItems.Add(new ZonItems { ZonId = zon.Id, LatkaId = 1203, Mnozstvi = "200 l" });
+			db.ZonItems.Add(new ZonItems { ZonId = zon.Id, LatkaId = 1164, Mnozstvi = "200 l" });
 			db.SaveChanges();
 		}
 		var vm = new AccidentReportsViewModel();
@@ -150,7 +150,7 @@ public class ProtocolAndAccidentTests(ProtocolAndAccidentFixture fixture) : ICla
 		{
 			zon = db.Zon.OrderBy(a => a.Id).Last();
 			Assert.Equal(("Dopravce s.r.o.", "1AB 2345", "0100", (short?)2, (short?)null), (zon.Firma, zon.Reg, zon.Mistopis, zon.MrtviP, zon.ZraneniP));
-			Assert.Equal((1203L, "200 l"), db.ZonItems.Where(a => a.ZonId == zon.Id).Select(a => new ValueTuple<long, string>(a.LatkaId!.Value, a.Mnozstvi!)).Single());
+			Assert.Equal((1164L, "200 l"), db.ZonItems.Where(a => a.ZonId == zon.Id).Select(a => new ValueTuple<long, string>(a.LatkaId!.Value, a.Mnozstvi!)).Single());
 		}
 
 		vm = new AccidentReportViewModel(() => { }, zon);
@@ -184,7 +184,7 @@ public class ProtocolAndAccidentTests(ProtocolAndAccidentFixture fixture) : ICla
 			new DateTime(2024, 3, 14, 14, 30, 0).ToString(), "-7", "Převrácená cisterna", "Náledí na vozovce", "(Počet: 2)", "(Počet: 3)" })
 			Assert.Contains(expected, text);
 		// An item row's cells in layout order: UN, quantity, material, failure, containment.
-		Assert.Contains(string.Join(Environment.NewLine, "1203", "200 l", "ocel", "ventil", "cisterna"), text);
-		Assert.Contains(string.Join(Environment.NewLine, "0081", "5 kg", "lepenka", "obal", "bedna"), text);
+		Assert.Contains(string.Join(Environment.NewLine, "1164", "200 l", "ocel", "ventil", "cisterna"), text);
+		Assert.Contains(string.Join(Environment.NewLine, "0004", "5 kg", "lepenka", "obal", "bedna"), text);
 	}
 }
