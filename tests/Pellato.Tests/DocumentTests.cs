@@ -50,7 +50,7 @@ public class DocumentTests(DocumentFixture fixture) : IClassFixture<DocumentFixt
 		await DocMatters.Until(() => vm.Doklady.Any(a => a.Id == archived.Id));
 		Assert.Contains(vm.Doklady, a => a.Id == archived.Id && a.Archiv);
 		vm.ViewArchived = false;
-		await DocMatters.Until(() => !vm.Doklady.Any(a => a.Id == archived.Id));
+		await DocMatters.Until(() => vm.Doklady.Any(a => a.Id == kept.Id) && !vm.Doklady.Any(a => a.Id == archived.Id));
 		Assert.DoesNotContain(vm.Doklady, a => a.Id == archived.Id);
 
 		vm.SelectedDoklad = vm.Doklady.First(a => a.Id == kept.Id);
