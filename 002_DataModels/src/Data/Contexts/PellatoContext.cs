@@ -102,7 +102,7 @@ public class PellatoContext : DbContext
     #region Overrides
 
     /// <summary>
-    /// Turns on sensitive data logging on every call, whether or not options were already supplied,
+    /// In debug builds turns on sensitive data logging, whether or not options were already supplied,
     /// so parameter values appear in Entity Framework logs.
     /// </summary>
     protected void ConfigureConnection(DbContextOptionsBuilder optionsBuilder, DbProviderNum supportedProvider)
@@ -145,7 +145,9 @@ public class PellatoContext : DbContext
         }
 
         // mozna smazat na produkci - zobrazi hodnoty v logu pri baboracce
+#if DEBUG
         optionsBuilder.EnableSensitiveDataLogging();
+#endif
     }
 
     #endregion Overrides
