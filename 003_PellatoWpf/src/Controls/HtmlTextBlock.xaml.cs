@@ -76,13 +76,13 @@ public partial class HtmlTextBlock : UserControl
                 return;
             }
 
-            string text = HtmlWhitespaceCleaningRegex.Replace(node.InnerHtml, " ");
+            string text = HtmlEntity.DeEntitize(HtmlWhitespaceCleaningRegex.Replace(node.InnerHtml, " "));
 
             // Only text whose direct parent is an anchor becomes a hyperlink. Its href value is
             // passed as the command parameter.
             if (node.ParentNode.Name == "a")
             {
-                string hrefValue = node.ParentNode.Attributes["href"].Value;
+                string? hrefValue = node.ParentNode.Attributes["href"]?.Value;
 
                 System.Windows.Documents.Hyperlink hyperlink = new System.Windows.Documents.Hyperlink();
                 // The DataContext is this control, so the binding path resolves to
