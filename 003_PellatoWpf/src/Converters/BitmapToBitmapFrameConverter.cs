@@ -19,6 +19,7 @@ public class BitmapToBitmapFrameConverter : ConverterBase
         using MemoryStream memory = new MemoryStream();
         // PNG keeps transparency when the image crosses into the WPF format.
         bit.Save(memory, ImageFormat.Png);
+        memory.Position = 0;
 
         // OnLoad reads the whole stream now, before the using block disposes it.
         return BitmapFrame.Create(memory, BitmapCreateOptions.IgnoreImageCache, BitmapCacheOption.OnLoad);
