@@ -17,6 +17,6 @@ public class StringsEqualToBooleanConverter : ConverterBase
 
     public override object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
     {
-        return parameter;
+        return value is true ? parameter : System.Windows.Data.Binding.DoNothing;
     }
 }
