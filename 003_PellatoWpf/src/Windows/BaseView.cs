@@ -9,6 +9,7 @@ public class BaseView<T> : Window
    where T : BaseViewModel
 {
    private readonly bool _initializeFromBase;
+   private bool _closeConfirmed;
    protected T Model;
 
    public BaseView()
@@ -42,15 +43,20 @@ public class BaseView<T> : Window
    {
       base.OnClosing(e);
 
-      var cancel = await Model.BeforeExitAsync();
+      if (_closeConfirmed)
+         return;
 
-      e.Cancel = cancel;
+      e.Cancel = true;
+
+      var cancel = await Model.BeforeExitAsync();
 
       // Model and view cleanup run only when BeforeExitAsync did not ask to keep the window open.
       if (!cancel)
       {
          await Model.CleanupAsync();
          ViewCleanup();
+         _closeConfirmed = true;
+         Dispatcher.BeginInvoke(new Action(Close));
       }
    }
 
