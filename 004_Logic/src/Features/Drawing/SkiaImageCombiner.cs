@@ -17,8 +17,8 @@ public class SkiaImageCombiner : IImageCombiner
 
     public SKImage StackVertically(IEnumerable<SKBitmap> bitmaps)
     {
-        var width = bitmaps.Max(a => a.Width);
-        var height = bitmaps.Sum(a => a.Height);
+        var width = bitmaps.Max(a => a?.Width ?? 0);
+        var height = bitmaps.Sum(a => a?.Height ?? 0);
 
         using var surface = SKSurface.Create(new SKImageInfo(width, height));
         surface.Canvas.Clear(SKColors.White);
