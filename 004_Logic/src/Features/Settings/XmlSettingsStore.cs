@@ -162,7 +162,11 @@ public class XmlSettingsStore(string xmlFilePath, ILogger<XmlSettingsStore> logg
                 return Result.Fail("Failed to find the XML file directory");
             }
 
-            Directory.CreateDirectory(dir);
+            // A bare file name has an empty directory, which is the working directory.
+            if (dir.Length > 0)
+            {
+                Directory.CreateDirectory(dir);
+            }
             // Closing the handle immediately lets the following save open the file.
             File.Create(settingsXmlFilePath).Close();
             return Result.Ok();
