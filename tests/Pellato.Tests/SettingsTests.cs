@@ -71,7 +71,10 @@ public class SettingsTests(UserDataFixture fixture) : IClassFixture<UserDataFixt
 		vm.ChecklistNumberPrefix.SaveCommand.Execute(null);
 		vm.ChangeThemeCommand.Execute(ThemeOption.Dark);
 
+		TestApp.Settings.SetPrefferedVersion(ZenrenexVersion.V2003);
+
 		var saved = Reloaded();
+		Assert.Same(ZenrenexVersion.V2003, saved.GetPrefferedVersion());
 		Assert.Equal(LanguageCode.DE, saved.PrefferedLanguage.Value);
 		Assert.Equal("SOD1", saved.ProtocolDefaultVersion.Value);
 		Assert.Equal("KL", saved.ChecklistNumberPrefix.Value);

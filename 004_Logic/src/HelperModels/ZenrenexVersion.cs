@@ -10,8 +10,8 @@ namespace Logic.HelperModels;
 public class ZenrenexVersion : IComparable
 {
     /// <summary>
-    /// Code is "2004", but lookup by code accepts only "2003", so passing V2003.Code to
-    /// GetVersionByCode throws.
+    /// Code is "2004"; lookup by code accepts both "2003" and "2004", so V2003.Code
+    /// round-trips through GetVersionByCode.
     /// </summary>
     public static readonly ZenrenexVersion V2003 = new("2004", 2003, "");
     public static readonly ZenrenexVersion V2005 = new(2005, "");
@@ -54,7 +54,7 @@ public class ZenrenexVersion : IComparable
         // Latest.
         return code switch
         {
-            "2003" => V2003,
+            "2003" or "2004" => V2003,
             "2005" => V2005,
             "2007" => V2007,
             "2009" => V2009,
