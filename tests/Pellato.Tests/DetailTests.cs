@@ -106,6 +106,12 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
         Assert.Contains("Ustanovení <a href=\"3.4.1\">3.4.1</a> o omezených", vm.HtmlContent);
         await vm.LinkClickedCommand.ExecuteAsync("3.4.1");
         Assert.Equal((BrowserLinkType.Kapitola, "3.4.1"), (LastSent.Type, LastSent.Text));
+
+        // The ADNR edition names no vehicle sign images, and the table is built without them.
+        StaticConfig.Init(new StaticConfigOptions { RuleType = Constants.RuleTypeAdnr, AppCodeName = "PellatoTests", AppDisplayName = "Pellato Tests", Version = 0 });
+        vm = new OmezMnozViewModel(ZenrenexVersion.V2025, LanguageCode.CZ, "1 L", "1164");
+        await vm.InitializeAsync();
+        Assert.Contains("<td>1 L</td>", vm.HtmlContent);
     }
 
     [Fact]

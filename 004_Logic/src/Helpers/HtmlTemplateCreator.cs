@@ -440,7 +440,7 @@ namespace Logic.Helpers;
                 {
                     string img1 = null, img2 = null;
                     // Only ZENRENEX and RID get image names. With allInfo and any other rule type, img1
-                    // and img2 stay null, and the Path.Combine calls below throw.
+                    // and img2 stay null, and the vehicle sign image paths are left unset.
                     switch (rule.Type)
                     {
                         case RuleNum.ZENRENEX:
@@ -462,8 +462,8 @@ namespace Logic.Helpers;
                     model.MarkingPlane2011ImagePath = Path.Combine(imagesPath, prefString + "3.4.8.1.png");
                     model.MarkingPlane2011Title = DbHelper.GetWord(db, "SMarkingPlane2011", "limit-quantity", preferredLanguage.ToString());
                     model.SignCar11Title = DbHelper.GetWord(db, "SSignCar11" + rule.Suf, "main", preferredLanguage.ToString());
-                    model.SingCar11Image1Path = Path.Combine(imagesPath, img1);
-                    model.SingCar11Image2Path = Path.Combine(imagesPath, img2);
+                    model.SingCar11Image1Path = img1 == null ? null : Path.Combine(imagesPath, img1);
+                    model.SingCar11Image2Path = img2 == null ? null : Path.Combine(imagesPath, img2);
                 }
             }
 
@@ -626,14 +626,14 @@ namespace Logic.Helpers;
 
                 // In ppb mode the text appears only if the row's Link equals one of the p8 items,
                 // ignoring case. Otherwise the paragraph holds only the title, or nothing at all.
-                // Link must not be null here because ToUpper is called on it.
+                // A row without a Link matches no p8 item.
                 if (ppb)
                 {
                     string content = "";
 
                     foreach (var p8Id in Splitter.GetP8Items(p8))
                     {
-                        if (table[0].Link.ToUpper() == p8Id.ToUpper())
+                        if (table[0].Link?.ToUpper() == p8Id.ToUpper())
                         {
                             content = table[0].Text;
                         }
