@@ -136,11 +136,11 @@ namespace Logic.Helpers.Search
                 // Only the cancel path resets the action. After a normal finish it still points at
                 // the finished search's token source.
                 _searchCancelAction = null;
-                IsSearching = false;
-                return;
             }
-
-            IsSearching = false;
+            finally
+            {
+                IsSearching = false;
+            }
         }
 
         private async Task<IEnumerable<DecryptableZenrenex>> BasicFilterDataAsync(
