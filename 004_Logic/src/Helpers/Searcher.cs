@@ -66,9 +66,12 @@ public partial class Searcher<T> : ObservableObject
         {
             _searchCancelAction = null;
         }
+        finally
+        {
+            IsSearching = false;
+        }
 
         Hint = GetHint(filter, SearchResults.Count);
-        IsSearching = false;
     }
 
     private string GetHint(string filter, int resultsCount)
