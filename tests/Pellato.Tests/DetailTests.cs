@@ -6,6 +6,7 @@ using Logic.Config;
 using Logic.HelperModels;
 using Logic.HelperModels.Dto;
 using Logic.Helpers;
+using Logic.Reports;
 using Logic.ViewModels;
 
 using SkiaSharp;
@@ -271,6 +272,12 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
 
         await vm.LinkClickedCommand.ExecuteAsync($"DELETE_MATTER_{benzin.Id}");
         Assert.Equal(["1057"], vm.Items.Select(a => a.Un));
+    }
+
+    [Fact]
+    public void SignPrint_Class1PrintsTheClassificationCodeWithTheOtherMarks()
+    {
+        Assert.Equal("1.1D\r\n(6.1)", SignPrint.GetSignsForPrint("1+6.1", "1", "1.1D"));
     }
 
     [Fact]

@@ -31,7 +31,7 @@ namespace Logic.Reports {
 
             // Class 1, or an empty result, prints the classification code instead of the marks.
             if (trida.Equals("1") || signs.Equals("")) {
-                signs = GetClassificationCodeForPrint(first, trida, klasifikacniKod);
+                signs = GetClassificationCodeForPrint(znacky, trida, klasifikacniKod);
             }
 
             return signs;
