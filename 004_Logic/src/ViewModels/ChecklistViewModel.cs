@@ -495,6 +495,12 @@ public partial class ChecklistViewModel : BaseViewModel
 	{
 		var matter = _matterSearcher.SourceData.FirstOrDefault(a => a.Id == item.LatkaId);
 
+		if (matter == null)
+		{
+			_logger.LogError($"Couldn't find the corresponding matter by the {nameof(DecryptableZenrenex.Id)} of {item?.LatkaId}");
+			return;
+		}
+
 		using var db = DbHelper.GetContext();
 		await OznaceniVozidlaCreator.GenerateAndShowAllOznaceniVozidlaForMatter(db, matter, CurrentZenrenexVersion, CurrentLanguage, StaticConfig.Rule, NavigatorService);
 	}
@@ -507,6 +513,12 @@ public partial class ChecklistViewModel : BaseViewModel
 		var model = await Task.Run(() =>
 		{
 			var matter = _matterSearcher.SourceData.FirstOrDefault(a => a.Id == item.LatkaId);
+
+			if (matter == null)
+			{
+				_logger.LogError($"Couldn't find the corresponding matter by the {nameof(DecryptableZenrenex.Id)} of {item?.LatkaId}");
+				return null;
+			}
 
 			var isNoTransport = GeneralZenrenex.IsNoTransport(matter, StaticConfig.Rule.Type);
 			var hasLump = !string.IsNullOrEmpty(matter.P8);
@@ -560,6 +572,9 @@ public partial class ChecklistViewModel : BaseViewModel
 
 			return result;
 		});
+
+		if (model == null)
+			return;
 
 		var html = new ZpusobyPrepravyTemplate(model).Transform();
 		await NavigatorService.PushBasicHtmlViewAsync(html, model.Title, false);
