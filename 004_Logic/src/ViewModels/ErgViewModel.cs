@@ -448,9 +448,9 @@ public partial class ErgViewModel : BaseViewModel
 		// An empty filter matches nothing.
 		if (string.IsNullOrEmpty(filter)) return Task.FromResult(false);
 
-		// The filter is used as a regex pattern, so metacharacters take effect and an invalid
-		// pattern makes IsMatch throw.
-		return Task.FromResult(Regex.IsMatch(item.Name, filter, RegexOptions.IgnoreCase)
-		                       || Regex.IsMatch(item.Number, filter, RegexOptions.IgnoreCase));
+		// The filter is escaped, so metacharacters are matched as plain text.
+		var pattern = Regex.Escape(filter);
+		return Task.FromResult(Regex.IsMatch(item.Name, pattern, RegexOptions.IgnoreCase)
+		                       || Regex.IsMatch(item.Number, pattern, RegexOptions.IgnoreCase));
 	}
 }
