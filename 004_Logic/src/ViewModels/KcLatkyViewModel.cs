@@ -153,12 +153,14 @@ public partial class KcLatkyViewModel : BaseViewModel
         {
             _logger.LogInformation("Search has been cancelled by the user");
         }
+        finally
+        {
+            // Cleared so that a later cancel cannot reach a finished search.
+            _cancelSearchAction = null;
 
-        // Cleared so that a later cancel cannot reach a finished search.
-        _cancelSearchAction = null;
-
-        IsBusy = false;
-        IsSearching = false;
+            IsBusy = false;
+            IsSearching = false;
+        }
     }
 
     private void LoadTankTypes()
