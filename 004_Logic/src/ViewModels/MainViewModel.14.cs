@@ -269,12 +269,14 @@ public partial class MainViewModel : BaseViewModel
                     return;
                 }
 
-                // There is no cancel check in this picker. val1 is sent as it comes back, null
-                // included, and the window closes.
+                // Cancelling sends nothing and leaves the window open.
                 long? val1 = await ShowSelectionPopup(data,
                     title: Gen.common_selectPackaging,
                     displayProperty: "DisplayString",
                     valueProperty: "Value1");
+
+                if (val1 is null)
+                    return;
 
                 MessagingCenter.Send(this, MessengerTypes.MatterSelected, new MatterNumbersDto(val1, null));
                 CloseWindowRequest();
