@@ -407,11 +407,16 @@ namespace Logic.ViewModels
                 return;
             
             IsBusy = true;
-            CodeSections.Clear();
-            
-            await TriggerMatterLoadAsync(newMatter, false);
-            
-            IsBusy = false;
+            try
+            {
+                CodeSections.Clear();
+                
+                await TriggerMatterLoadAsync(newMatter, false);
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
         private async Task<List<DecryptableZenrenex>> GetItemsFromDb(ZenrenexVersion version)
