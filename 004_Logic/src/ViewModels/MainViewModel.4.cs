@@ -32,6 +32,7 @@ namespace Logic.ViewModels
         private async Task MenuPrint()
         {
             string html = await CreateMatterInfo();
+            if (html == null) return;
             string fileName = string.Format(Gen.matterInfo_filenameTemplate, CurrentZenrenex.Un);
             await NavigatorService.PushBasicHtmlViewAsync(html, fileName, false);
         }
@@ -40,6 +41,7 @@ namespace Logic.ViewModels
         private async Task MenuExportDocx()
         {
             string html = await CreateMatterInfo();
+            if (html == null) return;
             string fileName = string.Format(Gen.matterInfo_filenameTemplate, CurrentZenrenex.Un);
             await ReportUtils.GetPathAndExportHtmlToDocxAsync(html, fileName);
         }
@@ -48,6 +50,7 @@ namespace Logic.ViewModels
         private async Task MenuExportPdf()
         {
             string html = await CreateMatterInfo();
+            if (html == null) return;
             string fileName = string.Format(Gen.matterInfo_filenameTemplate, CurrentZenrenex.Un);
             await ReportUtils.GetPathAndExportHtmlToPdfAsync(html, fileName);
         }
