@@ -139,6 +139,7 @@ public partial class MainViewModel : BaseViewModel
          select new { P15 = p15X, P15Text = text }).ToList();
 
       string? ome = null;
+      ZenrenexPodlMnozTip = null;
 
       if (p15texts.Count > 0)
       {
