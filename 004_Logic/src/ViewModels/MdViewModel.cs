@@ -302,9 +302,10 @@ public partial class MdViewModel : BaseViewModel
         EnsureTextAndFullHtmlLoaded(item, mdText!);
 
         var html = mdText!.FullHtml.Value;
-        // The filter is used as a regular expression, so characters such as '.' or '(' have
-        // pattern meaning and a malformed pattern makes Regex.IsMatch throw. Matching runs on the
-        // rendered HTML, markup included, so every item searched is decrypted and rendered first.
+        // The filter is escaped, so characters such as '.' or '(' are matched literally. Matching
+        // runs on the rendered HTML, markup included, so every item searched is decrypted and
+        // rendered first.
+        filter = Regex.Escape(filter);
         if (html != null && Regex.IsMatch(html, filter, RegexOptions.IgnoreCase))
         {
             return Task.FromResult(true);
