@@ -198,6 +198,13 @@ public class DocumentTests(DocumentFixture fixture) : IClassFixture<DocumentFixt
 		vm = new NlDokladAddEntryViewModel(row);
 		await vm.InitializeAsync();
 		Assert.Equal("SEntryOther3", vm.SelectedEntry!.Code);
+
+		// The entry's language is kept when the row is reopened, not replaced by the UI language.
+		vm.SelectedLang = vm.Languages.Single(a => a.Code == LanguageCode.EN);
+		await vm.SaveCommand.ExecuteAsync(null);
+		vm = new NlDokladAddEntryViewModel(row);
+		await vm.InitializeAsync();
+		Assert.Equal(LanguageCode.EN, vm.SelectedLang!.Code);
 	}
 
 	[Fact]

@@ -95,6 +95,7 @@ public partial class NlDokladAddEntryViewModel : BaseViewModel
 		// placeholder; null only when Entries is empty.
 		SelectedEntry = Entries.FirstOrDefault(a => a.Code == _item.Text);
 		SelectedEntry ??= Entries.FirstOrDefault();
+		SelectedLang = Languages.FirstOrDefault(a => a.Code.ToString() == _item.TextLang) ?? SelectedLang;
 		return Task.CompletedTask;
 	}
 
