@@ -57,7 +57,7 @@ public partial class NlDokladAddExistingViewModel : BaseViewModel
 	{
 		IsBusy = true;
 		await LoadUiLanguage();
-		IsDangerous = _matter.Ryba;
+		IsDangerous = _matter?.Ryba ?? false;
 		await LoadDokladyAsync();
 		IsBusy = false;
 	}
