@@ -165,9 +165,15 @@ public partial class NlDokladyViewModel : BaseViewModel
 			return;
 		}
 		IsBusy = true;
-		var vm = await PrepareChildViewModel( SelectedDoklad );
-		await vm.PrintAsync();
-		IsBusy = false;
+		try
+		{
+			var vm = await PrepareChildViewModel( SelectedDoklad );
+			await vm.PrintAsync();
+		}
+		finally
+		{
+			IsBusy = false;
+		}
 	}
 
 	[RelayCommand]
@@ -179,9 +185,15 @@ public partial class NlDokladyViewModel : BaseViewModel
 			return;
 		}
 		IsBusy = true;
-		var vm = await PrepareChildViewModel( SelectedDoklad );
-		await vm.PrintPreviewAsync();
-		IsBusy = false;
+		try
+		{
+			var vm = await PrepareChildViewModel( SelectedDoklad );
+			await vm.PrintPreviewAsync();
+		}
+		finally
+		{
+			IsBusy = false;
+		}
 	}
 
 	[RelayCommand]
@@ -193,9 +205,15 @@ public partial class NlDokladyViewModel : BaseViewModel
 			return;
 		}
 		IsBusy = true;
-		var vm = await PrepareChildViewModel( SelectedDoklad );
-		await vm.ExportPdfAsync();
-		IsBusy = false;
+		try
+		{
+			var vm = await PrepareChildViewModel( SelectedDoklad );
+			await vm.ExportPdfAsync();
+		}
+		finally
+		{
+			IsBusy = false;
+		}
 	}
 
 	[RelayCommand]
@@ -207,9 +225,15 @@ public partial class NlDokladyViewModel : BaseViewModel
 			return;
 		}
 		IsBusy = true;
-		var vm = await PrepareChildViewModel( SelectedDoklad );
-		await vm.ExportDocxAsync();
-		IsBusy = false;
+		try
+		{
+			var vm = await PrepareChildViewModel( SelectedDoklad );
+			await vm.ExportDocxAsync();
+		}
+		finally
+		{
+			IsBusy = false;
+		}
 	}
 
 	[RelayCommand]
@@ -221,9 +245,15 @@ public partial class NlDokladyViewModel : BaseViewModel
 			return;
 		}
 		IsBusy = true;
-		var vm = await PrepareChildViewModel( SelectedDoklad );
-		await vm.CmrPrintAsync();
-		IsBusy = false;
+		try
+		{
+			var vm = await PrepareChildViewModel( SelectedDoklad );
+			await vm.CmrPrintAsync();
+		}
+		finally
+		{
+			IsBusy = false;
+		}
 	}
 
 	[RelayCommand]
@@ -235,9 +265,15 @@ public partial class NlDokladyViewModel : BaseViewModel
 			return;
 		}
 		IsBusy = true;
-		var vm = await PrepareChildViewModel( SelectedDoklad );
-		await vm.CmrPrintPreviewAsync();
-		IsBusy = false;
+		try
+		{
+			var vm = await PrepareChildViewModel( SelectedDoklad );
+			await vm.CmrPrintPreviewAsync();
+		}
+		finally
+		{
+			IsBusy = false;
+		}
 	}
 
 	[RelayCommand]
@@ -249,9 +285,15 @@ public partial class NlDokladyViewModel : BaseViewModel
 			return;
 		}
 		IsBusy = true;
-		var vm = await PrepareChildViewModel( SelectedDoklad );
-		await vm.CmrExportPdfAsync();
-		IsBusy = false;
+		try
+		{
+			var vm = await PrepareChildViewModel( SelectedDoklad );
+			await vm.CmrExportPdfAsync();
+		}
+		finally
+		{
+			IsBusy = false;
+		}
 	}
 
 	[RelayCommand]
@@ -263,8 +305,14 @@ public partial class NlDokladyViewModel : BaseViewModel
 			return;
 		}
 		IsBusy = true;
-		var vm = await PrepareChildViewModel( SelectedDoklad );
-		await vm.CmrExportDocxAsync();
-		IsBusy = false;
+		try
+		{
+			var vm = await PrepareChildViewModel( SelectedDoklad );
+			await vm.CmrExportDocxAsync();
+		}
+		finally
+		{
+			IsBusy = false;
+		}
 	}
 }
