@@ -438,8 +438,9 @@ public partial class ObalyViewModel : BaseViewModel
             item.HtmlCode = await CreateItemHtml(item, Versioner.CurrentVersion, _lang, _ruleType);
         }
 
-        // The filter is a regex pattern matched against both the rendered HTML and the display
-        // name. An item whose rendering is empty never matches.
+        // The filter is escaped and matched as plain text against both the rendered HTML and the
+        // display name. An item whose rendering is empty never matches.
+        filter = Regex.Escape(filter);
         return !string.IsNullOrEmpty(item.HtmlCode)
             && 
             (
@@ -464,6 +465,10 @@ public partial class ObalyViewModel : BaseViewModel
             var model = new ObalyModel();
             using var db = DbHelper.GetContext();
             var obal = await db.Obaly.FirstOrDefaultAsync(a => a.Name == item.Name && a.Version == version.Code);
+            if (obal == null)
+            {
+                return string.Empty;
+            }
 
             // o1 to o4 are single characters of the code name. For example, "1A2" gives o1 "1", o2
             // "A" and o3 "2".
