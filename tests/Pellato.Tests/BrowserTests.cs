@@ -122,6 +122,9 @@ public class BrowserTests(BrowserFixture fixture) : IClassFixture<BrowserFixture
 
         await vm.Searcher.SearchAsync("cisterna");
         Assert.Equal([pojem], vm.Searcher.SearchResults);
+        // Search text is plain text, so a bracket neither throws nor matches as a pattern.
+        await vm.Searcher.SearchAsync("[cisterna");
+        Assert.Empty(vm.Searcher.SearchResults);
 
         vm.History.BackCommand.Execute(null);
         await Until(() => vm.CurrentPredpis.Kapitola == "1.1" && !vm.IsBusy);

@@ -574,8 +574,8 @@ public partial class PredpisyViewModel : BaseViewModel
   }
 
   /// <summary>
-  /// filter is used as a regular expression, case-insensitively, so characters like "." match any
-  /// character.
+  /// filter is escaped and matched as plain text, case-insensitively, so characters like "." match
+  /// only themselves.
   /// </summary>
   private async Task<bool> SearchInHierarchyAsync(PredpisDto item, string filter)
   {
@@ -601,6 +601,8 @@ public partial class PredpisyViewModel : BaseViewModel
     // Prohledej celý oddíl
     return await Task.Run(() =>
     {
+      filter = System.Text.RegularExpressions.Regex.Escape(filter);
+
       // Name and kapitola search
       if (System.Text.RegularExpressions.Regex.IsMatch(item.DisplayName, filter,
             System.Text.RegularExpressions.RegexOptions.IgnoreCase))
