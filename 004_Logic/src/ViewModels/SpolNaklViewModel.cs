@@ -176,9 +176,8 @@ public partial class SpolNaklViewModel : BaseViewModel
             // An image is looked up under the renamed label, e.g. "5.2+1" becomes "5.2_new+1".
             var zn2 = sp.Bz?.Replace("5.2", "5.2_new");
             bool exists = _znacky.Any(a => a.ImageName == zn2);
-            if (exists) zn = zn2;
-            // With viewAll every row is shown, and the image name comes from the raw Bz instead of
-            // the renamed one.
+            if (exists || bz7To7) zn = sp.Bz;
+            // With viewAll every row is shown, and the image name comes from the raw Bz as well.
             if (viewAll) zn = sp.Bz;
 
             if (viewAll || exists || bz7To7)
