@@ -84,8 +84,11 @@ public partial class TypCistVozViewModel : BaseViewModel
 
         await PrepareModel();
 
-        // Requires SelectedCode to be one of the listed codes.
-        GetHtml();
+        // Renders only when SelectedCode is one of the listed codes.
+        if (SelectedCode != null && _codesAndHtml.ContainsKey(SelectedCode))
+        {
+            GetHtml();
+        }
 
         IsBusy = false;
     }
