@@ -17,7 +17,7 @@ namespace Pellato.Tests;
 
 public class AppTests(DatabaseFixture fixture) : IClassFixture<DatabaseFixture>
 {
-	#region G4 about, G5 matter notes
+	#region About and matter notes
 
 	[Fact]
 	public async Task About_ShowsNameEditionVersionAndRule()

@@ -130,7 +130,7 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
     }
 
     [Fact]
-    public async Task B1_OpenByLatkaId_ShowsTheMattersSections()
+    public async Task OpenByLatkaId_ShowsTheMattersSections()
     {
         var vm = await OpenMain("L1164");
 
@@ -144,7 +144,7 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
     }
 
     [Fact]
-    public async Task B2_SwitchMatter_NextWrapsLinkLoadsAndHistoryGoesBack()
+    public async Task SwitchMatter_NextWrapsLinkLoadsAndHistoryGoesBack()
     {
         var vm = await OpenMain();
 
@@ -163,7 +163,7 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
     }
 
     [Fact]
-    public async Task B3_MatterInfo_ExportsPdfAndPrintsTheMattersTexts()
+    public async Task MatterInfo_ExportsPdfAndPrintsTheMattersTexts()
     {
         var vm = await OpenMain();
 
@@ -180,7 +180,7 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
     }
 
     [Fact]
-    public async Task B3_MatterInfo_AfterVersionSwitch_UsesTheShownVersion()
+    public async Task MatterInfo_AfterVersionSwitch_UsesTheShownVersion()
     {
         var vm = await OpenMain();
 
@@ -195,7 +195,7 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
     }
 
     [Fact]
-    public async Task B4_MenuPages_SendChapterAndShowTheRegulationPart()
+    public async Task MenuPages_SendChapterAndShowTheRegulationPart()
     {
         var vm = await OpenMain();
 
@@ -210,7 +210,7 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
     }
 
     [Fact]
-    public async Task B5_FieldDetails_OpenLimitedQuantityAndTunnelTable()
+    public async Task FieldDetails_OpenLimitedQuantityAndTunnelTable()
     {
         var vm = await OpenMain();
 
@@ -225,7 +225,7 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
     }
 
     [Fact]
-    public async Task B6_AddToConsignmentNote_PassesTheCurrentMatter()
+    public async Task AddToConsignmentNote_PassesTheCurrentMatter()
     {
         var vm = await OpenMain();
 
@@ -235,7 +235,7 @@ public class MainViewModelTests(MainFixture fixture) : IClassFixture<MainFixture
     }
 
     [Fact]
-    public async Task B7_ImdgTab_ShowsTheMattersEmsSchedules()
+    public async Task ImdgTab_ShowsTheMattersEmsSchedules()
     {
         var vm = await OpenMain();
 

@@ -36,7 +36,7 @@ public class SearchTests(MainFixture fixture) : IClassFixture<MainFixture>
     }
 
     [Fact]
-    public async Task D15_Search_FiltersByUnAndHandsTheChosenMatterToTheCaller()
+    public async Task Search_FiltersByUnAndHandsTheChosenMatterToTheCaller()
     {
         TestApp.Start(fixture);
         TestApp.Settings.SetPrefferedVersion(ZenrenexVersion.V2025);

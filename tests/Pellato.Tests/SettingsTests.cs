@@ -54,7 +54,7 @@ public class SettingsTests(UserDataFixture fixture) : IClassFixture<UserDataFixt
 		return settings;
 	}
 
-	#region G1 settings
+	#region Settings
 
 	[Fact]
 	public async Task EditedSettings_AreSavedAndTheThemeGoesToTheThemer()
@@ -151,7 +151,7 @@ public class SettingsTests(UserDataFixture fixture) : IClassFixture<UserDataFixt
 
 	#endregion
 
-	#region G2 backup and restore
+	#region Backup and restore
 
 	[Fact]
 	public async Task BackupThenRestore_PutsDeletedRowsBack()
