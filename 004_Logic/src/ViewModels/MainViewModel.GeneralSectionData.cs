@@ -204,7 +204,7 @@ public partial class MainViewModel : BaseViewModel
       }
    }
 
-   private void GetTranportDenyAndNo(PellatoContext db, Zenrenex item, RuleType ruleType, LanguageCode lang)
+   private void GetTransportDenyAndNo(PellatoContext db, Zenrenex item, RuleType ruleType, LanguageCode lang)
    {
       ZenrenexTransportDenyEnabled = GeneralZenrenex.IsDenied(item, ruleType.Type);
       ZenrenexNoEnabled = GeneralZenrenex.IsNot(item, ruleType.Type);

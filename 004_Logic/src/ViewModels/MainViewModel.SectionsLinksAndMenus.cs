@@ -100,7 +100,7 @@ namespace Logic.ViewModels
             GetZenrenexVysoceRizNebVeci(db, item);
 
             // 021
-            GetTranportDenyAndNo(db, item, _ruleType, Lang);
+            GetTransportDenyAndNo(db, item, _ruleType, Lang);
 
             // 022
             GetZenrenexBezpAJineZnacky(db, version, item, Lang, isNoTransport);

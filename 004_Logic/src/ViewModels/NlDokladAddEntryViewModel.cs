@@ -48,7 +48,7 @@ public partial class NlDokladAddEntryViewModel : BaseViewModel
 	public override async Task InitializeAsync()
 	{
 		IsBusy = true;
-		await LuadUiLanguage();
+		await LoadUiLanguage();
 		await LoadLanguages();
 		await CreateEntries();
 		await LoadExistingEntry();
@@ -312,7 +312,7 @@ public partial class NlDokladAddEntryViewModel : BaseViewModel
 			               Entries.AddRange(entries);
 		               });
 	}
-	private async Task LuadUiLanguage()
+	private async Task LoadUiLanguage()
 	{
 		await Task.Run(()
 		               =>
