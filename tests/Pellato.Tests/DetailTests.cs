@@ -203,6 +203,18 @@ public class DetailTests(DetailFixture fixture) : IClassFixture<DetailFixture>
         vm.ViewAll = true;
         await BrowserTests.Until(() => vm.HtmlContent.Contains("2TOC"));
         Assert.Contains("2TOC", vm.HtmlContent);
+
+        // A failed load (here a text that can't be decrypted) doesn't block the next one.
+        using var db = DbHelper.GetContext();
+        var bad = new ZkusTlakTexty { ZkusTlakId = db.ZkusTlak.Single(a => a.Un == "1057").Id, Lang = "DE", Text = "x" };
+        db.ZkusTlakTexty.Add(bad);
+        db.SaveChanges();
+        vm = new ZkusTlakViewModel(ZenrenexVersion.V2025, LanguageCode.DE, "1057");
+        await Assert.ThrowsAsync<ZenrenexException>(vm.InitializeAsync);
+        db.ZkusTlakTexty.Remove(bad);
+        db.SaveChanges();
+        vm.ViewAll = true;
+        await BrowserTests.Until(() => vm.HtmlContent?.Contains("2TOC") == true);
     }
 
     [Fact]

@@ -104,24 +104,29 @@ public partial class ZkusTlakViewModel : BaseViewModel
 
         IsBusy = true;
 
-        if (viewAll)
+        try
         {
-            if (_htmlViewAll is null)
+            if (viewAll)
             {
-                _htmlViewAll = await GenerateZkusTlak(viewAll);
+                if (_htmlViewAll is null)
+                {
+                    _htmlViewAll = await GenerateZkusTlak(viewAll);
+                }
+                HtmlContent = _htmlViewAll;
             }
-            HtmlContent = _htmlViewAll;
+            else
+            {
+                if (_htmlNotViewAll is null)
+                {
+                    _htmlNotViewAll = await GenerateZkusTlak(viewAll);
+                }
+                HtmlContent = _htmlNotViewAll;
+            }
         }
-        else
+        finally
         {
-            if (_htmlNotViewAll is null)
-            {
-                _htmlNotViewAll = await GenerateZkusTlak(viewAll);
-            }
-            HtmlContent = _htmlNotViewAll;
+            IsBusy = false;
         }
-
-        IsBusy = false;
     }
 
     private async Task<string> GenerateZkusTlak(bool viewAll)
